@@ -1,0 +1,12 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Serializable so Unity can show and save it inside inspector arrays.
+/// </summary>
+[Serializable]
+public class ActList
+{
+    public bool show;
+    public GameObject[] stageList;
+}

@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Builds a fan mesh showing an enemy's firing zone and tells the owner each frame whether the
+/// player is in it. SetOwner must come before SetProperty.
+/// </summary>
+public class EnemyAttackRange : MonoBehaviour
+{
+    [SerializeField]
+    private float degreeResolution;
+
+    private Enemy owner;
+
+    private float fireDir;
+    private float degree;
+    private float distance;
+
+    Mesh viewMesh;
+    List<Vector3> viewPoints;
+    List<int> traiangles;
+    List<Vector2> uvs;
+
+    bool inactive;
+
+    float fireCheckTime;
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (inactive || gameObject.activeSelf == false)
+            return;
+
+        DrawArea();
+    }
+
+    public void SetOwner(Enemy enemy)
+    {
+        owner = enemy;
+    }
+
+    public void SetProperty(float dir, float degree, float distance)
+    {
+        this.fireDir = dir;
+        this.degree = degree;
+        this.distance = distance;
+
+        // The lists are only ever appended to, so each further SetProperty call adds another fan
+        // to the same mesh.
+        if (viewPoints == null)
+            viewPoints = new List<Vector3>();
+        viewPoints.Add(transform.position);
+
+        if (traiangles == null)
+            traiangles = new List<int>();
+
+        if (uvs == null)
+            uvs = new List<Vector2>();
+        uvs.Add(Vector2.zero);
+
+        // Fan segment count. For example, degreeResolution 2 and degree 90 give 180 segments and
+        // 181 rim points plus the centre.
+        int step = (int)(degreeResolution * degree);
+        // Sweeps from the side opposite the owner's facing to its facing, each direction tilted
+        // halfway toward up.
+        var start = Vector3.Lerp((owner.transform.right == Vector3.right ? Vector3.left : Vector3.right), Vector3.up, 0.5f);
+        var end = Vector3.Lerp(owner.transform.right, Vector3.up, 0.5f);
+
+        for (int i = 0; i <= step; ++i)
+        {
+            // t only reaches 1 when degree is 360. Smaller angles cover part of the lerp, such as
+            // 0.25 for 90 degrees.
+            float t = i * (degree / (360 *degreeResolution));
+
+            var dir = Vector3.Lerp(start, end, t);
+
+            var ray = new Ray(transform.position, dir);
+            viewPoints.Add(ray.origin + (ray.direction.normalized * distance));
+            uvs.Add(new Vector2(ray.origin.x / distance, ray.origin.z / distance));
+
+            // Each triangle joins the centre (index 0) to two neighbouring rim points, so the last
+            // rim point opens no triangle.
+            if (i < step)
+            {
+                int j = i;
+
+                traiangles.Add(0);
+                traiangles.Add(j + 1);
+                traiangles.Add(j + 2);
+            }
+        }
+
+    }
+
+    private void DrawArea()
+    {
+        // The mesh arrays are rebuilt from the lists every frame while the object is active.
+        var meshFilter = GetComponent<MeshFilter>();
+
+        var meshRenderer = GetComponent<MeshRenderer>();
+        meshRenderer.material.SetFloat("_Angle", (owner.transform.right == Vector3.right) ? 45 : -45);
+
+        if (viewMesh == null)
+            viewMesh = new Mesh();
+
+        viewMesh.vertices = viewPoints.ToArray();
+        viewMesh.uv = uvs.ToArray();
+        viewMesh.triangles = traiangles.ToArray();
+
+        meshFilter.mesh = viewMesh;
+
+        // Aiming only happens in the player states from Appear to Reflect inclusive. Every other
+        // state counts as out of range.
+        if(Player.instance.GetState >= (int)PlayerState.Appear && Player.instance.GetState <= (int)PlayerState.Reflect)
+        {
+            // owner is used here before the null checks below, so an unset owner fails at this
+            // line.
+            if (owner.MovePath.IsInside(Player.instance.transform.position))
+            {
+                meshRenderer.material.SetColor("_FactColor", Color.green);
+                if (owner != null)
+                    owner.AttackAim();
+            }
+            else
+            {
+                meshRenderer.material.SetColor("_FactColor", Color.red);
+                if (owner != null)
+                    owner.AttackNone();
+            }
+        }
+        else
+        {
+            meshRenderer.material.SetColor("_FactColor", Color.red);
+            if (owner != null)
+                owner.AttackNone();
+        }
+    }
+}

@@ -1,0 +1,59 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// Spins the enemy during boss fights. The axis flips when the player is reversed.
+/// </summary>
+public class EnemyRotation : MonoBehaviour
+{
+    [SerializeField]
+    private float rotationSpeed;
+    [SerializeField]
+    private RotateDirection direction;
+
+    private RotateDirection targetDirection;
+
+    private void Awake()
+    {
+        // The starting spin direction is random, about even odds for each side.
+        var dir = (0.5f < Random.Range(0f, 1f));
+
+        if (dir)
+            direction = RotateDirection.Left;
+        else
+            direction = RotateDirection.Right;
+    }
+
+    public void SetDireiction(RotateDirection rotateDirection, bool direct = false)
+    {
+        targetDirection = rotateDirection;
+    }
+
+    private void FixedUpdate()
+    {
+        if (enabled == false)
+            return;
+
+        // No rotation before the boss fight starts.
+        if (PlayManager.instance.BossStart == false)
+            return;
+
+        if (direction == RotateDirection.Left)
+            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, (!PlayManager.instance.player.Reverse) ? Vector3.forward : Vector3.back);
+        else
+            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, (!PlayManager.instance.player.Reverse) ? Vector3.back : Vector3.forward);
+    }
+
+    /// <summary>
+    /// Resets to the rest rotation and applies the direction stored by SetDireiction.
+    /// </summary>
+    private void EndRotation()
+    {
+        transform.localRotation = Quaternion.Euler(Vector3.zero);
+
+        direction = targetDirection;
+    }
+
+
+
+}

@@ -1,0 +1,38 @@
+using UnityEngine;
+using DG.Tweening;
+
+/// <summary>
+/// 플레이어에 의해서 깨지는 물체
+/// </summary>
+public partial class StageObject_Wall : MonoBehaviour
+{
+    [SerializeField] GameObject normal;//보통 상태
+
+    [SerializeField] float force; //충격의 세기
+    [SerializeField] float forceAdd; //충격의 세기 계산
+
+    Rigidbody[] rigidbodies;
+
+    void Awake()
+    {
+        BoxCollider boxCollider = GetComponent<BoxCollider>();
+
+        // Setting isTrigger to false means OnTriggerEnter needs a separate trigger collider on
+        // this object to fire.
+        boxCollider.isTrigger = false;
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player")
+        {
+            Vector3 centerP = new Vector3(transform.position.x, transform.position.y + 0.91f, transform.position.z);
+            Vector3 centerO = new Vector3(other.transform.position.x, other.transform.position.y + 1f, other.transform.position.z);
+
+            float angle = Vector3.SignedAngle(centerP, centerO, Vector3.up);
+
+            // The computed angle is not passed on; StartBreak gets only the player's collider.
+            StartBreak(other);
+        }
+    }
+}
