@@ -12,15 +12,34 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBe
 
 	public GameObject gameObjectS { get; private set; }
 
-	public static T instance
+	public static T Instance
 	{
-		get { return default; }
+		get
+		{
+			if (m_Instance == null)
+			{
+				m_Instance = FindObjectOfType<T>();
+				if (m_Instance == null && canCreate)
+					m_Instance = new GameObject(typeof(T).Name).AddComponent<T>();
+			}
+			return m_Instance;
+		}
 	}
 
-	private static bool canCreate;
+	private static bool canCreate = true;
 
 	public virtual void Awake()
 	{
+		if (m_Instance != null && m_Instance != this)
+		{
+			Destroy(this);
+			return;
+		}
+		m_Instance = (T)this;
+		transformS = transform;
+		gameObjectS = gameObject;
+		InstanceID = GetInstanceID();
+		Init();
 	}
 
 	protected virtual void Init()
@@ -29,10 +48,13 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBe
 
 	protected virtual void OnDestroy()
 	{
+		if (m_Instance == this)
+			m_Instance = null;
 	}
 
 	private void OnApplicationQuit()
 	{
+		canCreate = false;
 	}
 
 	/// <summary>
@@ -40,6 +62,6 @@ public abstract class MonoBehaviourSingleton<T> : MonoBehaviour where T : MonoBe
 	/// </summary>
 	public static bool IsInstance()
 	{
-		return default;
+		return m_Instance != null;
 	}
 }

@@ -1,0 +1,9 @@
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity), written from the game's callers: only the init state.
+namespace Facebook.Unity
+{
+	public static class FB
+	{
+		/// <summary>Set when the Lion SDK stand-in initializes Facebook; the host may set it too.</summary>
+		public static bool IsInitialized { get; set; }
+	}
+}

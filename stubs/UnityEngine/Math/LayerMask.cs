@@ -1,0 +1,40 @@
+// Part of the Unity engine stand-in: UnityEngine.LayerMask. The layer table is fixed: Unity's built-in layers,
+// then, from 8 up, the layers this game names (Layers.Environment, Wall, Dynamic, Enemy).
+using System;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct LayerMask
+    {
+        static readonly Dictionary<string, int> Layers = new Dictionary<string, int>
+        {
+            { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 },
+            { "Environment", 8 }, { "Wall", 9 }, { "Dynamic", 10 }, { "Enemy", 11 },
+        };
+
+        int m_Mask;
+
+        public int value { get => m_Mask; set => m_Mask = value; }
+
+        public static implicit operator int(LayerMask mask) => mask.m_Mask;
+        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
+
+        /// <summary>The layer's number, or -1 for a name that is not in the table.</summary>
+        public static int NameToLayer(string layerName) =>
+            layerName != null && Layers.TryGetValue(layerName, out int layer) ? layer : -1;
+
+        public static int GetMask(params string[] layerNames)
+        {
+            int mask = 0;
+            foreach (string name in layerNames)
+            {
+                int layer = NameToLayer(name);
+                if (layer != -1)
+                    mask |= 1 << layer;
+            }
+            return mask;
+        }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the Unity engine stand-in: UnityEngine.Gizmos. Editor drawing: nothing is drawn.
+namespace UnityEngine
+{
+    public static class Gizmos
+    {
+        public static Color color { get; set; } = Color.white;
+
+        public static void DrawSphere(Vector3 center, float radius) { }
+
+        public static void DrawLine(Vector3 from, Vector3 to) { }
+    }
+}

@@ -1,0 +1,29 @@
+using System;
+using System.IO;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test loads the scene afresh into its own save folder, as a fresh start of the game.</summary>
+public abstract class Play : IDisposable
+{
+    protected readonly string Data = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+
+    protected Play()
+    {
+        UnityHost.LogWriter = null;
+        Commands.Attach();
+    }
+
+    /// <summary>Starts the game (or starts it again on the same saved data).</summary>
+    protected void Start() => Scene.Build(Data);
+
+    protected static string Run(string line) => Commands.Run(line);
+
+    public void Dispose()
+    {
+        try { Directory.Delete(Data, true); } catch (IOException) { }
+    }
+}
