@@ -13,6 +13,7 @@ namespace Host
     {
         public const string Help =
             "press <object> <handler> [arg]   a button on <object> whose OnClick names <handler>\n" +
+            "click <object>                  a pointer click on <object> (its IPointerClickHandler)\n" +
             "touch down|move|up <x> <y>     the screen touched at a point\n" +
             "gui <label>                     an IMGUI button or toggle pressed by its label\n" +
             "type <text>                     text typed into the next IMGUI text field\n" +
@@ -45,6 +46,7 @@ namespace Host
                 switch (w[0])
                 {
                     case "press": Press(a[0], a[1], a.Length > 2 ? a[2] : null); UnityHost.Frame(); break;
+                    case "click": Click(a[0]); UnityHost.Frame(); break;
                     case "touch": Touch(a[0], new Vector3(F(a[1]), F(a[2]), 0f)); UnityHost.Frame(); break;
                     case "gui": UnityHost.PressGUI(rest); UnityHost.Frame(); break;
                     case "type": UnityHost.TypeGUI(rest); UnityHost.Frame(); break;
@@ -81,6 +83,14 @@ namespace Host
                         return;
                     }
             throw new ArgumentException(objectName + " has no handler " + handler);
+        }
+
+        /// <summary>What the EventSystem does when a pointer clicks an object.</summary>
+        public static void Click(string objectName)
+        {
+            var go = Need(objectName);
+            foreach (var h in go.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
+                h.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
         }
 
         /// <summary>A touch, as the game's input reads it: OnTouchDown/Move/Up(Vector3) on the scripts that take it.</summary>

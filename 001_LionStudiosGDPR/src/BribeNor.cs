@@ -28,24 +28,44 @@ namespace LionStudios.GDPR
 		public static bool CanShowGdpr {
 			get
 			{
-				return false;
+				return Status == UserStatus.Applies && GDPRSettings.Get() != null && GDPRSettings.Get().gdprPrefab != null;
 			}
 		}
 
+		/// <summary>
+		/// Reads the saved choices; asks for them where GDPR applies and they were never completed.
+		/// </summary>
 		public static void Initialize(UserStatus userStatus) {
-			return;
+			Status = userStatus;
+			_PrivacySettings = Settings.Load();
+			if (userStatus == UserStatus.DoesNotApply) {
+				SetDoesNotApply();
+			} else if (userStatus == UserStatus.Unknown) {
+				if (OnGDPRAppliesUnknown != null) OnGDPRAppliesUnknown();
+			} else if (!Completed && CanShowGdpr) {
+				Show();
+			} else if (Completed) {
+				if (OnCompleted != null) OnCompleted();
+			}
 		}
 
 		public static void Show() {
-            return;
+			BribeNor gdpr = GetGDPR();
+			if (gdpr != null) {
+				gdpr.ShowDynamic();
+			}
 		}
 
 		public static void HideBanner() {
-            return;
+			if (_Singleton != null) {
+				_Singleton._FixItBanner.SetActive(false);
+			}
 		}
 
 		private static void SetDoesNotApply() {
-			return;
+			SetAnalyticsConsent(true);
+			SetAdConsent(true);
+			SetGDPRCompleted();
 		}
 
 		/// <summary>
@@ -55,7 +75,7 @@ namespace LionStudios.GDPR
         public static bool Active {
             get
             {
-                return false;
+                return _Singleton != null && _Singleton._Panels.activeSelf;
             }
         }
 
@@ -70,90 +90,148 @@ namespace LionStudios.GDPR
 		public static event Action OnAnalyticsConsentUpdated;
 		public static event Action OnAdConsentUpdated;
 
+		/// <summary>
+		/// The prompt, made once from GDPRSettings.gdprPrefab; null without one.
+		/// </summary>
 		public static BribeNor GetGDPR() {
-			return null;
+			if (_Singleton == null) {
+				GDPRSettings settings = GDPRSettings.Get();
+				if (settings == null || settings.gdprPrefab == null) {
+					return null;
+				}
+				_Singleton = Instantiate(settings.gdprPrefab);
+			}
+			return _Singleton;
 		}
 
 		private static Settings _PrivacySettings;
 
+		/// <summary>
+		/// Runs once the panels are on screen: the toggles, the strings, the privacy links (their labels read the
+		/// parsed strings) and the looks.
+		/// </summary>
 		private void Init() {
+			if (_Initialized) {
+				return;
+			}
+			_Initialized = true;
+			_AnalyticsConsentToggle.Init(() => AnalyticsConsentGranted, SetAnalyticsConsent);
+			_AdConsentToggle.Init(() => AdConsentGranted, SetAdConsent);
+			Localize();
+			GDPRSettings settings = GDPRSettings.Get();
+			PrivacyLink.SetFont(settings.font);
+			foreach (string url in settings.privacyLinks) {
+				PrivacyLink.Create(PrivacyLinksView._I._Parent, url);
+			}
+			UpdateFormatting();
+			SetTitleName();
 		}
 
 		private void SetTitleName() {
+			foreach (Text text in GetComponentsInChildren<Text>(true)) {
+				if (text.name == "Title") {
+					text.text = GDPRSettings.Get().appName;
+				}
+			}
 		}
 
 		private void OnGameStart() {
 		}
 
 		private void ShowDynamic() {
+			ShowPrompt();
+			if (OnOpen != null) OnOpen();
 		}
 
 		public void ShowPrompt(int prompt = 0) {
-			return;
+			if (_PrivacySettings == null) {
+				_PrivacySettings = Settings.Load();
+			}
+			_Panels.SetActive(true);
+			Init();
+			SetActivePrompt(prompt);
 		}
 
 		public void Awesome() {
-			return;
+			SetAnalyticsConsent(true);
+			SetAdConsent(true);
+			Accept(true);
 		}
 
 		public void Accept(bool closePanel) {
-			return;
+			SetGDPRCompleted();
+			if (closePanel) {
+				_Panels.SetActive(false);
+				if (OnClosed != null) OnClosed();
+			}
 		}
 
 		public void ShowPolicyBanner() {
-			return;
+			_FixItBanner.SetActive(true);
+			SetFixItBannerHeight();
 		}
 
 		private void SetFixItBannerHeight() {
-			return;
+			RectTransform banner = _FixItBanner.GetComponent<RectTransform>();
+			banner.sizeDelta = new Vector2(banner.sizeDelta.x, GDPRSettings.Get().fixItBannerHeight);
 		}
 
 		public void Localize() {
-			return;
+			GetComponentInChildren<GDPRLocalization>(true).ParseStrings();
 		}
 
 		public void UpdateFormatting() {
-			return;
+			GDPRView view = GetComponentInChildren<GDPRView>(true);
+			view.UpdateFormatting();
+			view.ScaleFonts(GDPRSettings.Get().fontScale);
 		}
 
 		private void SetActivePrompt(int index) {
-			return;
+			for (int i = 0; i < _Prompts.Length; i++) {
+				_Prompts[i].SetActive(i == index);
+			}
 		}
 
 		public static bool Completed
 		{
 			get
 			{
-				return false;
+				return _PrivacySettings != null && _PrivacySettings.completed;
 			}
 		}
 
 		private static void SetGDPRCompleted() {
-			return;
+			_PrivacySettings.completed = true;
+			_PrivacySettings.SaveLocal();
+			if (OnCompleted != null) OnCompleted();
 		}
 
         public static bool AdConsentGranted
         {
             get
             {
-                return false;
+                return _PrivacySettings != null && _PrivacySettings.ads;
             }
         }
 
 		private static void SetAdConsent(bool value) {
-			return;
+			_PrivacySettings.ads = value;
+			_PrivacySettings.SaveLocal();
+			if (OnAdConsentUpdated != null) OnAdConsentUpdated();
 		}
 
 		public static bool AnalyticsConsentGranted
 		{
 			get
 			{
-				return false;
+				return _PrivacySettings != null && _PrivacySettings.analytics;
 			}
 		}
 
 		private static void SetAnalyticsConsent(bool value) {
-			return;
+			_PrivacySettings.analytics = value;
+			_PrivacySettings.SaveLocal();
+			if (OnAnalyticsConsentUpdated != null) OnAnalyticsConsentUpdated();
 		}
 
 		/// <summary>

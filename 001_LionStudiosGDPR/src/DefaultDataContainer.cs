@@ -14,7 +14,7 @@ namespace LionStudios.GDPR
 		public T data;
 		
 		public IPersistentData GetData() {
-			return null;
+			return data;
 		}
 	}
 }

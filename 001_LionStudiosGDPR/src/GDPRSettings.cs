@@ -51,11 +51,20 @@ namespace LionStudios.GDPR
 		public List<string> privacyLinks;
 		
 		public static GDPRSettings Get() {
-			return null;
+			if (_Settings == null) {
+				_Settings = Resources.Load<GDPRSettings>(typeof(GDPRSettings).Name);
+			}
+			return _Settings;
 		}
 
 		public static void AddPrivacyLink(string link) {
-			return;
+			GDPRSettings settings = Get();
+			if (settings.privacyLinks == null) {
+				settings.privacyLinks = new List<string>();
+			}
+			if (!settings.privacyLinks.Contains(link)) {
+				settings.privacyLinks.Add(link);
+			}
 		}
 	}
 

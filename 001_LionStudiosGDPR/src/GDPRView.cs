@@ -76,7 +76,23 @@ namespace LionStudios.GDPR
 
         public void ScaleFonts(float newScale)
         {
-            return;
+            if (newScale == lastScale)
+            {
+                return;
+            }
+            if (fullTextList == null)
+            {
+                var texts = new List<Text>(titleTextList);
+                texts.AddRange(textList);
+                fullTextList = texts.ToArray();
+            }
+            // The sizes set in the prefab are scale 1.
+            float oldScale = lastScale > 0f ? lastScale : 1f;
+            foreach (var text in fullTextList)
+            {
+                text.fontSize = Mathf.RoundToInt(text.fontSize * newScale / oldScale);
+            }
+            lastScale = newScale;
         }
     }
 }

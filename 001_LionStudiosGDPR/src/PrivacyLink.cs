@@ -127,6 +127,7 @@ namespace LionStudios.GDPR
 							text2.text = EN.Lang[(EN._Type)EN.LanguageId][KEY._GDPR_Privacy_Link];
 						});
 						callback2 = (Action)Delegate.Combine(onCompleted, callback3);
+						callback.OnCompleted = callback2;
 					}
 				}
 				// If there is no pending language callback with OnCompleted, the label is filled

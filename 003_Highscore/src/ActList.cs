@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -8,5 +9,5 @@ using UnityEngine;
 public class ActList
 {
     public bool show;
-    public GameObject[] stageList;
+    public List<StageList> list = new List<StageList>();
 }

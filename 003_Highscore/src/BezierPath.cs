@@ -139,8 +139,6 @@ public class BezierPath : MonoBehaviour
             follower.transform.position = Vector3.Lerp(follower.transform.position, pos, magnitude);
         }
 
-        Debugs.Log("normalizedTime :: " + magnitude);
-
         return pos;
     }
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using lionStudios.suite.analytics.Utilities;
 using UnityEngine;
 using UnityEngine.Events;
 
@@ -42,8 +41,9 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
 
     private float cameraLerpTime;
 
-    private void Awake()
+    public override void Awake()
     {
+        base.Awake();
         currentTarget = target.position - distance;
         initPos = Camera.main.transform.position;
     }
@@ -99,8 +99,7 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
         }
 
         targetPoint = target.position - distance;
-        // GetAbsoluteValue is not defined here, so it must come from the base class or an
-        // extension.
+        // The follow point's x stays inside range.
         targetPoint.x = GetAbsoluteValue(targetPoint.x);
         // cameraLerpTime is a fixed per-frame fraction, not scaled by deltaTime, so follow speed
         // depends on frame rate; 0.1 closes about 10% of the gap each frame.
@@ -119,6 +118,14 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
         {
             transform.position = currentTarget;
         }
+    }
+
+    /// <summary>
+    /// Clamps an x position into range (range.x the left limit, range.y the right).
+    /// </summary>
+    private float GetAbsoluteValue(float x)
+    {
+        return Mathf.Clamp(x, range.x, range.y);
     }
 
     private IEnumerator CameraMove(Vector3 targetView)
@@ -167,8 +174,9 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     public void StartPlay(Action finish)
     {
         zoom = true;
-        // Throws if no zoom has run yet, because cameraZoomCo would still be null.
-        StopCoroutine(cameraZoomCo);
+        // Stops a zoom-in still running; none may have run yet.
+        if (cameraZoomCo != null)
+            StopCoroutine(cameraZoomCo);
         currentTarget = target.position - distance;
         cameraZoomCo = StartCoroutine(CameraZoomOut(finish));
     }

@@ -47,11 +47,33 @@ public class Character : MonoBehaviour
 
 	private DynamicBone db;
 
+	/// <summary>
+	/// The object whose children hold the body's PlayerHitColliders; the head's is kept apart.
+	/// </summary>
+	[SerializeField]
+	public GameObject ColliderParent;
+
+	[SerializeField]
+	public PlayerHitCollider PlayerHitColliderHead;
+
+	[SerializeField]
+	private CharacterPart[] faces;
+
+	/// <summary>
+	/// The radius the player's capsule takes for this character.
+	/// </summary>
+	[SerializeField]
+	private float capsuleRadius = 0.5f;
+
+	public IEnumerable<CharacterPart> Faces => faces;
+
+	public int WebNo { get; set; }
+
 	public Animator GetAnimator
 	{
 		get
 		{
-			return null;
+			return animator;
 		}
 	}
 
@@ -60,6 +82,10 @@ public class Character : MonoBehaviour
 	/// </summary>
 	protected virtual void Awake()
 	{
+		animator = GetComponent<Animator>();
+		rigidBodyList = new List<Rigidbody>(GetComponentsInChildren<Rigidbody>());
+		db = GetComponentInChildren<DynamicBone>();
+		ResetState();
 	}
 
 	private void Start()
@@ -70,15 +96,75 @@ public class Character : MonoBehaviour
 	{
 	}
 
+	/// <summary>
+	/// Back to the animated pose: the bodies kinematic, the animator on, the normal materials.
+	/// </summary>
 	public void ResetState()
 	{
+		foreach (var body in rigidBodyList)
+		{
+			body.isKinematic = true;
+			body.velocity = Vector3.zero;
+		}
+
+		if (animator != null)
+			animator.enabled = true;
+		if (meshRenderer != null && MaterialNormal != null && MaterialNormal.Length > 0)
+			meshRenderer.materials = MaterialNormal;
 	}
 
+	/// <summary>
+	/// Ragdoll: the animator stops, the bodies fall free and the hips and body centre are pushed
+	/// and spun; the alpha materials show when there are any.
+	/// </summary>
 	public void Throw(Vector3 dir, Vector3 torque)
 	{
+		if (animator != null)
+			animator.enabled = false;
+
+		foreach (var body in rigidBodyList)
+			body.isKinematic = false;
+
+		foreach (var part in new[] { hips, bodyCenter })
+		{
+			var body = part != null ? part.GetComponent<Rigidbody>() : null;
+			if (body == null)
+				continue;
+			body.AddForce(dir, ForceMode.Impulse);
+			body.AddTorque(torque, ForceMode.Impulse);
+		}
+
+		if (meshRenderer != null && MaterialAlpha != null && MaterialAlpha.Length > 0)
+			meshRenderer.materials = MaterialAlpha;
 	}
 
 	public void EnableDB(bool enable)
 	{
+		if (db != null)
+			db.enabled = enable;
+	}
+
+	public void UpdateCapsuleColliderRadius()
+	{
+		var capsule = GetComponentInParent<CapsuleCollider>();
+		if (capsule != null)
+			capsule.radius = capsuleRadius;
+	}
+
+	public void SetControllerCenter(Vector3 center)
+	{
+		var capsule = GetComponentInParent<CapsuleCollider>();
+		if (capsule != null)
+			capsule.center = center;
+	}
+
+	/// <summary>
+	/// Puts the model back on its owner's origin in the animated pose.
+	/// </summary>
+	public void InitAttachTarget()
+	{
+		transform.localPosition = Vector3.zero;
+		transform.localRotation = Quaternion.identity;
+		ResetState();
 	}
 }

@@ -23,9 +23,23 @@ public class CharacterFaceObject : CharacterFace
 
 	private void Awake()
 	{
+		SetFace(FaceType.idle);
+		init = true;
 	}
 
+	/// <summary>
+	/// Hides the face shown and shows a random one of the type; a type with none keeps it hidden.
+	/// </summary>
 	public override void SetFace(FaceType type)
 	{
+		if (select != null)
+			select.SetActive(false);
+
+		var faces = type == FaceType.die ? die : type == FaceType.win ? win : type == FaceType.hit ? hit : idle;
+		if (faces == null || faces.Length == 0)
+			return;
+
+		select = faces[Random.Range(0, faces.Length)];
+		select.SetActive(true);
 	}
 }

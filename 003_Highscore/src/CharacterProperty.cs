@@ -9,10 +9,10 @@ public class CharacterProperty : MonoBehaviour
 	private bool immortal;
 
 	/// <summary>
-	/// Returns a bool that callers test for immortality.
+	/// Whether this character is immortal.
 	/// </summary>
 	public bool IsImmortal()
 	{
-		return default(bool);
+		return immortal;
 	}
 }

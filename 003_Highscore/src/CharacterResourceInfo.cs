@@ -12,42 +12,64 @@ public class CharacterResourceInfo : MonoBehaviourSingleton<CharacterResourceInf
 
 	public int GetTotalCharacterAmount()
 	{
-		return 0;
+		return characterList.Length;
 	}
 
 	public GameObject GetCharacter(int characterNo)
 	{
-		return null;
+		CharacterResInfo info = GetResInfo(characterNo);
+		return info != null ? info.prefab : null;
 	}
 
 	public Sprite GetCharacterUIImage(int characterNo)
 	{
-		return null;
+		CharacterResInfo info = GetResInfo(characterNo);
+		return info != null ? info.uiImage : null;
+	}
+
+	/// <summary>
+	/// Number 2000 is the immortal character (the one the immortal popup hands back); other numbers
+	/// index characterList. Unknown numbers give null.
+	/// </summary>
+	private CharacterResInfo GetResInfo(int characterNo)
+	{
+		if (characterNo == 2000)
+			return immortalCharacterInfo;
+		return characterNo >= 0 && characterNo < characterList.Length ? characterList[characterNo] : null;
 	}
 
 	public int GetTotalWebAmount()
 	{
-		return 0;
+		return webList.Length;
 	}
 
 	public GameObject GetWeb(int webNo)
 	{
-		return null;
+		return webNo >= 0 && webNo < webList.Length ? webList[webNo] : null;
 	}
 
+	/// <summary>
+	/// Stuff 0 means none, so stageStuffList[0] is an empty entry.
+	/// </summary>
 	public GameObject GetStuff(int no)
 	{
-		return null;
+		return no > 0 && no < stageStuffList.Length ? stageStuffList[no].prefab : null;
 	}
 
+	/// <summary>
+	/// The number of the stuff whose prefab this is (0, none, for null), or -1 when it is not listed.
+	/// </summary>
 	public int GetStuffIndex(GameObject stuff)
 	{
-		return 0;
+		for (int i = 0; i < stageStuffList.Length; i++)
+			if (stageStuffList[i].prefab == stuff)
+				return i;
+		return -1;
 	}
 
 	public Sprite GetStuffImage(int no)
 	{
-		return null;
+		return no > 0 && no < stageStuffList.Length ? stageStuffList[no].uiImage : null;
 	}
 
 	/// <summary>

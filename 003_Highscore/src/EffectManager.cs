@@ -34,9 +34,8 @@ public class EffectManager : MonoBehaviourSingleton<EffectManager>
 
     public void InitEffect()
     {
-        // This count includes None, so the loop below reaches an index one past BulletHit, and
-        // EffectList needs an entry there too.
-        int count = Enum.GetValues(typeof(EffectManager.EffectType)).Length;
+        // None (-1) has no prefab, so it is left out of the count and the loop runs Hit to BulletHit.
+        int count = Enum.GetValues(typeof(EffectManager.EffectType)).Length - 1;
         
         this.EffectPool = new Dictionary<EffectManager.EffectType, List<GameObject>>
         { 

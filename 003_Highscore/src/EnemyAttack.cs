@@ -17,12 +17,16 @@ public class EnemyAttack : MonoBehaviour
 
 	public void SetInfo(Enemy e)
 	{
+		enemy = e;
 	}
 
 	/// <summary>
 	/// Virtual, so subclasses can replace the attack; the parameters match Enemy.Attack.
+	/// A blow that is not parried (hit false) ends the run unless the player is immortal.
 	/// </summary>
 	public virtual void Attack(Player player, Vector3 hitDir, bool hit)
 	{
+		if (hit == false)
+			player.OnPlayerDie();
 	}
 }

@@ -87,35 +87,44 @@ public class EnemyAttackInfo : MonoBehaviour
         if (LookAt == null)
             LookAt = GetComponent<EnemyLookat>();
 
-        enemy.view.Move = true;
-        enemy.view.Dir = moveSpeed;
+        enemy.Move = true;
+        enemy.Dir = moveSpeed;
         
         if (weaponType == WeaponType.Bow)
         {
             sniperRange = enemy.GetComponentInChildren<SniperTrajectory>();
-            LookAt.aim = enemy.view.aim;
-            LookAt.lookAt = enemy.view.lookAtik;
+            LookAt.aim = enemy.aim;
+            LookAt.lookAt = enemy.lookAtik;
             LookAt.minAimDistance = 1.0f;
         }
         else
         {
-            rifleRange = GetComponent<EnemyAttackRange>();
+            // The fan is a child of the enemy, or made from the shared prefab; it learns its owner
+            // and shape once.
+            if (rifleRange == null)
+            {
+                rifleRange = GetComponentInChildren<EnemyAttackRange>(true);
+                if (rifleRange == null)
+                    rifleRange = Instantiate(PrefabReference.Instance.enemyAttackRange, transform).GetComponent<EnemyAttackRange>();
+                rifleRange.SetOwner(enemy);
+                rifleRange.SetProperty(transform.eulerAngles.y, fireDegree, fireDistance);
+            }
             // Aim rigs start at zero weight, so a rifle enemy does not aim until something raises
             // the weights.
-            enemy.aiming.aimRig.weight = 0;
-            enemy.aiming.bodyAim.weight = 0;
+            enemy.aim.solver.IKPositionWeight = 0;
+            enemy.lookAtik.solver.IKPositionWeight = 0;
         }
 
         SetAttackRange(false);
 
         // An edge only triggers when moving toward it (sign of moveSpeed), so after turning around
         // the enemy is not caught again at the same edge.
-        while (enemy.view.Dead == false)
+        while (enemy.IsDie == false)
         {
             //여기서 x 방향 체크
-            if(enemy.view.Model.transform.localPosition.x >= moveRightRange && moveSpeed > 0)
+            if(enemy.Model.transform.localPosition.x >= moveRightRange && moveSpeed > 0)
             {
-                enemy.view.Move = false;
+                enemy.Move = false;
                 SetAttackRange(true);
                 // Fire can call Stop while the enemy waits here. The patrolCo check below then
                 // skips the turn-around, so a stopped enemy does not start walking again.
@@ -125,19 +134,19 @@ public class EnemyAttackInfo : MonoBehaviour
                 if (patrolCo != null)
                 {
                     //공격 중 돌발상황을 대비해 - 공격 범위로 인하여 코루틴이 끊기는 현상 제거
-                    enemy.view.Move = true;
+                    enemy.Move = true;
                     // Flipping the sign reverses the walk. For example, 2 becomes -2, and the
                     // enemy heads back toward moveLeftRange.
                     moveSpeed = -moveSpeed;
-                    enemy.view.Dir = moveSpeed;
-                    enemy.view.Fire(false);
+                    enemy.Dir = moveSpeed;
+                    enemy.Fire(false);
 
                     SetAttackRange(false);
                 }
             }
-            else if (enemy.view.Model.transform.localPosition.x <= moveLeftRange && moveSpeed < 0)
+            else if (enemy.Model.transform.localPosition.x <= moveLeftRange && moveSpeed < 0)
             {
-                enemy.view.Move = false;
+                enemy.Move = false;
                 SetAttackRange(true);
                 yield return new WaitForSeconds(stopTime);
                 //여기 공격
@@ -145,10 +154,10 @@ public class EnemyAttackInfo : MonoBehaviour
                 if (patrolCo != null)
                 {
                     //공격 중 돌발상황을 대비해
-                    enemy.view.Move = true;
+                    enemy.Move = true;
                     moveSpeed = -moveSpeed;
-                    enemy.view.Dir = moveSpeed;
-                    enemy.view.Fire(false);
+                    enemy.Dir = moveSpeed;
+                    enemy.Fire(false);
 
                     SetAttackRange(false);
                 }
@@ -166,7 +175,7 @@ public class EnemyAttackInfo : MonoBehaviour
     {
         Stop();
         SetAttackRange(true);
-        enemy.view.Fire(true);
+        enemy.Fire(true);
 
         if(weaponType == WeaponType.Bow)
         {
@@ -184,7 +193,7 @@ public class EnemyAttackInfo : MonoBehaviour
             StopCoroutine(patrolCo);
             patrolCo = null;
         }
-        enemy.view.Move = false;
+        enemy.Move = false;
     }
 
     /// <summary>

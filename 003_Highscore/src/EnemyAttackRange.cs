@@ -79,9 +79,9 @@ public class EnemyAttackRange : MonoBehaviour
             // 0.25 for 90 degrees.
             float t = i * (degree / (360 *degreeResolution));
 
-            var dir = Vector3.Lerp(start, end, t);
+            var rimDir = Vector3.Lerp(start, end, t);
 
-            var ray = new Ray(transform.position, dir);
+            var ray = new Ray(transform.position, rimDir);
             viewPoints.Add(ray.origin + (ray.direction.normalized * distance));
             uvs.Add(new Vector2(ray.origin.x / distance, ray.origin.z / distance));
 
@@ -97,6 +97,24 @@ public class EnemyAttackRange : MonoBehaviour
             }
         }
 
+    }
+
+    /// <summary>
+    /// True when pos (on the x-y plane) lies within distance of the fan's centre and between the
+    /// directions of its first and last rim points.
+    /// </summary>
+    public bool IsInside(Vector3 pos)
+    {
+        var offset = pos - transform.position;
+        if (viewPoints == null || offset.magnitude > distance)
+            return false;
+
+        var first = viewPoints[1] - viewPoints[0];
+        var last = viewPoints[viewPoints.Count - 1] - viewPoints[0];
+        var from = Mathf.Atan2(first.y, first.x);
+        var to = Mathf.Atan2(last.y, last.x);
+        var angle = Mathf.Atan2(offset.y, offset.x);
+        return angle >= Mathf.Min(from, to) && angle <= Mathf.Max(from, to);
     }
 
     private void DrawArea()
@@ -116,13 +134,10 @@ public class EnemyAttackRange : MonoBehaviour
 
         meshFilter.mesh = viewMesh;
 
-        // Aiming only happens in the player states from Appear to Reflect inclusive. Every other
-        // state counts as out of range.
-        if(Player.instance.GetState >= (int)PlayerState.Appear && Player.instance.GetState <= (int)PlayerState.Reflect)
+        // Aiming only happens while the player is alive. A dead player counts as out of range.
+        if(Player.instance != null && Player.instance.IsDie == false)
         {
-            // owner is used here before the null checks below, so an unset owner fails at this
-            // line.
-            if (owner.MovePath.IsInside(Player.instance.transform.position))
+            if (IsInside(Player.instance.transform.position))
             {
                 meshRenderer.material.SetColor("_FactColor", Color.green);
                 if (owner != null)

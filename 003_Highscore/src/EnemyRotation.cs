@@ -2,7 +2,7 @@ using UnityEngine;
 using DG.Tweening;
 
 /// <summary>
-/// Spins the enemy during boss fights. The axis flips when the player is reversed.
+/// Spins the enemy during boss fights, once the boss enables it. Middle and None do not spin.
 /// </summary>
 public class EnemyRotation : MonoBehaviour
 {
@@ -27,6 +27,8 @@ public class EnemyRotation : MonoBehaviour
     public void SetDireiction(RotateDirection rotateDirection, bool direct = false)
     {
         targetDirection = rotateDirection;
+        if (direct)
+            EndRotation();
     }
 
     private void FixedUpdate()
@@ -34,14 +36,10 @@ public class EnemyRotation : MonoBehaviour
         if (enabled == false)
             return;
 
-        // No rotation before the boss fight starts.
-        if (PlayManager.instance.BossStart == false)
-            return;
-
         if (direction == RotateDirection.Left)
-            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, (!PlayManager.instance.player.Reverse) ? Vector3.forward : Vector3.back);
-        else
-            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, (!PlayManager.instance.player.Reverse) ? Vector3.back : Vector3.forward);
+            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, Vector3.forward);
+        else if (direction == RotateDirection.Right)
+            transform.rotation *= Quaternion.AngleAxis(rotationSpeed * Time.deltaTime, Vector3.back);
     }
 
     /// <summary>

@@ -4,10 +4,10 @@ public class Excute_Animation : BezierPointExcute
     [UnityEngine.SerializeField] EnemyAnimType animType = EnemyAnimType.Walk;
 
     /// <summary>
-    /// Sets the enemy's animation to animType through TraceAnimation.
+    /// Sets the enemy's animation to animType through PlayAnim.
     /// </summary>
     public override void Excute(UnityEngine.GameObject follower)
     {
-        follower.GetComponent<Enemy>().TraceAnimation(animType);
+        follower.GetComponent<Enemy>().PlayAnim(animType);
     }
 }

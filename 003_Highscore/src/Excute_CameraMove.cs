@@ -7,9 +7,10 @@ public class Excute_CameraMove : BezierPointExcute
     [SerializeField] float lerpTime = 0;
 
     /// <summary>
-    /// The body is empty, so target and lerpTime have no effect.
+    /// The camera turns to target over lerpTime.
     /// </summary>
     public override void Excute(GameObject follower)
     {
+        CameraController.Instance.SetTarget(target, lerpTime);
     }
 }

@@ -3,11 +3,13 @@ using UnityEngine;
 [System.Serializable]
 public class Excute_EnemyAttackInfo : BezierPointExcute
 {
+    [SerializeField] EnemyAttackInfo attackInfo = null;
+
     /// <summary>
-    /// Tells the enemy to choose its attack area information when this point is reached.
+    /// Gives the boss this point's attack when this point is reached.
     /// </summary>
     public override void Excute(GameObject follower) {
-        follower.GetComponent<Enemy>().SelectAttackAreaInfo();
+        follower.GetComponent<Boss>().ChangeAttackInfo(attackInfo);
     }
 
 }

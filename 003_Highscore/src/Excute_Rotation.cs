@@ -8,10 +8,10 @@ public class Excute_Rotation : BezierPointExcute
     [SerializeField] bool direct = false;
 
     /// <summary>
-    /// Only direction is applied; the direct flag is not read.
+    /// direct applies the direction at once instead of after the current turn.
     /// </summary>
     public override void Excute(GameObject follower)
     {
-        follower.GetComponent<Enemy>().SetDirection(direction);
+        follower.GetComponent<Boss>().ChangeRotation(direction, direct);
     }
 }

@@ -10,6 +10,6 @@ public class Excute_Speed : BezierPointExcute
     /// </summary>
     public override void Excute(GameObject follower)
     {
-        follower.GetComponent<Enemy>().SetSpeed(speed);
+        follower.GetComponent<Boss>().ChangeSpeed(speed);
     }
 }

@@ -7,4 +7,10 @@ public class GameConfig : MonoBehaviourSingleton<GameConfig>
     /// </summary>
     [SerializeField]
     public int PlayerImmortalStageCount;
+
+    /// <summary>
+    /// The gold a stage clear gives (GameResultInfo.rewardGold).
+    /// </summary>
+    [SerializeField]
+    public int StageClearGold;
 }

@@ -5,6 +5,16 @@ public class GameResultInfo
 {
 	public void Clear()
 	{
+		clear = false;
+		actClear = false;
+		rewardGold = 0;
+		rewardItemType = ItemType.none;
+		rewardItemNo = 0;
+		rewardProgressCurrent = 0f;
+		rewardProgressAdd = 0f;
+		rewardComplete = false;
+		isFirstStage = false;
+		missStuff = false;
 	}
 
 	public bool clear;

@@ -8,6 +8,7 @@ public class MyLineRenderer : MonoBehaviour
 	/// </summary>
 	protected void Awake()
 	{
+		renderer = GetComponent<LineRenderer>();
 	}
 
 	private void Start()
@@ -18,8 +19,15 @@ public class MyLineRenderer : MonoBehaviour
 	{
 	}
 
+	public void SetActive(bool active)
+	{
+		gameObject.SetActive(active);
+	}
+
 	public virtual void Clear()
 	{
+		renderer.positionCount = 0;
+		renderer.enabled = false;
 	}
 
 	/// <summary>
@@ -27,19 +35,41 @@ public class MyLineRenderer : MonoBehaviour
 	/// </summary>
 	public virtual void DrawLine(Vector3 start, Vector3 end, bool moveEnable, bool isEnemy)
 	{
+		DrawLine(start, end);
 	}
 
 	public virtual void DrawLine(Vector3 start, Vector3 end)
 	{
+		renderer.positionCount = 2;
+		renderer.SetPosition(0, start);
+		renderer.SetPosition(1, end);
+		renderer.enabled = true;
+
+		finishPoint = end;
+		direction = (end - start).normalized;
 	}
 
 	public void Disappear()
 	{
+		StartCoroutine(Hide());
 	}
 
+	/// <summary>
+	/// Fades the line's colour out over hideTime, then clears it and restores the colour.
+	/// </summary>
 	private IEnumerator Hide()
 	{
-		return null;
+		currentMat = renderer.material;
+		var color = currentMat.color;
+
+		for (float time = 0; time < hideTime; time += Time.deltaTime)
+		{
+			currentMat.color = new Color(color.r, color.g, color.b, color.a * (1 - time / hideTime));
+			yield return null;
+		}
+
+		Clear();
+		currentMat.color = color;
 	}
 
 	[SerializeField]

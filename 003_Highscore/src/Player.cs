@@ -20,6 +20,8 @@ public class Player : MonoBehaviour
     private float handReachDistance;
     [SerializeField]
     private GameObject handTarget;
+    [SerializeField]
+    private float openPlayerMoveMin;
     
     private int characterNo = 1;
     private Character character;
@@ -61,7 +63,7 @@ public class Player : MonoBehaviour
 
     private int moveCount = 0;
 
-    private WebAttachTarget attachTarget;
+    private PlayerWebTargetInfo attachTarget;
     private GameObject lastCollisionEnemy = null;
     
     protected bool die = false;
@@ -75,18 +77,53 @@ public class Player : MonoBehaviour
         immortal = enable;
     }
 
-    public bool IsImmortal => immortal;
+    public bool IsImmortal => immortal || (property != null && property.IsImmortal());
+
+    /// <summary>
+    /// The player of the scene, for the enemies' aim.
+    /// </summary>
+    public static Player instance;
+
+    public Animator GetAnimator => animator;
+
+    private Vector3 currentTouchPos;
+    private int fireSound = -1;
+
+    private bool CanThrow => die == false && isFly == false && StageManager.Instance.currentStage != null;
 
     protected void Awake()
     {
+        instance = this;
+        rigidBody = GetComponent<Rigidbody>();
+        playerWeb = GetComponentInChildren<PlayerWeb>();
+        webFire = playerWeb.webFire;
+
+        foreach (var c in GetComponentsInChildren<PlayerDieCollider>(true))
+            c.SetPlayer(this);
     }
 
     private void Start()
     {
+        LoadSelected();
+    }
+
+    /// <summary>
+    /// Loads the character and web selected in the saved data, when they are not the ones shown.
+    /// </summary>
+    private void LoadSelected()
+    {
+        var user = UserDataManager.Instance;
+        if (character != null && characterNo == user.GetSelectCharacterNo && character.WebNo == user.GetSelectWebNo)
+            return;
+
+        LoadCharacter(user.GetSelectCharacterNo);
+        LoadWeb(user.GetSelectWebNo);
     }
 
     private void Update()
     {
+        if (character != null)
+            UpdateAnimState();
     }
 
     public bool LoadCharacter(int characterNo)
@@ -122,12 +159,13 @@ public class Player : MonoBehaviour
             
             if (obs && die == false)
             {
-                FindObjectOfType<GameInCanvas>().OnPlayerDie();
+                OnPlayerDie();
             }
         };
 
         foreach (var hit in hitColliderList)
         {
+            hit.SetPlayer(this);
             hit.onPlayerEnter = (point, c) =>
             {
                 OnTriggerEnter(point, c);
@@ -137,6 +175,10 @@ public class Player : MonoBehaviour
         animator = character.GetComponent<Animator>();
         ikBody = character.GetComponent<FullBodyBipedIK>();
         webAim = character.GetComponent<MyLineRenderer>();
+        if (webAim == null)
+            webAim = playerWeb.webAim;
+        face = character.GetComponentInChildren<CharacterFace>();
+        property = character.GetComponent<CharacterProperty>();
 
         character.UpdateCapsuleColliderRadius();
         LoadWeb(character.WebNo);
@@ -148,17 +190,23 @@ public class Player : MonoBehaviour
     {
         // Web numbers are zero-padded to two digits (3 becomes "PlayerWeb_03"), while character
         // prefabs use the bare number.
-        playerWeb = Resources.Load<GameObject>("Characters/Player/PlayerWeb_" + webNo.ToString("D2")).GetComponent<PlayerWeb>();
+        // The web prefab only lends its material; the player's own PlayerWeb throws it.
+        playerWeb.material = Resources.Load<GameObject>("Characters/Player/PlayerWeb_" + webNo.ToString("D2")).GetComponent<PlayerWeb>().material;
         character.WebNo = webNo;
+        playerWeb.WebNo = webNo;
 
         foreach (var face in character.Faces)
         {
-            if (face.Type == CharacterFace.FaceType.WEB)
+            if (face.Type == CharacterPart.PartType.WEB)
                 face.Renderer.material = playerWeb.material;
         }
     }
     public void ResetState()
     {
+        LoadSelected();
+        // die is cleared here so the next level can report a death again; a dead player stays
+        // dead on the result screen.
+        die = false;
         attackStart = false;
 
         moveCount = 0;
@@ -235,7 +283,7 @@ public class Player : MonoBehaviour
     
     private void SetWebStartPoint()
     {
-        currentWebStartPoint = character.PointHandL.transform.position;
+        currentWebStartPoint = character.leftHand.transform.position;
     }
 
     public Vector3 GetWebStartPoint()
@@ -254,8 +302,34 @@ public class Player : MonoBehaviour
     {
         // A drag counts as movement only while the touch is held and has moved farther than
         // OpenPlayerMoveMin from where it went down.
-        var isMove = isTouchDown && (touchDownCenter - pos).magnitude > LevelData.Instance.OpenPlayerMoveMin;
+        var isMove = isTouchDown && (touchDownCenter - pos).magnitude > openPlayerMoveMin;
         isPlayerMove = isMove;
+
+        // The drag from where the touch went down is the throw direction; the aim line shows it.
+        currentTouchPos = (pos - touchDownCenter).normalized;
+        if (isMove && CanThrow)
+        {
+            SetWebStartPoint();
+            webAim.DrawLine(currentWebStartPoint, currentWebStartPoint + currentTouchPos * fireMaxLength, true, false);
+        }
+    }
+
+    /// <summary>
+    /// Releasing a drag past the threshold throws the web in the drag direction, once a stage is
+    /// loaded; the next throw waits until this one has let go.
+    /// </summary>
+    public void OnTouchUp(Vector3 pos)
+    {
+        var fire = isPlayerMove && CanThrow;
+
+        OnTouchUp();
+        webAim.Clear();
+
+        if (fire)
+        {
+            isFly = true;
+            StartMove(() => CatchThrow(() => isFly = false));
+        }
     }
 
     public void OnTouchUp()
@@ -265,7 +339,7 @@ public class Player : MonoBehaviour
         touchDownCenter = Vector3.zero;
     }
 
-    private void DrawWeb(Vector3 startPoint, Vector3 dir)
+    private void DrawWeb(Vector3 startPoint, Vector3 dir, Action finish)
     {
         Vector3 target;
         
@@ -371,8 +445,9 @@ public class Player : MonoBehaviour
                 
                 attackStart = false;
                 
-                print($"===============CATCH {attachTarget.Id} {attachTarget.ChildTarget?.Id}");
-                moveCo = this.Run(this.StartMoveCoroutine(), false);
+                this.attachTarget = attachTarget;
+                print($"===============CATCH {attachTarget.targetObject.name} {attachTarget.catchObject?.name}");
+                moveCo = this.Run(Move(finish), false);
             });
     }
 
@@ -381,14 +456,16 @@ public class Player : MonoBehaviour
         lastAttachTarget = null;
 
         SetWebStartPoint();
-        var touchPos = FindObjectOfType<Joystick>().currentTouchPos;
+        var touchPos = currentTouchPos;
 
-        SoundManager.Play(Sound.FIRE);
+        attackStart = true;
+        animator.SetBool("isThrow", true);
+        fireSound = SoundManager.Instance.Play(SoundType.WebThrow);
         // throwCo is cleared only after DrawWeb has run, and other steps treat a non-null throwCo
         // as a throw still in flight.
         throwCo = this.Run(ThrowWeb(() =>
         {
-            DrawWeb(currentWebStartPoint, touchPos);
+            DrawWeb(currentWebStartPoint, touchPos, finish);
 
             throwCo = null;
         }));
@@ -397,12 +474,12 @@ public class Player : MonoBehaviour
     private IEnumerator ThrowWeb(Action finish)
     {
         webFire.SetActive(true);
-        var endPoint = webFire.Trandform.position + webFire.Trandform.forward * fireSpeed;
+        var endPoint = webFire.transform.position + webFire.transform.forward * fireSpeed;
 
-        var distance = Vector3.Distance(webFire.Trandform.position, endPoint);
-        var startPoint = webFire.Trandform.position;
+        var distance = Vector3.Distance(webFire.transform.position, endPoint);
+        var startPoint = webFire.transform.position;
         
-        yield return Functions.EaseQuadratic(update => webFire.Trandform.position = Vector3.Lerp(startPoint, endPoint, update), distance / fireMaxLength);
+        yield return Functions.EaseQuadratic(update => webFire.transform.position = Vector3.Lerp(startPoint, endPoint, update), distance / fireMaxLength);
         webFire.SetActive(false);
         
         animator.SetBool("isThrow", false);
@@ -418,32 +495,30 @@ public class Player : MonoBehaviour
         if (lastAttachTarget != null)
             moveSpeed *= 1.5f;
 
-        yield return LevelData.Instance.WebInGeneratePrefab.Get(prefab =>
+        var prefab = EffectManager.Instance.GetEffect(EffectManager.EffectType.Hit);
         {
             prefab.transform.position = ikBody.solver.rightHandEffector.bone.position + ikBody.solver.rightHandEffector.positionOffset;
             prefab.transform.rotation = transform.rotation;
 
             prefab.SetActive(true);
-            prefab.Run(this.WaitEndOfFrame(() => prefab.SetActive(false)), false);
-        }, false);
+            this.Run(this.WaitEndOfFrame(() => EffectManager.Instance.ReturnEffect(prefab)), false);
+        }
 
         // Swing targets skip the slow-down, and their catch time below is cut to 0.8 of
         // catchSpeed.
         if (isSwingHit == false)
             slowCo = this.Run(Slow());
 
+        // The hand reaches toward the attach point while the web pulls.
         yield return Functions.EaseQuadratic(update =>
         {
-            foreach (var target in LevelData.Instance.UpdatePositionTargetList)
-            {
-                if (target.IsNotNull())
-                    target.UpdatePosition(playerWeb.CurrentAttachTarget.Trandform);
-            }
+            if (playerWeb.CurrentAttachTarget != null)
+                UpdateHandPos(playerWeb.CurrentAttachTarget.transform.position);
         }, catchSpeed * (isSwingHit ? 0.8f : 1f));
 
         var isPlayerCollide = false;
         // The attack counts as successful when no target has been attached.
-        isAttackSuccess = attachTarget.target == null;
+        isAttackSuccess = attachTarget.targetObject == null;
 
         if (isAttackSuccess)
         {
@@ -461,18 +536,18 @@ public class Player : MonoBehaviour
             print("=====================2");
             // During the tutorial, on its first pass and first move, a collision ends the run at
             // once instead of playing the death.
-            if (PlayerPrefs.GetString(nameof(App.Tutorial), "") == "1" && PlayerPrefs.GetInt(nameof(App.TutorialCount)) == 0 && moveCount == 1)
+            if (PlayerPrefs.GetString("Tutorial", "") == "1" && PlayerPrefs.GetInt("TutorialCount") == 0 && moveCount == 1)
             {
-                FindObjectOfType<GameInCanvas>().OnPlayerDie();
+                OnPlayerDie();
                 yield break;
             }
             
             print("=====================3");
-            yield return Die(currentMoveDir);
+            yield return OnPlayerDie();
             
             print("=====================4");
-            // finish runs only if the game is still playing after the death sequence.
-            if (FindObjectOfType<GameInCanvas>().IsPlaying)
+            // finish runs only if the player survived (immortal).
+            if (die == false)
                 finish?.Invoke();
         }
         else
@@ -486,20 +561,19 @@ public class Player : MonoBehaviour
         // A dot product above 0.5 means within 60 degrees of an axis. Axes are tested left, right,
         // forward, back, and anything else falls back to Bottom.
         return
-            Vector3.Dot(Vector3.left, dir) > 0.5f ? Direction.Left :
-            Vector3.Dot(Vector3.right, dir) > 0.5f ? Direction.Right :
-            Vector3.Dot(Vector3.forward, dir) > 0.5f ? Direction.Top :
-            Vector3.Dot(Vector3.back, dir) > 0.5f ? Direction.Bottom : Direction.Bottom;
+            Vector3.Dot(Vector3.left, dir) > 0.5f ? Direction.left :
+            Vector3.Dot(Vector3.right, dir) > 0.5f ? Direction.right :
+            Vector3.Dot(Vector3.forward, dir) > 0.5f ? Direction.up :
+            Vector3.Dot(Vector3.back, dir) > 0.5f ? Direction.down : Direction.down;
     }
 
     public void CatchThrow(Action finish)
     {
-        lastAttachTarget = attachTarget.target;
+        lastAttachTarget = attachTarget.targetObject;
 
         currentMoveDir = new Vector3(playerWeb.InputDir.x, -playerWeb.InputDir.y, 0);
 
-        // The first action releases the web and continues only on a successful release. The second
-        // continues unconditionally.
+        // The web is released at the next frame; the throw goes on only if it was still holding.
         this.Run(this.AtNextFrame(
             () => playerWeb.BeRelease(release =>
             {
@@ -507,8 +581,7 @@ public class Player : MonoBehaviour
                 {
                     this.Run(CatchThrow2(finish));
                 }
-            }),
-            () => this.Run(CatchThrow2(finish))), false);
+            })), false);
     }
 
     private IEnumerator CatchThrow2(Action finish)
@@ -517,14 +590,14 @@ public class Player : MonoBehaviour
         
         this.Run(this.WaitEndOfFrame(() =>
         {
-            webFire.Trandform.position = playerWeb.Trandform.position;
-            webFire.Trandform.rotation = playerWeb.Trandform.rotation;
+            webFire.transform.position = playerWeb.transform.position;
+            webFire.transform.rotation = playerWeb.transform.rotation;
 
             webFire.SetActive(false);
-            SoundManager.Stop(Sound.FIRE);
+            SoundManager.Instance.StopSND(fireSound);
             
             webFire.SetActive(true);
-            SoundManager.Play(Sound.FLICK);
+            SoundManager.Instance.Play(SoundType.Move);
 
             animator.Play("Web_Loop");
         }), false);
@@ -549,7 +622,7 @@ public class Player : MonoBehaviour
                 break;
         }
         
-        yield return this.WaitEndOfFrame(() => webAim.Flush());
+        yield return this.WaitEndOfFrame(() => webAim.Clear());
 
         yield return this.WaitForSeconds(0.07f, () =>
         {
@@ -564,7 +637,7 @@ public class Player : MonoBehaviour
         {
             // DontRequireReceiver lets targets without a BeFired handler ignore the message. The
             // speed is passed through the new object's name.
-            attachTarget.target?.SendMessage("BeFired", new GameObject("Speed:" + moveSpeed).transform, SendMessageOptions.DontRequireReceiver);
+            attachTarget.targetObject?.SendMessage("BeFired", new GameObject("Speed:" + moveSpeed).transform, SendMessageOptions.DontRequireReceiver);
 
             // This undoes the earlier increment but never lets the count fall below 1.
             moveCount = Math.Max(1, moveCount - 1);
@@ -616,6 +689,24 @@ public class Player : MonoBehaviour
         return true;
     }
 
+    /// <summary>
+    /// Ends the run through the stage flow unless the player is immortal, who shows the immortal
+    /// effect instead; false when the player lives on.
+    /// </summary>
+    public bool OnPlayerDie()
+    {
+        if (Die(currentMoveDir) == false)
+        {
+            SoundManager.Instance.Play(SoundType.HitImmortal);
+            Functions.PlayEffect(EffectManager.EffectType.Immortal, transform.position);
+            return false;
+        }
+
+        SoundManager.Instance.Play(SoundType.DiePlayer);
+        StageManager.Instance.currentStage.ClearStage(false, false);
+        return true;
+    }
+
     public void OnTriggerEnter(Collider collider) {}
     
     public void OnTriggerEnter(Vector3 point, Collider collider)
@@ -639,7 +730,7 @@ public class Player : MonoBehaviour
                 case 1: // rpg
                     if (die == false)
                     {
-                        FindObjectOfType<GameInCanvas>().OnPlayerDie();
+                        OnPlayerDie();
                     }
                     
                     break;
@@ -664,7 +755,7 @@ public class Player : MonoBehaviour
 
     public void Attack(GameObject target)
     {
-        attachTarget.target = target;
+        attachTarget.targetObject = target;
     }
     
     private IEnumerator Slow()
@@ -684,13 +775,12 @@ public class Player : MonoBehaviour
     {
         if (collider.CompareTag(Tags.Enemy))
         {
-            var enemyComponent = collider.transform.root.GetComponent<EnemyMovement>();
+            var enemyComponent = collider.GetComponentInParent<Enemy>();
             
-            // Only enemies whose root EnemyMovement reports IsLethal cause death. Other enemy tags
-            // are ignored.
-            if (enemyComponent != null && enemyComponent.IsLethal)
+            // Only living enemies cause death. Other enemy tags are ignored.
+            if (enemyComponent != null && enemyComponent.IsDie == false)
             {
-                FindObjectOfType<GameInCanvas>().OnPlayerDie();
+                OnPlayerDie();
             }
         }
     }
@@ -698,8 +788,6 @@ public class Player : MonoBehaviour
     public void StopPlay(bool clear)
     {
         playerWeb.Clear();
-        // die is cleared here so the next level can report a death again.
-        die = false;
 
         throwCo?.Stop(this);
         throwCo = null;

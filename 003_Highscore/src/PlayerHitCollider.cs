@@ -1,16 +1,18 @@
+using System;
 using UnityEngine;
 
 public class PlayerHitCollider : MonoBehaviour
 {
 	public void SetPlayer(Player p)
 	{
+		player = p;
 	}
 
 	public Player GetPlayer
 	{
 		get
 		{
-			return null;
+			return player;
 		}
 	}
 
@@ -18,7 +20,7 @@ public class PlayerHitCollider : MonoBehaviour
 	{
 		get
 		{
-			bool result = false;
+			bool result = GetComponent<Collider>().enabled;
 			return result;
 		}
 	}
@@ -29,17 +31,26 @@ public class PlayerHitCollider : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider collider)
 	{
+		onPlayerEnter?.Invoke(transform.position, collider);
 	}
 
 	public void OnTriggerExit(Collider collider)
 	{
+		if (player != null)
+			player.OnTriggerExit2(collider);
 	}
 
 	public void SetEnable(bool enable)
 	{
+		GetComponent<Collider>().enabled = enable;
 	}
 
 	public bool isChest;
+
+	/// <summary>
+	/// What the player does on contact at this collider's position; the player sets it.
+	/// </summary>
+	public Action<Vector3, Collider> onPlayerEnter;
 
 	private Player player;
 }

@@ -10,12 +10,38 @@ public class Princess : MonoBehaviour
 	{
 	}
 
-	public void SetResult(bool success)
+	/// <summary>
+	/// Facing right (+x).
+	/// </summary>
+	public bool Right
 	{
+		get { return transform.forward.x >= 0f; }
 	}
 
+	public void SetResult(bool success)
+	{
+		SetFace(success ? FaceType.win : FaceType.die);
+		animator.SetTrigger(success ? "Win" : "Die");
+		effectHeart.SetActive(success);
+	}
+
+	/// <summary>
+	/// Puts a random sprite of the face on the face material; there are no hit faces, so hit shows
+	/// an idle one.
+	/// </summary>
 	public void SetFace(FaceType type)
 	{
+		Sprite[] faces = type == FaceType.win ? win : type == FaceType.die ? die : idle;
+		if (faces != null && faces.Length > 0)
+			faceMat.mainTexture = faces[Random.Range(0, faces.Length)].texture;
+	}
+
+	/// <summary>
+	/// She holds the stage item while enemies are still left.
+	/// </summary>
+	public void TransitionGetState()
+	{
+		animator.SetTrigger("Get");
 	}
 
 	/// <summary>
@@ -39,4 +65,10 @@ public class Princess : MonoBehaviour
 
 	[SerializeField]
 	private Sprite[] win;
+
+	/// <summary>
+	/// The model; its first child holds the items she is given.
+	/// </summary>
+	[SerializeField]
+	public GameObject graphics;
 }

@@ -1,8 +1,9 @@
 /// <summary>
-/// Values start at 1, so default(RotateDirection) is 0 and matches no member.
+/// None is 0, so default(RotateDirection) means no spin.
 /// </summary>
 public enum RotateDirection
 {
+    None = 0,
     Right = 1,
     Middle = 2,
     Left = 3,

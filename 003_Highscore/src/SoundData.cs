@@ -11,4 +11,5 @@ public class SoundData
     public AudioClip audioClip;
     public float volume;
     public bool autoStop;
+    public bool loop;
 }

@@ -9,16 +9,29 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
 {
     [SerializeField] AudioClip buttonSound;
     [SerializeField] List<SoundData> soundDatas;
+    [SerializeField] List<BGMData> bgmDatas;
     List<AudioSource> playerList = new List<AudioSource>();
     Dictionary<int, AudioSource> playerLoopList = new Dictionary<int, AudioSource>();
     int playIndex;
     AudioSource buttonPlayer;
+    AudioSource bgmPlayer;
 
-    void Awake()
+    public override void Awake()
     {
+        base.Awake();
         DontDestroyOnLoad(this);
 
         buttonPlayer = gameObject.AddComponent<AudioSource>();
+        bgmPlayer = gameObject.AddComponent<AudioSource>();
+    }
+
+    /// <summary>
+    /// Called at boot: puts a few idle sources in the pool up front.
+    /// </summary>
+    public new void Init()
+    {
+        for (int i = playerList.Count; i < 4; i++)
+            ReleaseAudioSource(gameObject.AddComponent<AudioSource>());
     }
 
     // Start is called before the first frame update
@@ -100,6 +113,23 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
 
         return PlayerSND(soundData.audioClip, soundData.loop);
     }
+    /// <summary>
+    /// Replaces the music with a random clip of that kind, looping except DAMAGE; returns the clip's
+    /// length, or 0 (music unchanged) when the kind has no clip.
+    /// </summary>
+    public float PlayBGMSound(BGM_SOUND_TYPE type)
+    {
+        var clips = bgmDatas.Where(_ => _.bgmType == type).ToList();
+        if (clips.Count <= 0)
+            return 0;
+
+        AudioClip clip = clips[UnityEngine.Random.Range(0, clips.Count)].audioClip;
+        bgmPlayer.clip = clip;
+        bgmPlayer.loop = type != BGM_SOUND_TYPE.DAMAGE;
+        bgmPlayer.Play();
+        return clip.length;
+    }
+
     public int PlayerSND(AudioClip clip, bool loop)
     {
         AudioSource player = GetAudioSource();

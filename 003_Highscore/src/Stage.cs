@@ -42,15 +42,16 @@ public class Stage : MonoBehaviour
 
     bool accuireStuff;
     int removeCount;
+    bool playing;
 
     void Awake()
     {
+        itemListNormal.AddRange(GetComponentsInChildren<StageItem>());
     }
 
     // Start is called before the first frame update
     void Start()
     {
-        cameraController.current.dragCamera.spring = GameData.current.cameraSmoothness;
     }
 
     // Update is called once per frame
@@ -62,15 +63,19 @@ public class Stage : MonoBehaviour
     public int GetStuffNo()
     {
         int count = 0;
+        if (itemStuff != null)
+            count = Mathf.Max(0, CharacterResourceInfo.Instance.GetStuffIndex(itemStuff));
         return count;
     }
 
     /// <summary>
     /// Only direct children of the first child of enemys whose names contain "Enemy" are
-    /// registered, and each is expected to carry Enemy and Animation components.
+    /// registered, and each is expected to carry an Enemy component; the object tagged "Target"
+    /// starts to slide.
     /// </summary>
     public void StartPlay()
     {
+        playing = true;
         List<GameObject> enemyObjs = new List<GameObject>();
         GameObject platoon = enemys.transform.GetChild(0).gameObject;
         for (int i = 0; i < platoon.transform.childCount; i++)
@@ -87,17 +92,18 @@ public class Stage : MonoBehaviour
             enemyList.Add(enemy);
             enemy.target = ObjectUtil.GetComponentFromTag<Princess>("Player");
             animationList.Add(e.GetComponent<Animation>());
+            enemy.StartPlay();
         }
-        Target target = ObjectUtil.GetComponentFromTag<Target>("Target");
+        StageCatch target = ObjectUtil.GetComponentFromTag<StageCatch>("Target");
         if (target != null)
         {
-            target.StartPlay();
+            target.StartMove();
         }
     }
 
     /// <summary>
     /// Attaches the item to the first child of the princess graphics and, once no living enemy is
-    /// left, plays the damage music and then clears commands and asks for the present.
+    /// left, plays the damage music and then clears the stage.
     /// </summary>
     public void AccuireItem(StageItem item)
     {
@@ -121,37 +127,39 @@ public class Stage : MonoBehaviour
             {
                 splash.SetActive(true);
             }
-            StartCoroutine(Music.current.PlayDamageBGM(() =>
+            this.ExecuteDelay(() =>
             {
-                PlayerCommand.ClearCommand();
-                StageProgress.current.RequestPresent();
-            }));
+                ClearStage(true, false);
+            }, SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.DAMAGE));
         }
         else
         {
             princess.TransitionGetState();
-            cameraController.current.ZoomOutHint();
         }
     }
     /// <summary>
-    /// Counts only enemies not in the DED state, so removed or dead enemies never hold the stage
-    /// open.
+    /// Counts only living enemies, so removed or dead enemies never hold the stage open.
     /// </summary>
     public int GetEnemyCount()
     {
         int count = 0;
         foreach (Enemy e in enemyList)
         {
-            if (e.GetState() != Enemy.State.DED)
+            if (!e.IsDie)
             {
                 count++;
             }
         }
         return count;
     }
+    /// <summary>
+    /// Called by a dying enemy; the last one clears the stage.
+    /// </summary>
     public void RemoveEnemy(Enemy enemy)
     {
         enemyList.Remove(enemy);
+        if (GetEnemyCount() == 0)
+            ClearStage(true, false);
     }
 
     /// <summary>
@@ -172,8 +180,50 @@ public class Stage : MonoBehaviour
     }
 
 
+    /// <summary>
+    /// Ends the play once: the player stops, the princess shows the result, a clear keeps the stage
+    /// item and saves the next stage, and (unless skipped) the result is shown.
+    /// </summary>
     public void ClearStage(bool clear, bool skipStage)
     {
+        if (!playing)
+            return;
+        playing = false;
+        FindObjectOfType<Player>().StopPlay(clear);
+        princess.SetResult(clear);
+
+        StageManager manager = StageManager.Instance;
+        UserDataManager user = UserDataManager.Instance;
+        GameResultInfo info = new GameResultInfo();
+        info.clear = clear;
+        info.isFirstStage = manager.GetCurrentStageNo() == 1;
+        info.missStuff = IsMissStuff();
+        if (clear && !manager.IsAdsStage())
+        {
+            info.actClear = manager.IsActLastStage(manager.GetCurrentStageNo());
+            info.rewardGold = GameConfig.Instance.StageClearGold;
+            // The reward gauge runs from the stage count of the last reward to that of the next one.
+            Table_StageRewardInfo reward = TableManager.Instance.GetStageRewardInfo(user.GetStageRewardIndex);
+            if (reward != null && manager.GetCurrentStageNo() == user.PlayStage)
+            {
+                int cleared = user.StageLoop * manager.GetStageCount() + manager.GetCurrentStageNo();
+                List<int> rewardStages = TableManager.Instance.GetStageRewardList(0, user.GetStageRewardIndex + 1);
+                int to = rewardStages[rewardStages.Count - 1];
+                int from = rewardStages.Count > 1 ? rewardStages[rewardStages.Count - 2] : 0;
+                info.rewardItemType = reward.itemType;
+                info.rewardItemNo = reward.itemNo;
+                info.rewardProgressCurrent = (float)(cleared - 1 - from) / (to - from);
+                info.rewardProgressAdd = 1f / (to - from);
+                info.rewardComplete = cleared >= to;
+                if (info.rewardComplete)
+                    user.IncStageRewardIndex();
+            }
+            if (accuireStuff && GetStuffNo() != 0)
+                user.AddStageStuff(GetStuffNo());
+            manager.SaveNextStage();
+        }
+        if (!skipStage)
+            UIManager.Instance.GetPlayUI.ShowResult(info);
     }
 
     /// <summary>
@@ -213,7 +263,7 @@ public class Stage : MonoBehaviour
             {
                 continue;
             }
-            if (enemy.GetState() != Enemy.State.DED)
+            if (!enemy.IsDie)
             {
                 float distance = Vector3.Distance(pos, enemy.transform.position);
                 if (result == null || nearestDistance > distance)

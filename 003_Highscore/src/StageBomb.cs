@@ -36,7 +36,18 @@ public class StageBomb : MonoBehaviour
         
     }
 
+    /// <summary>
+    /// The player sets it off once: the bomb hides, the effect shows and the blast starts.
+    /// </summary>
     public void OnTriggerEnter(Collider collider)
     {
+        if (activation || collider.tag != "Player")
+            return;
+        activation = true;
+        bomb.SetActive(false);
+        effect.SetActive(true);
+        hitCollider.SetActive(true);
+        hitCollider.GetComponent<BombCollider>().SetForce(power, powerY);
+        CameraController.Instance.Shake();
     }
 }

@@ -32,7 +32,29 @@ public class StageCutObject : MonoBehaviour
         
     }
 
+    /// <summary>
+    /// The cut piece takes the cut material and drops (its joint goes); once every piece is cut the
+    /// remaining joints go too, so the object is free.
+    /// </summary>
     public void FinishCut(StageCuttable child)
     {
+        if (!cutList.Remove(child))
+            return;
+        if (material == null)
+            material = child.SetMaterialInstance();
+        else
+            child.SetMaterial(material);
+        HingeJoint joint = child.GetComponentInChildren<HingeJoint>();
+        if (joint != null)
+        {
+            cutHingeList.Remove(joint);
+            Destroy(joint);
+        }
+        if (cutList.Count == 0)
+        {
+            foreach (HingeJoint j in cutHingeList)
+                Destroy(j);
+            cutHingeList.Clear();
+        }
     }
 }

@@ -56,6 +56,8 @@ public class StageCuttable : MonoBehaviour
                     joint.useSpring = false;
                 }
             }
+            if (parent != null)
+                parent.FinishCut(this);
         }
     }
 }

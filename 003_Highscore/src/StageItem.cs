@@ -19,4 +19,13 @@ public class StageItem : MonoBehaviour
     {
         
     }
+
+    /// <summary>
+    /// The player collects it for the stage, once (then the princess holds it).
+    /// </summary>
+    public void OnTriggerEnter(Collider other)
+    {
+        if (other.tag == "Player" && GetComponentInParent<Princess>() == null)
+            StageManager.Instance.currentStage.AccuireItem(this);
+    }
 }

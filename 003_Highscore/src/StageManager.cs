@@ -21,19 +21,28 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     private Material[] color01;
     [SerializeField]
     private Material[] color02;
+    [SerializeField]
+    private int adsStageCount = 5;
+
+    /// <summary>
+    /// A one-shot request to start at a stage (act number, index in the act), read by the next Awake.
+    /// </summary>
+    public static int actNoTemp = -1;
+    public static int stageNoTemp = -1;
 
     int totalStageCount;
-    Stage currentStage;
+    public Stage currentStage;
     int currentColorIndex;
-
-    List<int> actStageListTemp;
+    int currentStageNo;
+    bool currentAdsStage;
 
     /// <summary>
     /// Numbers every StageList in order starting at 1 and tags the last item of each as
     /// "FinalStage".
     /// </summary>
-    void Awake()
+    public override void Awake()
     {
+        base.Awake();
         totalStageCount = 1;
         foreach (ActList list in actList)
         {
@@ -57,14 +66,13 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         {
             // The saved start point is read once and reset to -1 at once, so a later Awake does
             // not jump to it again.
-            int act = SaveData.actNoTemp;
-            int stage = SaveData.stageNoTemp;
-            SaveData.actNoTemp = -1;
-            SaveData.stageNoTemp = -1;
+            int act = actNoTemp;
+            int stage = stageNoTemp;
+            actNoTemp = -1;
+            stageNoTemp = -1;
             if (act != -1 && stage != -1)
             {
-                LoadStage(GetTotalStageNo(act, stage), true);
-                Music.current.PlayStageRandomBGM();
+                LoadStage(GetTotalStageNo(act, stage), true, act == 0);
             }
         }
     }
@@ -78,6 +86,66 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     void Update()
     {
         
+    }
+
+    /// <summary>
+    /// Called at boot and on the way back to the lobby: no stage is left in play.
+    /// </summary>
+    public void Init()
+    {
+        if (currentStage != null)
+        {
+            currentStage.gameObject.SetActive(false);
+            Destroy(currentStage.gameObject);
+        }
+        currentStage = null;
+    }
+
+    /// <summary>
+    /// Loads and starts the saved stage (next, retry and the lobby's start all come here).
+    /// </summary>
+    public void PlayStage()
+    {
+        LoadStage(UserDataManager.Instance.PlayStage);
+    }
+
+    /// <summary>
+    /// Moves on to the next stage without playing this one.
+    /// </summary>
+    public void SkipStage()
+    {
+        SaveNextStage();
+        PlayStage();
+    }
+
+    /// <summary>
+    /// Saves the stage after the one played, when it was the saved stage (not an ads stage nor an
+    /// earlier stage picked from the list). After the last stage the numbering starts again at 1 on
+    /// the next level.
+    /// </summary>
+    public void SaveNextStage()
+    {
+        if (currentAdsStage || currentStageNo != UserDataManager.Instance.PlayStage)
+            return;
+        if (currentStageNo >= GetStageCount())
+        {
+            UserDataManager.Instance.IncStageLoop();
+            UserDataManager.Instance.SaveStage(1);
+        }
+        else
+        {
+            UserDataManager.Instance.SaveStage(currentStageNo + 1);
+        }
+    }
+
+    public int GetCurrentStageNo()
+    {
+        return currentStageNo;
+    }
+
+    public bool IsAdsStage()
+    {
+        return currentAdsStage;
     }
 
     public int GetStageCount()
@@ -99,14 +167,14 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         return count;
     }
     /// <summary>
-    /// Searches act 0 (ads) and then each act, matching stageNo against entry + 1. Unknown numbers
-    /// give null with both outs set to -1.
+    /// Searches act 0 (ads, only for an ads stage) or else each act, matching stageNo against entry
+    /// + 1. Unknown numbers give null with both outs set to -1.
     /// </summary>
-    GameObject GetStage(int stageNo, out int actNo, out int stageIndex)
+    GameObject GetStage(int stageNo, bool adsStage, out int actNo, out int stageIndex)
     {
         GameObject result;
 
-        List<int> actStageList = GetActStageList(0);
+        List<int> actStageList = adsStage ? GetActStageList(0) : new List<int>();
         foreach (int ii in actStageList)
         {
             if ((1 + ii) == stageNo)
@@ -134,9 +202,10 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
                 if ((1 + ii) == stageNo)
                 {
                     stageIndex = ii;
-                    // The item within the stage is picked by the saved stage level, so each items
-                    // list needs more entries than the highest level.
-                    result = list.list[ii].items[SaveData.current.GetStageLevel()];
+                    // The item within the stage is picked by the saved stage level; past the last
+                    // item the last one is kept.
+                    StageList stage = list.list[actStageList.IndexOf(ii)];
+                    result = stage.items[Mathf.Min(UserDataManager.Instance.StageLoop, stage.items.Count - 1)];
                     return result;
                 }
             }
@@ -148,31 +217,48 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     }
 
     /// <summary>
-    /// Only picks the music; nothing here sets currentStage.
+    /// Picks the music, puts the stage in place of the old one (testStage when set), colours it, puts
+    /// the player at its start, starts the camera and the play screen, then starts the stage.
     /// </summary>
     public void LoadStage(int stageNo, bool selectStage = false, bool adsStage = false)
     {
         int actNo;
         int stageIndex;
-        GameObject result = GetStage(stageNo, out actNo, out stageIndex);
+        GameObject result = GetStage(stageNo, adsStage, out actNo, out stageIndex);
         if (result)
         {
             if (selectStage)
             {
-                Music.current.PlayStageRandomBGM();
+                SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.STAGE);
             }
             else if (IsActLastStage(stageNo))
             {
-                Music.current.PlayGimmickBGM();
+                SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.GIMMICK);
             }
             else if ((stageNo != stageListForADS.Count) && ((actNo != -1) && (stageIndex % adsStageCount).Equals(adsStageCount - 1)))
             {
-                Music.current.PlayGimmickBGM();
+                SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.GIMMICK);
             }
             else
             {
-                Music.current.PlayRandomBGM();
+                SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.STAGE);
             }
+            Init();
+            currentStage = Instantiate(testStage != null ? testStage : result).GetComponent<Stage>();
+            currentStageNo = stageNo;
+            currentAdsStage = adsStage;
+            ChangeStageColor();
+
+            Player player = FindObjectOfType<Player>();
+            player.ResetState();
+            player.SetInitPosition(currentStage.startPos);
+            CameraController.Instance.SetTarget(player.transform);
+            CameraController.Instance.ReadyPlay(currentStage.StartCameraPosition);
+            CameraController.Instance.StartPlay(null);
+
+            UIManager.Instance.StartPlay();
+            currentStage.StartPlay();
+            UIManager.Instance.GetPlayUI.SetStageEnemys(currentStage.GetEnemyCount());
         }
     }
 
@@ -256,30 +342,12 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         stageListForADS = stageListForADSTemp;
     }
     /// <summary>
-    /// Returns -1 for numbers up to the ads count or in act 0; otherwise the first act from 1 up
-    /// that holds the number, or 0 if none does.
+    /// The act (from 1) that holds the stage number, or 0 if none does.
     /// </summary>
     public int GetActNoByStageNo(int stageNo)
     {
         int actNo = 0;
-        List<int> strageFroADS = new List<int>();
-        for (int i = 0; i < stageListForADS.Count; ++i)
-        {
-            strageFroADS.Add(i + 1);
-        }
-        if (strageFroADS.Contains(stageNo))
-        {
-            return -1;
-        }
-        foreach (StageList list2 in actList[0].list)
-        {
-            strageFroADS.Add(list2.totalNumber);
-        }
-        if (strageFroADS.Contains(stageNo))
-        {
-            return -1;
-        }
-        for (int i = 1; i < actList.Length; ++i)
+        for (int i = 0; i < actList.Length; ++i)
         {
             List<int> stageList = new List<int>();
             foreach (StageList list2 in actList[i].list)
@@ -288,7 +356,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
             }
             if (stageList.Contains(stageNo))
             {
-                actNo = i;
+                actNo = i + 1;
                 break;
             }
         }
@@ -317,9 +385,8 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     }
 
     /// <summary>
-    /// Act 0 gives the ads indexes 0 to n-1. Other acts give a cached list that is returned and
-    /// cleared on the next call, so two calls in a row alternate between building the list and
-    /// reusing it.
+    /// Act 0 gives the ads indexes 0 to n-1; act n gives its stages' numbers less 1, in order; an
+    /// unknown act gives null.
     /// </summary>
     public List<int> GetActStageList(int actNo)
     {
@@ -334,81 +401,13 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
             }
             return result;
         }
-        if (actStageListTemp != null)
-        {
-            Debug.Log(string.Format("{0}={1}", "actStageListTempCount", actStageListTemp.Count));
-            result = new List<int>();
-            result.AddRange(actStageListTemp);
-            actStageListTemp = null;
-            return result;
-        }
-        actStageListTemp = new List<int>();
-        result = new List<int>();
         int actIndex = actNo - 1;
-        int bigStage = 0;
-        if (actList.Length > actIndex)
+        if (actIndex >= 0 && actList.Length > actIndex)
         {
+            result = new List<int>();
+            foreach (StageList list2 in actList[actIndex].list)
             {
-                int count = actList[0].list.Count;
-                if (actIndex == 0 && count == 0)
-                {
-                    result = null;
-                    return result;
-                }
-                if (actIndex == 1 && count == 0)
-                {
-                    bigStage = 1;
-                }
-                else if (actIndex == 1 && count != 0)
-                {
-                    // Begins with the act-0 indexes 0 to count-1, then adds pairs of (next index,
-                    // 0) for about half the ads count.
-                    for (int i = stageListForADS.Count + 1; i < stageListForADS.Count + 1 + count; ++i)
-                    {
-                        actStageListTemp.Add(i - (1 + stageListForADS.Count));
-                    }
-                    for (int i = actStageListTemp.Count; i < actStageListTemp.Count + stageListForADS.Count; i += 2)
-                    {
-                        actStageListTemp.Add(i);
-                        actStageListTemp.Add(0);
-                    }
-                }
-                else
-                {
-                    for (int i = stageListForADS.Count + 1; i < stageListForADS.Count + 1 + count; ++i)
-                    {
-                        actStageListTemp.Add(i - (1 + stageListForADS.Count));
-                    }
-                    for (int i = actStageListTemp.Count; i < actStageListTemp.Count + stageListForADS.Count; i += 2)
-                    {
-                        actStageListTemp.Add(i);
-                        actStageListTemp.Add(0);
-                    }
-                    int total = 0;
-                    for (int i = 1; i < actIndex; ++i)
-                    {
-                        total += actList[i - 1].list.Count;
-                    }
-                    bigStage = total + actList[0].list.Count;
-                }
-            }
-            {
-                int index = 0;
-                // Fills blocks of adsStageCount entries and, after each full block, inserts a
-                // running index until the length equals this act's count plus act 0's count.
-                while (actStageListTemp.Count < actList[actIndex].list.Count + actList[0].list.Count)
-                {
-                    for (int i = bigStage; i < bigStage + adsStageCount; ++i)
-                    {
-                        if (!actStageListTemp.Contains(i)) actStageListTemp.Add(i);
-                        if (actStageListTemp.Count == actList[actIndex].list.Count + actList[0].list.Count) break;
-                        if ((i % adsStageCount).Equals(adsStageCount - 1)) actStageListTemp.Add(index);
-                        index++;
-                        if (actStageListTemp.Count == actList[actIndex].list.Count + actList[0].list.Count) break;
-                    }
-                    bigStage += adsStageCount;
-                }
-                result = actStageListTemp;
+                result.Add(list2.totalNumber - 1);
             }
         }
         else
@@ -419,12 +418,12 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     }
 
     /// <summary>
-    /// Throws if the list is null or stageNo is out of range. The cache in GetActStageList makes
-    /// repeated calls depend on call order.
+    /// The number of the stage at an index (from 0) of an act; for act 0, the ads stage's number.
+    /// Throws if the act is unknown or the index is out of range.
     /// </summary>
     public int GetTotalStageNo(int actNo, int stageNo)
     {
-        int result = GetActStageList(actNo)[stageNo];
+        int result = GetActStageList(actNo)[stageNo] + 1;
         return result;
     }
 }

@@ -71,10 +71,7 @@ public class StageSwichCollider : MonoBehaviour
         }
         else
         {
-            DWebLog.eLogType elt = new DWebLog.eLogType();
-            elt.logType = DWebLog.eLogType.LogType.War;
-
-            DWebLog.LogReport("나는 애니메이션이 없다고 스위치 문어죠~~" + gameObject + " = ", elt);
+            Debug.LogWarning("나는 애니메이션이 없다고 스위치 문어죠~~" + gameObject + " = ");
         }
     }
 
@@ -97,10 +94,7 @@ public class StageSwichCollider : MonoBehaviour
         }
         else
         {
-            DWebLog.eLogType elt = new DWebLog.eLogType();
-            elt.logType = DWebLog.eLogType.LogType.War;
-
-            DWebLog.LogReport("나는 애니메이션이 없다고 스위치 문어죠2~~" + gameObject + " = ", elt);
+            Debug.LogWarning("나는 애니메이션이 없다고 스위치 문어죠2~~" + gameObject + " = ");
         }
     }
 }

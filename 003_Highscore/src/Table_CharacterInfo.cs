@@ -1,6 +1,7 @@
 public class Table_CharacterInfo
 {
     public int no;
+    public string name;
     public int grade;
     public int ropeNo;
     public int isStageReward;

@@ -11,6 +11,10 @@ public class UIGameResultRewardMultiplier : MonoBehaviour
 	[SerializeField] private Text text_RewardAmount;
 	[SerializeField] private GameObject iconAds;
 	[SerializeField] private Animation arrow;
+	/// <summary>
+	/// The colour the amount flashes in when the multiplier changes.
+	/// </summary>
+	[SerializeField] private Color bonusColor = new Color(1f, 0.85f, 0f);
 
 	/// <summary>
 	/// Base gold before multiplying; SetMultiplier shows defaultAmount times x, e.g. 450 * 3 =
@@ -46,7 +50,7 @@ public class UIGameResultRewardMultiplier : MonoBehaviour
 	{
 		multiplyValue = x;
 		text_RewardAmount.text = "+" + string.Format(DEFINE.POINT_FORMAT, (long)(defaultAmount * x));
-		CommonUtils.StringUpdateEffect(text_RewardAmount, UIManager.Instance.commonArtData.CurrentLocalBonusColor, Color.white, 1.2f);
+		CommonUtils.StringUpdateEffect(text_RewardAmount, bonusColor, Color.white, 1.2f);
 		
 		arrow.gameObject.SetActive(true);
 	}

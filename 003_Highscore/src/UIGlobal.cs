@@ -33,11 +33,14 @@ public class UIGlobal : MonoBehaviour
 	
     [Header("=== Debug ==="), SerializeField] private GameObject debugUI;
 
+    private const float notifyTime = 1.5f;
+
 #endregion
 
 #region MonoBehaviour
     private void Awake()
     {
+        UIMessageProcess.Instance.AddListener(OnMessage);
     }
 
     private void Start()
@@ -49,54 +52,94 @@ public class UIGlobal : MonoBehaviour
     }
 #endregion
 
+    public void InitUI()
+    {
+        ShowGoldUI(true);
+        SetGoldAmount(UserDataManager.Instance.Gold);
+        foreach (GameObject notify in new[] { goldNotEnough, notifyAdsFail, notifyInternetFail, notifyNotEnoughGold,
+            notifyRestoreComplete, notifyRestoreFail, notifyPurchaseComplete, notifyPurchaseFail })
+            notify.SetActive(false);
+        debugUI.SetActive(false);
+    }
+
+    /// <summary>
+    /// The got-item effect: target shows the sprite for a while.
+    /// </summary>
+    public void GetProduct(GameObject target, Sprite sprite)
+    {
+        target.GetComponentInChildren<Image>(true).sprite = sprite;
+        ShowNotify(target);
+    }
+
     //** gold
     public void ShowGoldUI(bool show)
     {
+        goldUI.SetActive(show);
     }
 
     public void SetGoldAmount(int amount)
     {
+        text_GoldAmount.text = amount.ToString();
     }
 
     public Vector3 GetGoldIconPos()
     {
-        return default(Vector3);
+        return goldIcon.transform.position;
     }
     //** gold
 
     public void ShowGoldNotEnough()
     {
+        ShowNotify(goldNotEnough);
     }
 
     public void ShowAdsFail()
     {
+        ShowNotify(notifyAdsFail);
     }
 
     public void ShowInternetFail()
     {
+        ShowNotify(notifyInternetFail);
     }
 
     public void ShowNotEnoughGold()
     {
+        ShowNotify(notifyNotEnoughGold);
     }
 
     public void ShowRestoreComplete()
     {
+        ShowNotify(notifyRestoreComplete);
     }
 
     public void ShowRestoreFail()
     {
+        ShowNotify(notifyRestoreFail);
     }
 
     public void ShowBuyComplete()
     {
+        ShowNotify(notifyPurchaseComplete);
     }
 
     public void ShowBuyFail()
     {
+        ShowNotify(notifyPurchaseFail);
     }
 
     private void OnMessage(UIMessage message)
     {
+        if (message.messageID == UIMessageDefine.EnableDebugUI || message.messageID == UIMessageDefine.DisableDebugUI)
+            debugUI.SetActive(message.messageID == UIMessageDefine.EnableDebugUI);
+    }
+
+    /// <summary>
+    /// Shows a notice and hides it after notifyTime seconds of game time.
+    /// </summary>
+    private void ShowNotify(GameObject notify)
+    {
+        notify.SetActive(true);
+        this.ExecuteDelay(() => notify.SetActive(false), notifyTime);
     }
 }

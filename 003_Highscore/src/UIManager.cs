@@ -40,15 +40,17 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
     public UIPopupManager GetPopupManager { get { return PopupManager; } }
     public UICharacter GetUICharacter { get { return uiCharacter; } }
 
-    private void Awake()
-    {
-        // Runs in Awake so the connection manager is ready before any Start, and before LoadInit
-        // brings up the other managers.
-        ConnectManager.Instance.Init();
-    }
-
+    /// <summary>
+    /// The boot: the loading cover, the managers, the screens, then the lobby music, which hides
+    /// the cover.
+    /// </summary>
     private void Start()
     {
+        ShowInitLoading();
+        LoadInit();
+        InitUI();
+        LobbyUI.LoadInit();
+        PopupManager.LoadInit();
     }
 
     private void Update()
@@ -65,7 +67,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
 
     public void ShowInitLoading()
     {
-        GlobalUI.ShowInitLoading();
+        PopupManager.ShowInitLoading();
     }
 
     /// <summary>
@@ -74,21 +76,15 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
     /// </summary>
     public void LoadInit()
     {
-        GameStateManager.Instance.Init();
-        SoundManager.Instance.Init();
+        UserDataManager.Instance.Load();
+        TableManager.Instance.LoadGameTable(null);
+        AudioListener.volume = UserDataManager.Instance.GetSoundState();
         StageManager.Instance.Init();
-        DBManager.Instance.Init();
-        AccountManager.Instance.Init();
-        PlayerManager.Instance.Init();
-        ItemManager.Instance.Init();
-        RuneManager.Instance.Init();
-        QuestManager.Instance.Init();
-        AccessoryItemManager.Instance.Init();
-        InfiniteManager.Instance.Init();
-        TerritoryDefenseManager.Instance.Init();
-        AutoPlayManager.Instance.Init();
-        MessageManager.Instance.Init();
-        MaxSDK.Instance.Init();
+        EffectManager.Instance.InitEffect();
+        UnityInApp.InAppManager.Instance.Init();
+        LionStudios.GDPR.BribeNor.Initialize(LionStudios.GDPR.UserStatus.Applies);
+        Highscore.Analytics.Instance.Initialize(LionStudios.GDPR.BribeNor.AnalyticsConsentGranted, null);
+        AppLovinManager.Instance.InitializeAds(null);
 
     }
 
@@ -104,6 +100,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
     public void StartPlay()
     {
         PlayUI.StartPlay();
+        PlayUI.gameObject.SetActive(!hidePlayUI);
         LobbyUI.StopAllCoroutines();
     }
     /// <summary>
@@ -113,7 +110,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
     {
         stuffImage.gameObject.SetActive(no != 0);
         if (no != 0)
-            stuffImage.sprite = SpriteManager.Instance.GetItemWithID(no);
+            stuffImage.sprite = CharacterResourceInfo.Instance.GetStuffImage(no);
 
     }
     public void ShowStuffInfo(bool show)

@@ -9,4 +9,9 @@ public enum UIMessageDefine
     // Debug State
     EnableDebugUI,
     DisableDebugUI,
+
+    // Play screen
+    PLAY_BOSS_INTRO,
+    CLEAR_BOSS_INTRO,
+    SHOW_BOSS_HPUI,
 }

@@ -46,8 +46,6 @@ public class UIPlay : MonoBehaviour
 
     private void Awake()
     {
-        InitUI();
-
         cuttableGuideUIList = new List<GameObject>();
         // Creates a pool of UICharacter.MAX_GUIDE cuttable markers once. ShowCuttableUI indexes
         // into it, so index must be below that count.
@@ -60,6 +58,8 @@ public class UIPlay : MonoBehaviour
 
             cuttableGuideUIList.Add(guide);
         }
+
+        InitUI();
 
         // Registered once here. Since the singleton keeps the delegate, messages still reach this
         // screen after it is disabled.
@@ -76,6 +76,13 @@ public class UIPlay : MonoBehaviour
 
     public void InitUI()
     {
+        HideCuttableUI(0);
+        HideTargetGuideUI();
+        tutorialUI.SetActive(false);
+        bossIntroUI.SetActive(false);
+        bossHPUI.SetActive(false);
+        gameResult.gameObject.SetActive(false);
+        debugUI.SetActive(false);
     }
 
     public void StartPlay()
@@ -85,7 +92,8 @@ public class UIPlay : MonoBehaviour
 
     public void ShowResult(GameResultInfo info)
     {
-        gameResult.SetGameResult(info);
+        gameResult.gameObject.SetActive(true);
+        gameResult.ShowResult(info);
     }
 
     public void ShowCuttableUI(int index, Vector3 pos)
@@ -126,10 +134,10 @@ public class UIPlay : MonoBehaviour
         GameObject gameObject = null;
         switch (type)
         {
-            case PlayTargetType.BoxWall: gameObject = targetWallGuideUI; break;
-            case PlayTargetType.BoxDisable: gameObject = targetDisableGuideUI; break;
-            case PlayTargetType.BoxEnemy: gameObject = targetEnemyGuideUI; break;
-            case PlayTargetType.BoxItem: gameObject = targetItemGuideUI; break;
+            case PlayTargetType.wall: gameObject = targetWallGuideUI; break;
+            case PlayTargetType.disable: gameObject = targetDisableGuideUI; break;
+            case PlayTargetType.enemy: gameObject = targetEnemyGuideUI; break;
+            case PlayTargetType.item: gameObject = targetItemGuideUI; break;
         }
 
         // Shifts the marker half a unit down and left of the target position.
@@ -165,7 +173,11 @@ public class UIPlay : MonoBehaviour
     }
     public void OnExitPlay()
     {
-        GameStateManager.Instance.ExitPlay();
+        // Back to the lobby: the play screen is cleared and no stage is left in play.
+        InitUI();
+        StageManager.Instance.Init();
+        UIManager.Instance.GetLobbyUI.gameObject.SetActive(true);
+        UIManager.Instance.GetLobbyUI.InitUI();
         SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.LOBBY);
     }
 
@@ -209,19 +221,19 @@ public class UIPlay : MonoBehaviour
     }
     private void OnMessage(UIMessage message)
     {
-        switch (message.messageType)
+        switch (message.messageID)
         {
-            case UIMessageType.PLAY_BOSS_INTRO:
+            case UIMessageDefine.PLAY_BOSS_INTRO:
                 {
                     ShowBossIntro(message.messageProcess);
                 }
                 break;
-            case UIMessageType.CLEAR_BOSS_INTRO:
+            case UIMessageDefine.CLEAR_BOSS_INTRO:
                 {
                     bossIntroUI.SetActive(false);
                 }
                 break;
-            case UIMessageType.SHOW_BOSS_HPUI:
+            case UIMessageDefine.SHOW_BOSS_HPUI:
                 {
                     // Non-int or missing data counts as 0 hp. The sender's callback runs after the
                     // bar is updated.

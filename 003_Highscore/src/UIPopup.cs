@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Base for popups. Subclasses override the close hooks, which do nothing here.
+/// Base for popups. ShowPopup runs a popup's own opening; ClosePopup closes through the popup
+/// manager. Subclasses override them.
 /// </summary>
 public class UIPopup : MonoBehaviour
 {
@@ -17,6 +18,11 @@ public class UIPopup : MonoBehaviour
 
     }
 
+    public virtual void ShowPopup()
+    {
+
+    }
+
     public virtual void OnClosePopup()
     {
 
@@ -24,7 +30,7 @@ public class UIPopup : MonoBehaviour
 
     public virtual void ClosePopup()
     {
-
+        UIManager.Instance.GetPopupManager.ClosePopup();
     }
 
 }

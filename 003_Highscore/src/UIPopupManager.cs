@@ -35,10 +35,6 @@ public class UIPopupManager : MonoBehaviour
 
     private void Awake()
     {
-        // Runs in Awake so the managers are ready before any Start method or button handler opens
-        // a popup.
-        DataManager.Inst.InitManagers();
-
         currentPopup = new List<UIPopup>();
     }
 
@@ -55,9 +51,7 @@ public class UIPopupManager : MonoBehaviour
     public void LoadInit()
     {
 
-        Core.UIManager.Inst.ClearUIMessageAll();
-
-        Core.SoundManager.Inst.PlayBGM("title_bgm");
+        SoundManager.Instance.PlayBGMSound(BGM_SOUND_TYPE.LOBBY);
 
         InitUI();
     }
@@ -65,6 +59,11 @@ public class UIPopupManager : MonoBehaviour
     public void InitUI()
     {
         HideInitLoading();
+    }
+
+    public void ShowInitLoading()
+    {
+        Pop_InitLoading.SetActive(true);
     }
 
     public void HideInitLoading()
@@ -117,12 +116,11 @@ public class UIPopupManager : MonoBehaviour
     
     public void OpenPopup_Rating()
     {
-		// The rating popup is skipped once rateUsCount is 2 or more, so it can appear at most
-		// while the count is 0 or 1, and never after rateComplete is set.
-		if(DataManager.Inst.gamedata.clientData.rateUsCount > 1) return;
-		if(DataManager.Inst.gamedata.clientData.rateComplete == true) return;
+		// The rating popup is skipped once the review state is 2 or more: each dismissal adds 1
+		// and a finished rating sets 2, so it appears at most twice and never after a rating.
+		if(UserDataManager.Instance.GetReviewState() > 1) return;
 
-        Pop_Rate.Refresh();
+        Pop_Rate.Open();
         
         OpenPopup(Pop_Rate);
     }
@@ -165,8 +163,8 @@ public class UIPopupManager : MonoBehaviour
         if (currentPopup.Count <= 0)
             return true;
 
-        // Hides the popups at once so input stops reaching them; the real Destroy happens 0.1 s
-        // later in ClosePopupAll.
+        // Hides the popups at once so input stops reaching them; ClosePopupAll then empties the
+        // stack, so each popup stays in the scene to be opened again.
         foreach (var collectUINode in currentPopup)
         {
             if (collectUINode == null)
@@ -192,13 +190,15 @@ public class UIPopupManager : MonoBehaviour
     }
     
     /// <summary>
-    /// The loading overlay covers the 0.1 s gap between hiding and destroying the popups. The
-    /// coroutine handle is overwritten on each call, so overlapping calls each run their own
-    /// teardown.
+    /// The stack is emptied at once, so a popup opened right after (the stuff notice) stays open;
+    /// the loading overlay then blocks input for 0.1 s. The coroutine handle is overwritten on
+    /// each call, so overlapping calls each run their own wait.
     /// </summary>
     public void ClosePopupAll()
     {
         ShowLoadingUI(true);
+
+        currentPopup.Clear();
         
         loadingCo = StartCoroutine(ShowWait(0.1f, ()=>
         {
@@ -206,21 +206,6 @@ public class UIPopupManager : MonoBehaviour
                 Pop_InitLoading.SetActive(false);
             
             ShowLoadingUI(false);
-
-            // The popups are destroyed, not only hidden, so any stored reference to them is stale
-            // after this; null entries are skipped because popups can already be gone by the time
-            // the delayed callback runs.
-            foreach (var collectUINode in currentPopup)
-            {
-                if (collectUINode == null)
-                    continue;
-
-                Destroy(collectUINode.gameObject);
-            }
-
-            // Clears the list after the loop, because changing a List while foreach walks it
-            // throws.
-            currentPopup.Clear();
         }));
     }
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -8,6 +9,11 @@ public class UIPopup_GetCharacter : UIPopup
     [SerializeField] private GameObject characterPos;
 
     private GameObject create3DInstance;
+
+    /// <summary>
+    /// Loaded character assets to unload when the preview goes.
+    /// </summary>
+    private List<Object> characterModels = new List<Object>();
 
     private System.Action closeCallback;
 
@@ -28,14 +34,14 @@ public class UIPopup_GetCharacter : UIPopup
         if (create3DInstance != null)
             Destroy(create3DInstance);
 
-        if (DataManager.Inst.CharacterModels.Count > 0)
+        if (characterModels.Count > 0)
         {
             // UnloadAsset is used for each cached model, then the cache is cleared so the same
             // assets are not unloaded twice.
-            foreach (var collectNode in DataManager.Inst.CharacterModels)
+            foreach (var collectNode in characterModels)
                 Resources.UnloadAsset(collectNode);
 
-            DataManager.Inst.CharacterModels.Clear();
+            characterModels.Clear();
         }
         Resources.UnloadUnusedAssets();
     }
@@ -44,9 +50,9 @@ public class UIPopup_GetCharacter : UIPopup
     {
         this.closeCallback = closeCallback;
 
-        Table_CharacterInfo currentCharacterInfo = DataManager.Inst.GetCharacterInfo(characterNo);
+        Table_CharacterInfo currentCharacterInfo = TableManager.Instance.GetCharacterInfo(characterNo);
 
-        text_Name.text = StringManager.GetString(currentCharacterInfo.nameStringKey);
+        text_Name.text = StringManager.GetString(currentCharacterInfo.name);
         
         Create3dCharacter(currentCharacterInfo.no);
     }
@@ -60,12 +66,12 @@ public class UIPopup_GetCharacter : UIPopup
         if (create3DInstance != null)
             Destroy(create3DInstance);
 
-        if (DataManager.Inst.CharacterModels.Count > 0)
+        if (characterModels.Count > 0)
         {
-            foreach (var collectNode in DataManager.Inst.CharacterModels)
+            foreach (var collectNode in characterModels)
                 Resources.UnloadAsset(collectNode);
 
-            DataManager.Inst.CharacterModels.Clear();
+            characterModels.Clear();
         }
         Resources.UnloadUnusedAssets();
         
@@ -99,6 +105,6 @@ public class UIPopup_GetCharacter : UIPopup
         if (closeCallback != null)
             closeCallback();
 
-        UIManager.Inst.popup.ClosePopup();
+        UIManager.Instance.GetPopupManager.ClosePopup();
     }
 }

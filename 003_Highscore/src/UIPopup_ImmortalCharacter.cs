@@ -31,12 +31,12 @@ public class UIPopup_ImmortalCharacter : UIPopup
     
     public override void ClosePopup()
     {
-        UIManager.Inst.popup.ClosePopup();
+        UIManager.Instance.GetPopupManager.ClosePopup();
     }
     
     public void OnGetCharacterAds()
     {
-        Core.AdsManager.Inst.ShowAOS_AdMobRewardVideo((adsResult) => {
+        AppLovinManager.Instance.ShowRewardAd(AdsType.RV_GetImmortal, (adsResult) => {
             
             // Only a result of 1 grants the reward; every other result shows the warning and
             // leaves the popup open so the player can try again.
@@ -45,17 +45,12 @@ public class UIPopup_ImmortalCharacter : UIPopup
                 if (closeCallback != null)
                     closeCallback(2000);
 
-                UIManager.Inst.popup.ClosePopup();
+                UIManager.Instance.GetPopupManager.ClosePopup();
                 
                 return;
             }
 
-            UIMessage warning0 = new UIMessage();
-            warning0.ui = Core.UIManager.Inst.uiCommon.OpenWarning();
-            warning0.message = StringManager.GetString("1091");
-            // The warning stays up for 5 seconds.
-            warning0.lifeTime = 5;
-            Core.UIManager.Inst.AddUIMessage(warning0);
+            UIManager.Instance.GetGlobalUI.ShowAdsFail();
             
             return;
         });

@@ -27,7 +27,6 @@ public class UIPopup_Inventory : UIPopup
     private int currentSelectTab = 0;
 
     private int currentSelectCharacterNo;
-    private UI_ItemInventoryCharacter currentSelectCharacterUI;
     
     private GameObject create3DInstance;
 
@@ -55,6 +54,12 @@ public class UIPopup_Inventory : UIPopup
         Resources.UnloadUnusedAssets();
     }
 
+    public override void ShowPopup()
+    {
+        InitList();
+        Open();
+    }
+
     public void InitList()
     {
         int i;
@@ -73,10 +78,14 @@ public class UIPopup_Inventory : UIPopup
 
         characterList = new List<UI_ItemInventoryCharacter>();
         ropeList = new List<UI_ItemInventoryRope>();
+
+        // A sorted copy, so the table's own list keeps its order for its other users.
+        List<Table_CharacterInfo> characterInfoes = new List<Table_CharacterInfo>(TableManager.Instance.GetCharacterList());
+        characterInfoes.Sort(SortList);
         
-        // Template clones go under the template's own parent, one per entry in CharacterInfoes in
-        // its current order.
-        for (i = 0; i < DataManager.Inst.CharacterInfoes.Count; i++)
+        // Template clones go under the template's own parent, one per entry in characterInfoes in
+        // that order.
+        for (i = 0; i < characterInfoes.Count; i++)
         {
             go = GameObject.Instantiate(characterItemBase);
             go.gameObject.SetActive(true);
@@ -85,17 +94,12 @@ public class UIPopup_Inventory : UIPopup
             go.transform.parent = characterItemBase.transform.parent;
             go.transform.localScale = Vector3.one;
             
-            icon = Resources.Load<Sprite>($"UI/Icons/icon_{DataManager.Inst.CharacterInfoes[i].no}");
+            icon = Resources.Load<Sprite>($"UI/Icons/icon_{characterInfoes[i].no}");
             
-            characterUI.Refresh(DataManager.Inst.CharacterInfoes[i], icon);
+            characterUI.Refresh(characterInfoes[i], icon);
             
             characterList.Add(characterUI);
         }
-
-        // This sorts the shared CharacterInfoes list in place after characterList is already
-        // built, so it changes the order only for the next InitList call and for every other user
-        // of the list.
-        DataManager.Inst.CharacterInfoes.Sort(SortList);
 
         foreach (var collectNode in characterList)
         {
@@ -114,7 +118,7 @@ public class UIPopup_Inventory : UIPopup
             go.GetComponent<UI_ItemRope>().SetImage(collectNode.icon, collectNode.characterInfo.no, (int)Item_Value.Character);
         }
 
-        foreach (var collectNode in DataManager.Inst.RopeInfoes)
+        foreach (var collectNode in TableManager.Instance.GetRopeList())
         {
             go = GameObject.Instantiate(ropeItemBase);
             go.gameObject.SetActive(true);
@@ -145,16 +149,17 @@ public class UIPopup_Inventory : UIPopup
     }
 
     /// <summary>
-    /// Puts the character with the higher index in StageRewardCharacters first. A character not in
-    /// that list gets index -1, so it sorts after listed ones. Equal pairs still return 1, so the
-    /// order is not consistent and List.Sort may throw or give an unstable result.
+    /// Puts the character with the higher index among the stage rewards first. A character that is no
+    /// stage reward gets index -1, so it sorts after the rewards; equal indexes give 0.
     /// </summary>
     private int SortList(Table_CharacterInfo a, Table_CharacterInfo b)
     {
-        if (DataManager.Inst.StageRewardCharacters.IndexOf(a) > DataManager.Inst.StageRewardCharacters.IndexOf(b))
-            return -1;
-        
-        return 1;
+        return StageRewardIndex(b).CompareTo(StageRewardIndex(a));
+    }
+
+    private int StageRewardIndex(Table_CharacterInfo info)
+    {
+        return TableManager.Instance.stageRewardList.FindIndex(reward => reward.itemType == ItemType.character && reward.itemNo == info.no);
     }
 
 
@@ -182,10 +187,9 @@ public class UIPopup_Inventory : UIPopup
         // popup opens.
         for (int i = 0; i < characterList.Count; i++)
         {
-            if (characterList[i].characterInfo.no == DataManager.Inst.gamedata.playdata.characterNumber)
+            if (characterList[i].characterInfo.no == UserDataManager.Instance.GetSelectCharacterNo)
             {
-                UIMessage signal = new UIMessage();
-                signal.message.Set(UI_Signal.EquipItem, null, characterList[i]);
+                UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = characterList[i] };
                 ProcessMessage(signal);
                 break;
             }
@@ -213,10 +217,9 @@ public class UIPopup_Inventory : UIPopup
 
         for (int i = 0; i < characterList.Count; i++)
         {
-            if (characterList[i].characterInfo.no == DataManager.Inst.gamedata.playdata.characterNumber)
+            if (characterList[i].characterInfo.no == UserDataManager.Instance.GetSelectCharacterNo)
             {
-                UIMessage signal = new UIMessage();
-                signal.message.Set(UI_Signal.EquipItem, null, characterList[i]);
+                UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = characterList[i] };
                 ProcessMessage(signal);
                 break;
             }
@@ -236,10 +239,9 @@ public class UIPopup_Inventory : UIPopup
         
         for (int i = 0; i < ropeList.Count; i++)
         {
-            if (ropeList[i].ropeInfo.no == DataManager.Inst.gamedata.playdata.ropeNumber)
+            if (ropeList[i].ropeInfo.no == UserDataManager.Instance.GetSelectWebNo)
             {
-                UIMessage signal = new UIMessage();
-                signal.message.Set(UI_Signal.EquipItem, null, ropeList[i]);
+                UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = ropeList[i] };
                 ProcessMessage(signal);
                 break;
             }
@@ -247,34 +249,45 @@ public class UIPopup_Inventory : UIPopup
     }
     
     /// <summary>
-    /// currentSelectCharacterNo holds the item no, but here it is used as an index into
-    /// CharacterInfoes, so this matches only when the list order lines up with the numbers. Gold is
-    /// compared, but no gold is taken off here.
+    /// Buys the selected character or rope (by its no, on the tab shown): takes the price, unlocks
+    /// it, saves and shows it owned.
     /// </summary>
     public void OnBuy()
     {
-        if(DataManager.Inst.CharacterInfoes[currentSelectCharacterNo].cost <= DataManager.Inst.gamedata.playdata.goldCount)
+        bool rope = currentSelectTab == (int) Inventory_Tab.tab_Rope;
+        int price = rope ? TableManager.Instance.GetRopeInfo(currentSelectCharacterNo).price : TableManager.Instance.GetCharacterInfo(currentSelectCharacterNo).price;
+
+        if(price <= UserDataManager.Instance.Gold)
         {
-            DataManager.Inst.CharacterInfoes[currentSelectCharacterNo].state = 1;
+            UserDataManager.Instance.UseGold(price);
+            if (rope)
+                UserDataManager.Instance.AddWeb(currentSelectCharacterNo);
+            else
+                UserDataManager.Instance.AddCharacter(currentSelectCharacterNo);
+            UserDataManager.Instance.Save();
+            UIManager.Instance.GetGlobalUI.SetGoldAmount(UserDataManager.Instance.Gold);
             
-            UIMessage signal = new UIMessage();
-            signal.message.Set(UI_Signal.EquipItem, null, currentSelectCharacterUI);
+            UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = rope ? (object) ropeList.Find(r => r.ropeInfo.no == currentSelectCharacterNo) : characterList.Find(c => c.characterInfo.no == currentSelectCharacterNo) };
             ProcessMessage(signal);
         }
         else
-            UIManager.Inst.uiCommon.OpenWarning (string.Format (StringManager.GetString ("1337", "gold")));
+            UIManager.Instance.GetGlobalUI.ShowNotEnoughGold();
+    }
+
+    /// <summary>
+    /// Entry for the list cells: a tapped cell sends its selection here.
+    /// </summary>
+    public void ProcessMessage(UIMessage message)
+    {
+        OnMessage(message);
     }
     
     private void OnMessage(UIMessage message)
     {
-        UI_Signal signal;
-
-        signal = (UI_Signal) message.message.SIGNAL;
-
-        // Only EquipItem is handled; every other signal is ignored.
-        switch ((UI_Signal) signal)
+        // Only SelectCharacter is handled; every other message is ignored.
+        switch (message.messageID)
         {
-            case UI_Signal.EquipItem:
+            case UIMessageDefine.SelectCharacter:
                 SelectCharacter(message);
                 break;
         }
@@ -292,9 +305,7 @@ public class UIPopup_Inventory : UIPopup
         UI_ItemInventoryCharacter cUI;
         UI_ItemInventoryRope rUI;
         
-        // The tab comes from the message's first EVENT value rather than the tab currently shown.
-        currentSelectTab = (int) message.message.EVENT[0];
-
+        // The selection belongs to the tab currently shown.
         for (int i = 0; i < characterTab.Length; i++)
             characterTab[i].SetActive(false);
         for (int i = 0; i < ropeTab.Length; i++)
@@ -307,7 +318,7 @@ public class UIPopup_Inventory : UIPopup
 
             if (cUI != null)
             {
-                SelectCharacter(cUI.characterInfo.no, cUI.characterInfo.state, (int) DataManager.Inst.gamedata.playdata.characterNumber);
+                SelectCharacter(cUI.characterInfo.no, UserDataManager.Instance.IsCharacter(cUI.characterInfo.no) ? 1 : 0, UserDataManager.Instance.GetSelectCharacterNo);
             }
         }
         else if(currentSelectTab == (int) Inventory_Tab.tab_Rope)
@@ -317,22 +328,22 @@ public class UIPopup_Inventory : UIPopup
 
             if (rUI != null)
             {
-                SelectCharacter(rUI.ropeInfo.no, rUI.ropeInfo.state, (int) DataManager.Inst.gamedata.playdata.ropeNumber);
+                SelectCharacter(rUI.ropeInfo.no, UserDataManager.Instance.IsWeb(rUI.ropeInfo.no) ? 1 : 0, UserDataManager.Instance.GetSelectWebNo);
             }
         }
 
         if (currentSelectTab == (int) Inventory_Tab.Tab_Player ||
             currentSelectTab == (int) Inventory_Tab.tab_Rope)
         {
-            if (DataManager.Inst.IsNewItem((Inventory_Tab) currentSelectTab))
+            if (UserDataManager.Instance.IsCharacterRopeNotify())
             {
-                // The new-item key is no + tab × 1000; for example, item 7 on tab 1 gives 1007.
-                // Removing a key that is not there has no effect.
-                DataManager.Inst.gamedata.clientData.newItemList.Remove(currentSelectCharacterNo + (currentSelectTab * 1000));
+                // The notify key is the stage that unlocks the item, so viewing the item clears its
+                // badge. Removing a key that is not there has no effect.
+                UserDataManager.Instance.RemoveNotifyKey(currentSelectTab == (int) Inventory_Tab.Tab_Player ? TableManager.Instance.GetCharacterInfo(currentSelectCharacterNo).unlockStageNo : TableManager.Instance.GetRopeInfo(currentSelectCharacterNo).unlockStageNo);
         
-                DataManager.Inst.Save();
+                UserDataManager.Instance.SaveEtcInfo();
 
-                UI.lobby.lobbyui.lobby_bottom_switch.tab[0].btn_inventory.NewItem();
+                UIManager.Instance.GetLobbyUI.CheckCharacterNotify();
             }
         }
     }
@@ -351,12 +362,11 @@ public class UIPopup_Inventory : UIPopup
 
         if (currentSelectTab == (int) Inventory_Tab.Tab_Player)
         {
-            info = DataManager.Inst.GetCharacterInfo(no);
-            text_selectName.text = StringManager.GetString(info.nameStringKey);
+            info = TableManager.Instance.GetCharacterInfo(no);
+            text_selectName.text = StringManager.GetString(info.name);
             
-            // While any character is locked, this branch treats every character as locked and
-            // shows both the locked and unlocked images.
-            if (DataManager.Inst.GetCharacterLockCount() > 0)
+            // A locked character shows both the locked and unlocked images.
+            if (stateUnlock != 1)
             {
                 isUnlock = false;
                 locked.SetActive(true);
@@ -398,7 +408,7 @@ public class UIPopup_Inventory : UIPopup
 
                 // characterTab[2] child 0 must hold the Text that shows the equipped label.
                 Text text_Maxed = characterTab[2].transform.GetChild(0).GetComponent<Text>();
-                if (DataManager.Inst.gamedata.playdata.characterNumber == currentSelectCharacterNo)
+                if (UserDataManager.Instance.GetSelectCharacterNo == currentSelectCharacterNo)
                 {
                     text_Maxed.text = StringManager.GetString("1329");
                     
@@ -416,15 +426,15 @@ public class UIPopup_Inventory : UIPopup
 
                 characterTab[2].SetActive(false);
 
-                text_Price.text = info.cost.ToString();
+                text_Price.text = info.price.ToString();
             }
         }
         else if(currentSelectTab == (int) Inventory_Tab.tab_Rope)
         {
-            Table_RopeInfo info2 = DataManager.Inst.GetRopeInfo(no);
-            text_selectName.text = StringManager.GetString(info2.nameStringKey);
+            Table_RopeInfo info2 = TableManager.Instance.GetRopeInfo(no);
+            text_selectName.text = StringManager.GetString(info2.name);
             
-            if (DataManager.Inst.GetRopeLockCount() > 0)
+            if (stateUnlock != 1)
             {
                 isUnlock = false;
                 locked.SetActive(true);
@@ -444,7 +454,7 @@ public class UIPopup_Inventory : UIPopup
                 characterTab[2].SetActive(false);
 
                 Text text_Maxed = characterTab[2].transform.GetChild(0).GetComponent<Text>();
-                if (DataManager.Inst.gamedata.playdata.ropeNumber == currentSelectCharacterNo)
+                if (UserDataManager.Instance.GetSelectWebNo == currentSelectCharacterNo)
                 {
                     text_Maxed.text = StringManager.GetString("1329");
 
@@ -465,7 +475,7 @@ public class UIPopup_Inventory : UIPopup
                 ropeTab[1].SetActive(true);
                 ropeTab[2].SetActive(false);
 
-                text_Price.text = info2.cost.ToString();
+                text_Price.text = info2.price.ToString();
             }
         }
     }
@@ -480,8 +490,9 @@ public class UIPopup_Inventory : UIPopup
 
         GameObject tmp;
         string folderName = $"Prefabs/Characters/{no}";
-        // A missing prefab path gives null from Resources.Load, and Instantiate then throws.
-        tmp = Resources.Load<GameObject>(folderName);
+        // A missing prefab path gives null from Resources.Load, and Instantiate then throws. A rope
+        // previews its web.
+        tmp = currentSelectTab == (int) Inventory_Tab.tab_Rope ? CharacterResourceInfo.Instance.GetWeb(no) : Resources.Load<GameObject>(folderName);
         create3DInstance = GameObject.Instantiate(tmp, Vector3.zero, Quaternion.identity);
         create3DInstance.transform.localScale = new Vector3(1, 1, 1);
         create3DInstance.transform.parent = selectItemPos.transform;

@@ -47,6 +47,10 @@ public class UIPopup_NewCharacter : UIPopup
 
 	private void OnDisable()
 	{
+		if (create3DInstance != null)
+			Destroy(create3DInstance);
+
+		Resources.UnloadUnusedAssets();
 	}
 
 	#endregion
@@ -59,6 +63,19 @@ public class UIPopup_NewCharacter : UIPopup
 	/// </summary>
 	public void Open(int characterNo, Action closeCallback)
 	{
+		this.characterNo = characterNo;
+		this.closeCallback = closeCallback;
+
+		tableInfo = TableManager.Instance.GetCharacterInfo(characterNo);
+
+		text_Name.text = StringManager.GetString(tableInfo.name);
+		text_Price.text = string.Format(DEFINE.POINT_FORMAT, tableInfo.price);
+
+		// One star a grade point, e.g. grade 2 lights the first two.
+		for (int i = 0; i < grade.Length; i++)
+			grade[i].SetActive(i < tableInfo.grade);
+
+		Create3dCharacter(characterNo);
 	}
 
 	#endregion
@@ -67,6 +84,23 @@ public class UIPopup_NewCharacter : UIPopup
 
 	private void Create3dCharacter(int no)
 	{
+		if (create3DInstance != null)
+			Destroy(create3DInstance);
+
+		create3DInstance = Instantiate(Resources.Load<GameObject>($"Prefabs/Characters/{no}"), characterPos.transform);
+		create3DInstance.transform.localRotation = Quaternion.Euler(0, 180, 0);
+	}
+
+	/// <summary>
+	/// Unlocks and saves the character, then closes as OnNext does.
+	/// </summary>
+	private void GetCharacter()
+	{
+		UserDataManager.Instance.AddCharacter(characterNo);
+		UserDataManager.Instance.Save();
+		UIManager.Instance.GetGlobalUI.SetGoldAmount(UserDataManager.Instance.Gold);
+
+		OnNext();
 	}
 
 	#endregion
@@ -75,12 +109,31 @@ public class UIPopup_NewCharacter : UIPopup
 
 	public void OnNext()
 	{
+		if (closeCallback != null)
+			closeCallback();
+
+		UIManager.Instance.GetPopupManager.ClosePopup();
 	}
 	public void OnGetCharacterGold()
 	{
+		if (UserDataManager.Instance.Gold < tableInfo.price)
+		{
+			UIManager.Instance.GetGlobalUI.ShowNotEnoughGold();
+			return;
+		}
+
+		UserDataManager.Instance.UseGold(tableInfo.price);
+		GetCharacter();
 	}
 	public void OnGetCharacterAds()
 	{
+		AppLovinManager.Instance.ShowRewardAd(AdsType.RV_SkinOpen, (result) =>
+		{
+			if (result == 1)
+				GetCharacter();
+			else
+				UIManager.Instance.GetGlobalUI.ShowAdsFail();
+		});
 	}
 
 	#endregion

@@ -32,6 +32,13 @@ public class UIPopup_Rate : UIPopup
 
 	public void Open()
 	{
+		rateCount = 0;
+		for (int i = 0; i < rates.Count; i++)
+			rates[i].SetActive(false);
+		btn_Rate.SetActive(false);
+		btn_Rate_Dis.SetActive(true);
+		rate.SetActive(true);
+		thanks.SetActive(false);
 	}
 
 	#endregion
@@ -43,10 +50,22 @@ public class UIPopup_Rate : UIPopup
 	/// </summary>
 	public void OnRate(int rate)
 	{
+		rateCount = rate;
+		for (int i = 0; i < rates.Count; i++)
+			rates[i].SetActive(i < rate);
+		btn_Rate.SetActive(true);
+		btn_Rate_Dis.SetActive(false);
 	}
 
 	public void OnRateComplete()
 	{
+		// Only a high rating (4 or 5 stars) is sent on to the store page.
+		if (rateCount >= 4)
+			Application.OpenURL("market://details?id=" + Application.identifier);
+		rate.SetActive(false);
+		thanks.SetActive(true);
+		UserDataManager.Instance.SetReviewState(2);
+		UserDataManager.Instance.SaveEtcInfo();
 	}
 
 	/// <summary>
@@ -54,6 +73,13 @@ public class UIPopup_Rate : UIPopup
 	/// </summary>
 	public override void ClosePopup()
 	{
+		// A dismissal without a rating counts one more prompt.
+		if (!thanks.activeSelf)
+		{
+			UserDataManager.Instance.SetReviewState(UserDataManager.Instance.GetReviewState() + 1);
+			UserDataManager.Instance.SaveEtcInfo();
+		}
+		base.ClosePopup();
 	}
 
 	#endregion

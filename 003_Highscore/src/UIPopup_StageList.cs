@@ -48,10 +48,62 @@ public class UIPopup_StageList : UIPopup
 
 	public void InitList()
 	{
+		groupListNormal = new List<UI_ItemStageGroup>();
+		groupListADS = new List<UI_ItemStageGroup>();
+		item.SetActive(false);
+
+		Dictionary<int, UI_ItemStageGroup> acts = new Dictionary<int, UI_ItemStageGroup>();
+		for (int stageNo = 1; stageNo <= StageManager.Instance.GetStageCount(); stageNo++)
+		{
+			int actNo = StageManager.Instance.GetActNoByStageNo(stageNo);
+			if (!acts.ContainsKey(actNo))
+			{
+				acts[actNo] = CreateGroup(actNo, false);
+				groupListNormal.Add(acts[actNo]);
+			}
+			acts[actNo].AddStage(stageNo);
+		}
+
+		if (StageManager.Instance.GetADSStageCount() > 0)
+			groupListADS.Add(CreateGroup(0, true));
+		for (int stageNo = 1; stageNo <= StageManager.Instance.GetADSStageCount(); stageNo++)
+			groupListADS[0].AddStage(stageNo);
 	}
 
 	public void Open()
 	{
+		if (groupListNormal == null)
+			InitList();
+		OnSelectNormal();
+	}
+
+	public override void ShowPopup()
+	{
+		Open();
+	}
+
+	#endregion
+
+	#region Private Method
+
+	private UI_ItemStageGroup CreateGroup(int actNo, bool ads)
+	{
+		UI_ItemStageGroup group = Instantiate(item, itemBase.transform).GetComponent<UI_ItemStageGroup>();
+		group.gameObject.SetActive(true);
+		group.Init(actNo, ads);
+		return group;
+	}
+
+	private void SelectTab(bool ads)
+	{
+		foreach (GameObject tab in tabNormal)
+			tab.SetActive(!ads);
+		foreach (GameObject tab in tabADS)
+			tab.SetActive(ads);
+		foreach (UI_ItemStageGroup group in groupListNormal)
+			group.gameObject.SetActive(!ads);
+		foreach (UI_ItemStageGroup group in groupListADS)
+			group.gameObject.SetActive(ads);
 	}
 
 	#endregion
@@ -60,10 +112,12 @@ public class UIPopup_StageList : UIPopup
 
 	public void OnSelectNormal()
 	{
+		SelectTab(false);
 	}
 
 	public void OnSelectADS()
 	{
+		SelectTab(true);
 	}
 
 	#endregion

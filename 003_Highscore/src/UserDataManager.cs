@@ -8,8 +8,8 @@ using UnityEngine;
 public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
 
     /// <summary>
-    /// Easy Save 3 is given the app identifier as its encryption key, so saves from a build with a
-    /// different identifier will not load.
+    /// Easy Save 3 is given the app identifier as the file path: both records are stored in one file
+    /// of that name under persistentDataPath, so a build with a different identifier has its own saves.
     /// </summary>
     private static readonly string key = Application.identifier;
     private UserData userData;
@@ -24,6 +24,15 @@ public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
     public int GetStageRewardIndex { get { return this.userData.StageRewardIndex; } }
     public int GetStageRewardStep { get { return this.userData.StageRewardStep; } }
     public int GetImmortalCount { get { return this.userData.RemainImmortal; } }
+
+    /// <summary>
+    /// Runs in Awake, so the records are there before any Start reads them; the boot's Load reads
+    /// the same file again.
+    /// </summary>
+    protected override void Init()
+    {
+        Load();
+    }
 
     public void Load()
     {
@@ -103,7 +112,7 @@ public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
     /// </summary>
     public void ResetStageData()
     {
-        this.userData.PlayStage = 0;
+        this.userData.PlayStage = 1;
         this.userData.StageLoop = 0;
         this.userData.StageRewardIndex = 0;
         this.userData.StageRewardStep = 0;

@@ -4,6 +4,8 @@ public class WebAim : MyLineRenderer
 {
 	protected void Awake()
 	{
+		base.Awake();
+		Clear();
 	}
 
 	private void Start()
@@ -16,14 +18,30 @@ public class WebAim : MyLineRenderer
 
 	public override void Clear()
 	{
+		base.Clear();
+		targetUIWall.SetActive(false);
+		targetUIEnemy.SetActive(false);
 	}
 
+	/// <summary>
+	/// The line takes the material of its moveEnable state; the marker of the hit kind stands at
+	/// the end, tinted the same way.
+	/// </summary>
 	public override void DrawLine(Vector3 start, Vector3 end, bool moveEnable, bool isEnemy)
 	{
+		base.DrawLine(start, end);
+		renderer.material = moveEnable ? moveEnableMat : moveDisableMat;
+
+		var marker = isEnemy ? targetUIEnemy : targetUIWall;
+		targetUIWall.SetActive(isEnemy == false);
+		targetUIEnemy.SetActive(isEnemy);
+		marker.transform.position = end;
+		marker.GetComponent<Renderer>().material.color = moveEnable ? targetUIEnableColor : targetUIDisableColor;
 	}
 
 	public override void DrawLine(Vector3 start, Vector3 end)
 	{
+		DrawLine(start, end, true, false);
 	}
 
 	public WebAim()

@@ -7,22 +7,42 @@ public class WebFire : MyLineRenderer
 	/// </summary>
 	private void Awake()
 	{
+		base.Awake();
 	}
 
 	private void Start()
 	{
 	}
 
+	/// <summary>
+	/// While drawing, the head of the line closes half the remaining way to the end each frame,
+	/// with the tip on it.
+	/// </summary>
 	private void Update()
 	{
+		if (draw == false)
+			return;
+
+		var head = Vector3.Lerp(renderer.GetPosition(1), finishPoint, 0.5f);
+		renderer.SetPosition(1, head);
+		tip.transform.position = head;
 	}
 
 	public override void Clear()
 	{
+		base.Clear();
+		draw = false;
+		tip.SetActive(false);
 	}
 
 	public void StartDrawLine(Vector3 start, Vector3 end)
 	{
+		SetActive(true);
+		DrawLine(start, start);
+		finishPoint = end;
+		tip.SetActive(true);
+		tip.transform.position = start;
+		draw = true;
 	}
 
 	public WebFire()

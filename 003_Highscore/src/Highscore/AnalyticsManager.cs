@@ -39,6 +39,7 @@ namespace Highscore
 			CSharpUtil.EditorLog ("AnalyticsManager.Initialize");
 
 			finishFB = finish;
+			BeginInitialize(appTracking);
 
 			InitFB();
      		
@@ -89,6 +90,7 @@ namespace Highscore
 		}
 
 		void OnHideUnity(bool isGameShown) {
+			InitCallback();
 		}
 
 

@@ -99,6 +99,12 @@ namespace UnityEngine
             return t.IsSerializable || t.GetCustomAttribute<SerializableAttribute>() != null;
         }
 
+        static object Element(object e, Dictionary<Object, Object> map, int depth, bool engine)
+        {
+            var c = CloneValue(e, map, depth + 1, engine);
+            return c == Keep ? e : c;
+        }
+
         static object CloneValue(object v, Dictionary<Object, Object> map, int depth, bool engine)
         {
             if (v == null) return null;
@@ -109,13 +115,13 @@ namespace UnityEngine
             if (v is Array a)
             {
                 var na = Array.CreateInstance(t.GetElementType(), a.Length);
-                for (int i = 0; i < a.Length; i++) na.SetValue(CloneValue(a.GetValue(i), map, depth + 1, engine), i);
+                for (int i = 0; i < a.Length; i++) na.SetValue(Element(a.GetValue(i), map, depth, engine), i);
                 return na;
             }
             if (v is IList list && t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>))
             {
                 var nl = (IList)Activator.CreateInstance(t);
-                foreach (var e in list) nl.Add(CloneValue(e, map, depth + 1, engine));
+                foreach (var e in list) nl.Add(Element(e, map, depth, engine));
                 return nl;
             }
             if (t.IsValueType && !EngineType(t))

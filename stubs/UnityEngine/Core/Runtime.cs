@@ -267,17 +267,18 @@ namespace UnityEngine
                 if (mb.destroyed) pendingStart.Remove(mb);
                 else if (mb.enabled && mb.owner.IsLive && !mb.started) { mb.started = true; pendingStart.Remove(mb); Invoke(mb, "Start", null, false); }
 
-            Each("FixedUpdate");
-            Each("Update");
+            var live = LiveComponents<Behaviour>();
+            Each(live, "FixedUpdate");
+            Each(live, "Update");
             RunCoroutines(false);
-            foreach (var b in LiveComponents<Behaviour>())
+            foreach (var b in live)
                 if (!(b is MonoBehaviour) && b.enabled && !b.destroyed && b.owner.IsLive)
                 {
                     try { b.EngineUpdate(); } catch (Exception ex) { Debug.LogException(ex); }
                 }
-            Each("LateUpdate");
+            Each(live, "LateUpdate");
             IMGUIInput.BeginFrame();
-            Each("OnGUI");
+            Each(live, "OnGUI");
             IMGUIInput.EndFrame();
             RunCoroutines(true);
             FlushDestroyed();
@@ -293,10 +294,10 @@ namespace UnityEngine
             }
         }
 
-        static void Each(string message)
+        static void Each(List<Behaviour> live, string message)
         {
-            foreach (var mb in LiveComponents<MonoBehaviour>())
-                if (mb.started && mb.enabled && !mb.destroyed && mb.owner.IsLive && FindMethod(mb.GetType(), message, 0) != null)
+            foreach (var b in live)
+                if (b is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed && mb.owner.IsLive && FindMethod(mb.GetType(), message, 0) != null)
                     Invoke(mb, message, null, false);
         }
 

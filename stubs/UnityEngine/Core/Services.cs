@@ -172,7 +172,7 @@ namespace UnityEngine
     {
         internal static readonly Dictionary<string, Object> registered = new Dictionary<string, Object>();
         static readonly Dictionary<string, TextAsset> texts = new Dictionary<string, TextAsset>();
-        internal static readonly List<string> folders = new List<string> { Path.Combine(AppContext.BaseDirectory, "Resources") };
+        static readonly string folder = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) => Load(path, typeof(Object));
         public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
@@ -182,17 +182,14 @@ namespace UnityEngine
             if (systemTypeInstance.IsAssignableFrom(typeof(TextAsset)))
             {
                 if (texts.TryGetValue(path, out var t)) return t;
-                foreach (var folder in folders)
-                {
-                    var dir = Path.GetDirectoryName(Path.Combine(folder, path));
-                    if (!Directory.Exists(dir)) continue;
+                var dir = Path.GetDirectoryName(Path.Combine(folder, path));
+                if (Directory.Exists(dir))
                     foreach (var f in Directory.GetFiles(dir, Path.GetFileName(path) + ".*"))
                     {
                         var asset = new TextAsset(File.ReadAllText(f)) { name = Path.GetFileName(path) };
                         texts[path] = asset;
                         return asset;
                     }
-                }
             }
             return null;
         }

@@ -63,7 +63,6 @@ namespace UnityEngine
         }
 
         public static void RegisterResource(string path, Object obj) => Resources.registered[path] = obj;
-        public static void AddResourceFolder(string folder) { if (!Resources.folders.Contains(folder)) Resources.folders.Insert(0, folder); }
 
         public static void Frame(float deltaTime = FrameTime)
         {

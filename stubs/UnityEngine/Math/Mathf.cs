@@ -10,6 +10,8 @@ namespace UnityEngine
         public const float Infinity = float.PositiveInfinity;
 
         public static float Sin(float f) => (float)Math.Sin(f);
+        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static float Abs(float f) => Math.Abs(f);
         public static float Min(float a, float b) => a < b ? a : b;
         public static int Min(int a, int b) => a < b ? a : b;
         public static float Max(float a, float b) => a > b ? a : b;

@@ -1,0 +1,14 @@
+using System;
+
+namespace Highscore.Screenshot
+{
+    /// <summary>
+    /// One target resolution of the screenshot tool's list.
+    /// </summary>
+    [Serializable]
+    public class Screenshotinfo
+    {
+        public int width;
+        public int height;
+    }
+}

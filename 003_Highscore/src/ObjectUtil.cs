@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public static class ObjectUtil
+{
+    /// <summary>
+    /// The T of the first active object with the tag that has one; null when none has.
+    /// </summary>
+    public static T GetComponentFromTag<T>(string tag) where T : Component
+    {
+        foreach (GameObject obj in GameObject.FindGameObjectsWithTag(tag))
+        {
+            T component = obj.GetComponent<T>();
+            if (component != null)
+                return component;
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// The first descendant of parent with the name, searched depth first; null when none.
+    /// </summary>
+    public static GameObject FindChild(GameObject parent, string name)
+    {
+        foreach (Transform child in parent.transform)
+        {
+            if (child.name == name)
+                return child.gameObject;
+            GameObject found = FindChild(child.gameObject, name);
+            if (found != null)
+                return found;
+        }
+        return null;
+    }
+}

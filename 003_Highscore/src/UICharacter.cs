@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The lobby's view of the selected character. MAX_GUIDE is the number of cuttable markers the
+/// play screen keeps.
+/// </summary>
+public class UICharacter : MonoBehaviour
+{
+    public const int MAX_GUIDE = 10;
+
+    [SerializeField] private Transform characterPos;
+
+    private GameObject character;
+
+    public void Init()
+    {
+        if (character != null)
+            Destroy(character);
+
+        GameObject prefab = CharacterResourceInfo.Instance.GetCharacter(UserDataManager.Instance.GetSelectCharacterNo);
+        if (prefab != null)
+            character = Instantiate(prefab, characterPos);
+    }
+}

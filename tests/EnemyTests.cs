@@ -1,0 +1,112 @@
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Issue 14: enemies patrol, aim and fire, and die; the boss flies its paths and takes three hits.</summary>
+public class EnemyTests : Play
+{
+    static Player Player => Object.FindObjectOfType<Player>();
+    static Enemy Enemy1 => Scene.Find("Enemy1").GetComponent<Enemy>();
+    static int Bullets => GameObject.FindGameObjectsWithTag(Tags.Missile).Length;
+    static int BossHP => ((GameObject[])Scene.Get(UIManager.Instance.GetPlayUI, "bossHPFill")).Count(g => g.activeSelf);
+
+    void StartStage(int stage = 1)
+    {
+        Start();
+        UserDataManager.Instance.SaveStage(stage);
+        StageManager.Instance.PlayStage();
+        UnityHost.Frame();
+    }
+
+    [Fact]
+    public void AnEnemyPatrolsStopsAtItsEndAndFiresAtThePlayerInItsFan()
+    {
+        StartStage();
+        var range = Enemy1.GetComponentInChildren<EnemyAttackRange>(true).gameObject;
+        UnityHost.RunSeconds(0.5f);
+        Assert.True(Enemy1.Model.transform.localPosition.x > 0.3f);
+        Assert.False(range.activeSelf);
+        Assert.Equal(0, Bullets);
+
+        Player.transform.position = Enemy1.transform.position + new Vector3(-3f, 5f, 0f);
+        UnityHost.RunSeconds(0.8f);
+        Assert.True(range.activeSelf);
+        Assert.Equal(Color.green, range.GetComponent<MeshRenderer>().material.GetColor("_FactColor"));
+        Assert.Equal(1f, Enemy1.aim.solver.IKPositionWeight);
+        Assert.Equal(3, Bullets);
+        Assert.False(Enemy1.GetComponent<EnemyAttackInfo>().IsMove);
+    }
+
+    [Fact]
+    public void ThePlayerOutsideTheFanIsNotShotAndThePatrolTurnsBack()
+    {
+        StartStage();
+        UnityHost.RunSeconds(2.5f);
+        Assert.Equal(0, Bullets);
+        Assert.True(Enemy1.Model.transform.localPosition.x < 0.8f);
+        Assert.True(Enemy1.GetComponent<EnemyAttackInfo>().IsMove);
+    }
+
+    [Fact]
+    public void TheThrownWebKillsAnEnemyOnceButNotAfterItHasCaught()
+    {
+        StartStage();
+        Run("touch down 100 100");
+        Run("touch move 200 100");
+        Run("touch up 200 100");
+        UnityHost.RunSeconds(0.4f);
+        Run("trigger WebAttack Enemy1");
+        Assert.True(Enemy1.IsDie);
+        Assert.True(Enemy1.GetComponentInChildren<CharacterFace>().transform.Find("Face_die").gameObject.activeSelf);
+        Assert.Equal(LayerMask.NameToLayer(Layers.Dynamic), Enemy1.Model.layer);
+        Assert.False(Enemy1.GetComponentInChildren<Rigidbody>().isKinematic);
+        Assert.Equal(1, StageManager.Instance.currentStage.GetEnemyCount());
+        Assert.False(Enemy1.Die(Vector3.zero, Vector3.right));
+
+        UnityHost.RunSeconds(1f);
+        Run("trigger WebAttack Enemy2");
+        Assert.False(Scene.Find("Enemy2").GetComponent<Enemy>().IsDie);
+    }
+
+    [Fact]
+    public void ABlastKillsAnEnemy()
+    {
+        StartStage(2);
+        Run("trigger Player StageBomb");
+        Run("trigger BombBlast Enemy1");
+        Assert.True(Enemy1.IsDie);
+        Assert.Equal(1, StageManager.Instance.currentStage.GetEnemyCount());
+    }
+
+    [Fact]
+    public void TheBossFollowsItsPathsTakesThreeHitsAndDies()
+    {
+        StartStage();
+        var boss = Object.Instantiate(Scene.BossPrefab, StageManager.Instance.currentStage.transform).GetComponent<Boss>();
+        boss.transform.position = new Vector3(0f, 4f, 0f);
+        UnityHost.Frame();
+        boss.StartPlay();
+        Assert.Equal(3, BossHP);
+        Assert.Equal("Run", boss.GetComponent<Animator>().playedState);
+        Assert.True(boss.Model.GetComponent<EnemyRotation>().enabled);
+        var start = boss.transform.position;
+        UnityHost.RunSeconds(1f);
+        Assert.NotEqual(start, boss.transform.position);
+        UnityHost.RunSeconds(2f);
+        Assert.Equal("Stand", boss.GetComponent<Animator>().playedState);
+
+        Assert.True(boss.Die(boss.transform.position, Vector3.right));
+        Assert.Equal(2, BossHP);
+        Assert.False(boss.Die(boss.transform.position, Vector3.right));
+        UnityHost.RunSeconds(1f);
+        Assert.Equal(1, Scene.Get(boss, "currentPathNo"));
+        Assert.Equal(RotateDirection.Right, Scene.Get(boss.Model.GetComponent<EnemyRotation>(), "direction"));
+
+        Assert.True(boss.Die(boss.transform.position, Vector3.right));
+        UnityHost.RunSeconds(1f);
+        Assert.True(boss.Die(boss.transform.position, Vector3.right));
+        Assert.Equal(0, BossHP);
+        Assert.True(boss.IsDie);
+    }
+}
