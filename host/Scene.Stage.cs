@@ -11,17 +11,16 @@ namespace Host
     {
         /// <summary>The object holding StageManager (and GameConfig).</summary>
         public static GameObject StageManagerObject;
-        /// <summary>Stage prefabs: acts 1 and 2 (stage 2 has a second variant, for level 1 and up) and the ads stage.</summary>
-        public static List<GameObject> StagePrefabsAct1, StagePrefabsAct2;
-        public static GameObject StageVariantPrefab, AdsStagePrefab;
-        public const int StageClearGold = 100;
+        // Stage prefabs: acts 1 and 2 (stage 2 has a second variant, for level 1 and up) and the ads stage.
+        static List<GameObject> stageAct1, stageAct2;
+        static GameObject stageVariant, stageAds;
 
         static partial void StagePrefabs()
         {
-            StagePrefabsAct1 = new List<GameObject> { MakeStage("Stage_1_1", 2, false), MakeStage("Stage_1_2", 2, true), MakeStage("Stage_1_3", 1, false) };
-            StagePrefabsAct2 = new List<GameObject> { MakeStage("Stage_2_1", 1, false), MakeStage("Stage_2_2", 2, false) };
-            StageVariantPrefab = MakeStage("Stage_1_2_Lv1", 3, false);
-            AdsStagePrefab = MakeStage("Stage_Ads_1", 1, false);
+            stageAct1 = new List<GameObject> { MakeStage("Stage_1_1", 2, false), MakeStage("Stage_1_2", 2, true), MakeStage("Stage_1_3", 1, false) };
+            stageAct2 = new List<GameObject> { MakeStage("Stage_2_1", 1, false), MakeStage("Stage_2_2", 2, false) };
+            stageVariant = MakeStage("Stage_1_2_Lv1", 3, false);
+            stageAds = MakeStage("Stage_Ads_1", 1, false);
         }
 
         static partial void StageObjects()
@@ -29,18 +28,18 @@ namespace Host
             StageManagerObject = Obj("StageManager", null, typeof(StageManager), typeof(GameConfig));
             var manager = StageManagerObject.GetComponent<StageManager>();
             var act1 = new ActList();
-            foreach (var stage in StagePrefabsAct1)
+            foreach (var stage in stageAct1)
                 act1.list.Add(new StageList { items = new List<GameObject> { stage } });
-            act1.list[1].items.Add(StageVariantPrefab);
+            act1.list[1].items.Add(stageVariant);
             var act2 = new ActList();
-            foreach (var stage in StagePrefabsAct2)
+            foreach (var stage in stageAct2)
                 act2.list.Add(new StageList { items = new List<GameObject> { stage } });
             Set(manager, "actList", new[] { act1, act2 });
-            Set(manager, "stageListForADS", new List<GameObject> { AdsStagePrefab });
+            Set(manager, "stageListForADS", new List<GameObject> { stageAds });
             Set(manager, "color01", new[] { new Material { name = "color01_a" }, new Material { name = "color01_b" } });
             Set(manager, "color02", new[] { new Material { name = "color02_a" }, new Material { name = "color02_b" } });
             Set(manager, "adsStageCount", 5);
-            Set(StageManagerObject.GetComponent<GameConfig>(), "StageClearGold", StageClearGold);
+            Set(StageManagerObject.GetComponent<GameConfig>(), "StageClearGold", 100);
         }
 
         /// <summary>A stage: start point, camera limits, enemies "Enemy1".. under Enemys/Platoon, the princess (tagged
@@ -100,7 +99,7 @@ namespace Host
             return root;
         }
 
-        static Animation Clips(GameObject go, params string[] names)
+        static Animation StageClips(GameObject go, params string[] names)
         {
             var animation = go.AddComponent<Animation>();
             foreach (var n in names)
@@ -108,7 +107,7 @@ namespace Host
             return animation;
         }
 
-        static GameObject Piece(string name, Transform parent, float x)
+        static GameObject StagePiece(string name, Transform parent, float x)
         {
             var piece = Obj(name, parent, typeof(Rigidbody), typeof(BoxCollider));
             piece.transform.localPosition = new Vector3(x, 0f, 0f);
@@ -121,13 +120,13 @@ namespace Host
             // Switch: "StageSwitch" presses the targets Door (at once), DoorLate (0.5 s + its clip), Arrow (5 s), Block (hides BlockModel).
             var sw = Obj("StageSwitch", root, typeof(StageSwitch), typeof(StageSwichCollider), typeof(BoxCollider));
             sw.transform.position = new Vector3(-2f, 0f, 0f);
-            Clips(sw, "Switch_Button", "Switch_Return");
+            StageClips(sw, "Switch_Button", "Switch_Return");
             var targets = new List<StageSwitchTarget>();
             foreach (var (n, type, delay) in new[] { ("SwitchDoor", typeof(StageSwitchTarget), 0f), ("SwitchDoorLate", typeof(StageSwitchTarget), 0.5f),
                 ("SwitchArrow", typeof(StageSwitchTargetArrow), 1f), ("SwitchBlock", typeof(StageSwitchTargetDeActive), 0f) })
             {
                 var t = Obj(n, root, type);
-                Clips(t, "Switch_Button", "Switch_Button2");
+                StageClips(t, "Switch_Button", "Switch_Button2");
                 Set(t.GetComponent(type), "delayAddtime", delay);
                 targets.Add((StageSwitchTarget)t.GetComponent(type));
                 if (type == typeof(StageSwitchTargetDeActive))
@@ -160,14 +159,14 @@ namespace Host
                 Set(wall.GetComponent(type), "normal", Obj(n + "Normal", wall.transform));
                 Set(wall.GetComponent(type), "force", 5f);
                 Set(wall.GetComponent(type), "forceAdd", 1f);
-                Piece(n + "PieceL", wall.transform, -0.5f);
-                Piece(n + "PieceR", wall.transform, 0.5f);
+                StagePiece(n + "PieceL", wall.transform, -0.5f);
+                StagePiece(n + "PieceR", wall.transform, 0.5f);
             }
             var obstacle = Obj("StageObstacle", root, typeof(Obstacle), typeof(BoxCollider));
             Set(obstacle.GetComponent<Obstacle>(), "normal", Obj("StageObstacleNormal", obstacle.transform));
             Set(obstacle.GetComponent<Obstacle>(), "broken", Obj("StageObstacleBroken", obstacle.transform));
             Set(obstacle.GetComponent<Obstacle>(), "force", 2f);
-            Piece("StageObstaclePiece", obstacle.transform, 0f);
+            StagePiece("StageObstaclePiece", obstacle.transform, 0f);
 
             // Cut: "StageBlade" (tag Item01_Hit) cuts "StageCut1"/"StageCut2" of "StageCut".
             var cut = Obj("StageCut", root, typeof(StageCutObject), typeof(Rigidbody));
@@ -183,7 +182,7 @@ namespace Host
             // Push: "StageAttackCheck" pushes the body under its outline once per hitting collider ("StageBlade", "StageLoad02Hit").
             var check = Obj("StageAttackCheck", root, typeof(StageAttackCheck), typeof(BoxCollider));
             var outline = Obj("AttackCheckOutline", check.transform, typeof(MeshRenderer));
-            Piece("AttackCheckBody", outline.transform, 0f);
+            StagePiece("AttackCheckBody", outline.transform, 0f);
             Set(check.GetComponent<StageAttackCheck>(), "outLines", new[] { outline.GetComponent<MeshRenderer>() });
             Set(check.GetComponent<StageAttackCheck>(), "force", new Vector3(4f, 0f, 0f));
             Set(check.GetComponent<StageAttackCheck>(), "forceAdd", new Vector3(0f, 1f, 0f));

@@ -24,7 +24,6 @@ public class CharacterFaceObject : CharacterFace
 	private void Awake()
 	{
 		SetFace(FaceType.idle);
-		init = true;
 	}
 
 	/// <summary>
