@@ -121,7 +121,7 @@ namespace Host
             if (!UnityHost.GUITexts.SequenceEqual(gui))
             {
                 gui = UnityHost.GUITexts;
-                if (gui.Count > 0) sb.Append("gui: ").AppendLine(string.Join(" | ", gui));
+                if (gui.Count > 0) sb.Append("gui: ").AppendLine(string.Join(" | ", gui).Replace("\r", ""));
             }
             return sb.ToString();
         }

@@ -20,9 +20,7 @@ namespace Host
             foreach (var name in new[] { "m_StoreController", "m_StoreExtensionProvider" })
                 typeof(InAppManager).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
             // The Lion SDK forgets the delegates of the last run's (destroyed) Analytics, and Facebook starts again.
-            foreach (var name in new[] { "attributionDelegates", "eventDelegates", "fbInitializedDelegates" })
-                ((System.Collections.IList)typeof(LionStudios.LionAnalytics).GetField(name, BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Clear();
-            Facebook.Unity.FB.IsInitialized = false;
+            LionStudios.LionAnalytics.ResetForNewRun();
         }
 
         static partial void AdsObjects()

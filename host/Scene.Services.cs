@@ -2,7 +2,6 @@
 // and the main camera, with placeholder prefabs, sprites and sound clips where the game has art.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using UnityEngine;
 
 namespace Host

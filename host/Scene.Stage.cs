@@ -11,7 +11,7 @@ namespace Host
     {
         /// <summary>The object holding StageManager (and GameConfig).</summary>
         public static GameObject StageManagerObject;
-        // Stage prefabs: acts 1 and 2 (stage 2 has a second variant, for level 1 and up) and the ads stage.
+        // Stage prefabs: acts 1 and 2 (stage 2 has a second variant, for level 1 and up; stage 5 the boss), the ads stage.
         static List<GameObject> stageAct1, stageAct2;
         static GameObject stageVariant, stageAds;
 
@@ -19,6 +19,10 @@ namespace Host
         {
             stageAct1 = new List<GameObject> { MakeStage("Stage_1_1", 2, false), MakeStage("Stage_1_2", 2, true), MakeStage("Stage_1_3", 1, false) };
             stageAct2 = new List<GameObject> { MakeStage("Stage_2_1", 1, false), MakeStage("Stage_2_2", 2, false) };
+            // The last stage of act 2 is the boss fight ("EnemyBoss": Stage registers the children named "Enemy…").
+            var boss = Object.Instantiate(BossPrefab, stageAct2[1].transform.Find("Enemys").GetChild(0));
+            boss.name = "EnemyBoss";
+            boss.transform.position = new Vector3(0f, 4f, 0f);
             stageVariant = MakeStage("Stage_1_2_Lv1", 3, false);
             stageAds = MakeStage("Stage_Ads_1", 1, false);
         }

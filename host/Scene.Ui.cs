@@ -167,11 +167,9 @@ namespace Host
             Set(setting, "button_Privacy", UiButton("ButtonPrivacy", grid.transform));
             Set(setting, "textCheat", Off("TextCheat", go.transform, typeof(Text)));
             Set(setting, "versionInfo", UiText("VersionInfo", go.transform));
-            Set(setting, "url_Twitter", "https://twitter.com/LionStudiosCC");
-            Set(setting, "url_Instagram", "https://www.instagram.com/lionstudioscc/");
-            Set(setting, "url_Facebook", "https://www.facebook.com/lionstudios.cc/");
-            Set(setting, "url_Youtube", "https://www.youtube.com/c/LionStudiosCC");
-            Set(setting, "url_Lion", "https://lionstudios.cc/");
+            // Placeholder addresses; the real ones are set per build in the Inspector.
+            foreach (var link in new[] { "Twitter", "Instagram", "Facebook", "Youtube", "Lion" })
+                Set(setting, "url_" + link, "https://example.com/" + link.ToLower());
             return setting;
         }
 

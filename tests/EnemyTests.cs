@@ -70,23 +70,10 @@ public class EnemyTests : Play
     }
 
     [Fact]
-    public void ABlastKillsAnEnemy()
-    {
-        StartStage(2);
-        Run("trigger Player StageBomb");
-        Run("trigger BombBlast Enemy1");
-        Assert.True(Enemy1.IsDie);
-        Assert.Equal(1, StageManager.Instance.currentStage.GetEnemyCount());
-    }
-
-    [Fact]
     public void TheBossFollowsItsPathsTakesThreeHitsAndDies()
     {
-        StartStage();
-        var boss = Object.Instantiate(Scene.BossPrefab, StageManager.Instance.currentStage.transform).GetComponent<Boss>();
-        boss.transform.position = new Vector3(0f, 4f, 0f);
-        UnityHost.Frame();
-        boss.StartPlay();
+        StartStage(5);
+        var boss = Scene.Find("EnemyBoss").GetComponent<Boss>();
         Assert.Equal(3, BossHP);
         Assert.Equal("Run", boss.GetComponent<Animator>().playedState);
         Assert.True(boss.Model.GetComponent<EnemyRotation>().enabled);

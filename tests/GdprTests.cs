@@ -21,7 +21,7 @@ public class GdprTests : Play
         Start();
         BribeNor.Initialize(UserStatus.Applies);
         Assert.True(BribeNor.Active);
-        Assert.Equal("Highscore", Scene.Find("Title").GetComponent<Text>().text);
+        Assert.Equal("Web Swing", Scene.Find("Title").GetComponent<Text>().text);
 
         Run("press BribeNor(Clone) ShowPrompt 1");
         var analytics = Scene.Find("AnalyticsToggle").GetComponent<LionStudios.GDPR.Toggle>();

@@ -15,6 +15,7 @@ public class PopupTests : Play
     [InlineData("OnShowStageList", "UIPopup_StageList")]
     [InlineData("OnStuffInven", "UIPopup_StuffInventory")]
     [InlineData("OnSetting", "UIPopup_Setting")]
+    [InlineData("OnInventory", "UIPopup_Inventory")]
     public void EachLobbyPopupOpensAndClosesTwice(string handler, string popup)
     {
         Start();

@@ -89,8 +89,7 @@ public class StageTests : Play
         Start();
         User.SaveStage(5);
         Stages.PlayStage();
-        foreach (var enemy in Enemies)
-            enemy.Die(enemy.transform.position, Vector3.right);
+        Stages.currentStage.ClearStage(true, false);
         Assert.Equal(1, User.PlayStage);
         Assert.Equal(1, User.StageLoop);
         Stages.LoadStage(2, true);

@@ -59,9 +59,6 @@ namespace LionStudios.GDPR
 
 		public static void AddPrivacyLink(string link) {
 			GDPRSettings settings = Get();
-			if (settings.privacyLinks == null) {
-				settings.privacyLinks = new List<string>();
-			}
 			if (!settings.privacyLinks.Contains(link)) {
 				settings.privacyLinks.Add(link);
 			}

@@ -139,6 +139,8 @@ public class BezierPath : MonoBehaviour
             follower.transform.position = Vector3.Lerp(follower.transform.position, pos, magnitude);
         }
 
+        Debug.Log("normalizedTime :: " + magnitude);
+
         return pos;
     }
 

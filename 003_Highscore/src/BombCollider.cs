@@ -48,7 +48,7 @@ public class BombCollider : MonoBehaviour
         if (enemy != null)
             enemy.Die(collider.transform.position, dir);
         Player player = collider.GetComponentInParent<Player>();
-        if (player != null && player.Die(dir))
-            StageManager.Instance.currentStage.ClearStage(false, false);
+        if (player != null)
+            player.OnPlayerDie();
     }
 }

@@ -174,9 +174,8 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     public void StartPlay(Action finish)
     {
         zoom = true;
-        // Stops a zoom-in still running; none may have run yet.
-        if (cameraZoomCo != null)
-            StopCoroutine(cameraZoomCo);
+        // Throws if no zoom has run yet, because cameraZoomCo would still be null.
+        StopCoroutine(cameraZoomCo);
         currentTarget = target.position - distance;
         cameraZoomCo = StartCoroutine(CameraZoomOut(finish));
     }

@@ -31,4 +31,21 @@ public static class ObjectUtil
         }
         return null;
     }
+
+    /// <summary>
+    /// Breaks a wall once: its intact model hides and each of its pieces is pushed away from the
+    /// collider that broke it.
+    /// </summary>
+    public static void Break(GameObject normal, Rigidbody[] pieces, Collider other, float force, float forceAdd)
+    {
+        if (!normal.activeSelf)
+            return;
+        normal.SetActive(false);
+        foreach (Rigidbody r in pieces)
+        {
+            Vector3 dir = (r.transform.position - other.transform.position).normalized;
+            r.isKinematic = false;
+            r.AddForce(dir * (force + Random.Range(0f, forceAdd)), ForceMode.Impulse);
+        }
+    }
 }

@@ -77,7 +77,7 @@ public class Player : MonoBehaviour
         immortal = enable;
     }
 
-    public bool IsImmortal => immortal || (property != null && property.IsImmortal());
+    public bool IsImmortal => immortal;
 
     /// <summary>
     /// The player of the scene, for the enemies' aim.
@@ -179,6 +179,8 @@ public class Player : MonoBehaviour
             webAim = playerWeb.webAim;
         face = character.GetComponentInChildren<CharacterFace>();
         property = character.GetComponent<CharacterProperty>();
+        // An immortal character makes the player immortal.
+        SetImmortal(property != null && property.IsImmortal());
 
         character.UpdateCapsuleColliderRadius();
         LoadWeb(character.WebNo);

@@ -70,8 +70,8 @@ public class Stage : MonoBehaviour
 
     /// <summary>
     /// Only direct children of the first child of enemys whose names contain "Enemy" are
-    /// registered, and each is expected to carry an Enemy component; the object tagged "Target"
-    /// starts to slide.
+    /// registered, and each is expected to carry Enemy and Animation components.
+    /// The object tagged "Target" starts to slide.
     /// </summary>
     public void StartPlay()
     {

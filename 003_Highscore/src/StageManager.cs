@@ -386,7 +386,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
 
     /// <summary>
     /// Act 0 gives the ads indexes 0 to n-1; act n gives its stages' numbers less 1, in order; an
-    /// unknown act gives null.
+    /// act past the last gives null.
     /// </summary>
     public List<int> GetActStageList(int actNo)
     {
@@ -402,7 +402,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
             return result;
         }
         int actIndex = actNo - 1;
-        if (actIndex >= 0 && actList.Length > actIndex)
+        if (actList.Length > actIndex)
         {
             result = new List<int>();
             foreach (StageList list2 in actList[actIndex].list)

@@ -7,15 +7,7 @@ public partial class StageObject_Wall
     /// </summary>
     void StartBreak(Collider other)
     {
-        if (!normal.activeSelf)
-            return;
-        normal.SetActive(false);
         rigidbodies = GetComponentsInChildren<Rigidbody>();
-        foreach (Rigidbody r in rigidbodies)
-        {
-            Vector3 dir = (r.transform.position - other.transform.position).normalized;
-            r.isKinematic = false;
-            r.AddForce(dir * (force + Random.Range(0f, forceAdd)), ForceMode.Impulse);
-        }
+        ObjectUtil.Break(normal, rigidbodies, other, force, forceAdd);
     }
 }

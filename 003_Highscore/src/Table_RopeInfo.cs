@@ -1,5 +1,5 @@
 /// <summary>
-/// Same fields as Table_CharacterInfo plus name, without ropeNo or sortOrder.
+/// Same fields as Table_CharacterInfo, without ropeNo or sortOrder.
 /// </summary>
 public class Table_RopeInfo
 {

@@ -10,15 +10,8 @@ public class UICharacter : MonoBehaviour
 
     [SerializeField] private Transform characterPos;
 
-    private GameObject character;
-
     public void Init()
     {
-        if (character != null)
-            Destroy(character);
-
-        GameObject prefab = CharacterResourceInfo.Instance.GetCharacter(UserDataManager.Instance.GetSelectCharacterNo);
-        if (prefab != null)
-            character = Instantiate(prefab, characterPos);
+        Instantiate(CharacterResourceInfo.Instance.GetCharacter(UserDataManager.Instance.GetSelectCharacterNo), characterPos);
     }
 }

@@ -79,7 +79,7 @@ public class UIGameResult : MonoBehaviour
 			button_Next.GetComponent<Button>().interactable = true;
 			rewardMultiplier.gameObject.SetActive(true);
 
-			StartRewardGauge();
+			GetComponent<UIGameResultEvent>().StartRewardGauge();
 			gameResultClear.SetActive(true);
 
 			if (resultInfo.rewardComplete)
@@ -196,8 +196,8 @@ public class UIGameResult : MonoBehaviour
 				GetGold(resultInfo.rewardGold);
 				break;
 			
-			// The multiplier is set before the ad; a watched ad pays the multiplied gold, otherwise
-			// the ad-failed notice shows and the buttons unlock again.
+			// The multiplier is set before the ad and again after it completes; if no ad can be
+			// shown, the ad-failed notice shows and the buttons unlock again.
 			case 2:
 				SetMultiplier(multiplyValue);
 				
@@ -205,6 +205,7 @@ public class UIGameResult : MonoBehaviour
 				{
 					if (result == 1)
 					{
+						SetMultiplier(multiplyValue);
 						rewardMultiplier.HideAdsImage();
 						GetGold(resultInfo.rewardGold * multiplyValue);
 					}

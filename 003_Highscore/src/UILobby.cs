@@ -58,7 +58,6 @@ public class UILobby : MonoBehaviour
         if (UserDataManager.Instance.GetRemoveAdsState() == 1)
             HideRemoveAds();
         debugUI.SetActive(false);
-        InitUI();
     }
 
     public void InitUI()

@@ -78,6 +78,7 @@ public class UIManager : MonoBehaviourSingleton<UIManager>
     {
         UserDataManager.Instance.Load();
         TableManager.Instance.LoadGameTable(null);
+        SoundManager.Instance.Init();
         AudioListener.volume = UserDataManager.Instance.GetSoundState();
         StageManager.Instance.Init();
         EffectManager.Instance.InitEffect();

@@ -80,7 +80,7 @@ public class UIPopup_Inventory : UIPopup
         ropeList = new List<UI_ItemInventoryRope>();
 
         // A sorted copy, so the table's own list keeps its order for its other users.
-        List<Table_CharacterInfo> characterInfoes = new List<Table_CharacterInfo>(TableManager.Instance.GetCharacterList());
+        List<Table_CharacterInfo> characterInfoes = TableManager.Instance.GetCharacterList();
         characterInfoes.Sort(SortList);
         
         // Template clones go under the template's own parent, one per entry in characterInfoes in
@@ -202,6 +202,7 @@ public class UIPopup_Inventory : UIPopup
         // OnDisable runs.
         DestroyImmediate(create3DInstance);
         gameObject.SetActive(false);
+        base.ClosePopup();
     }
     
     public void OnSelectCharacter()

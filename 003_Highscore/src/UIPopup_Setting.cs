@@ -213,8 +213,7 @@ public class UIPopup_Setting : UIPopup
 	/// </summary>
 	private void OpenUrl(string url)
 	{
-		if (!string.IsNullOrEmpty(url))
-			Application.OpenURL(url);
+		Application.OpenURL(url);
 	}
 
 	public void OnRestore()

@@ -33,12 +33,8 @@ public class UIScrollViewStageEnemyList : MonoBehaviour
         }
     }
 
-    /// <summary>
-    /// An index outside the list is ignored.
-    /// </summary>
     public void RemoveEnemy(int index)
     {
-        if (index >= 0 && index < itemList.Count)
-            itemList[index].transform.GetChild(0).gameObject.SetActive(true);
+        itemList[index].transform.GetChild(0).gameObject.SetActive(true);
     }
 }

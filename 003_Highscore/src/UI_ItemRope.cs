@@ -8,7 +8,6 @@ public class UI_ItemRope : MonoBehaviour
 {
     public UIPopup_Inventory uIPopupManager;
 
-    private int no;
     private object item;
 
     /// <summary>
@@ -17,7 +16,6 @@ public class UI_ItemRope : MonoBehaviour
     /// </summary>
     public void SetImage(Image icon, int no, int itemType)
     {
-        this.no = no;
         GetComponent<Image>().sprite = icon.sprite;
 
         if (itemType == (int)Item_Value.Character)
@@ -35,7 +33,6 @@ public class UI_ItemRope : MonoBehaviour
     {
         UIMessage message = new UIMessage();
         message.messageID = UIMessageDefine.SelectCharacter;
-        message.param1 = no;
         message.ui = item;
         uIPopupManager.ProcessMessage(message);
     }

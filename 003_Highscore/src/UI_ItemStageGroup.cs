@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -11,7 +10,6 @@ public class UI_ItemStageGroup : MonoBehaviour
     [SerializeField] private Button stageButton;
 
     private bool adsStage;
-    private List<int> stageList = new List<int>();
 
     public void Init(int actNo, bool ads)
     {
@@ -23,7 +21,6 @@ public class UI_ItemStageGroup : MonoBehaviour
 
     public void AddStage(int stageNo)
     {
-        stageList.Add(stageNo);
         Button button = Instantiate(stageButton, stageButton.transform.parent);
         button.gameObject.SetActive(true);
         button.GetComponentInChildren<Text>().text = stageNo.ToString();
@@ -32,9 +29,6 @@ public class UI_ItemStageGroup : MonoBehaviour
 
     public void OnSelectStage(int stageNo)
     {
-        if (!stageList.Contains(stageNo))
-            return;
-
         SoundManager.Instance.PlayButton();
         UIManager.Instance.GetPopupManager.ClosePopup();
         UIManager.Instance.GetLobbyUI.gameObject.SetActive(false);

@@ -20,7 +20,6 @@ namespace com.adjust.sdk
 		public string Environment { get; }
 		public AdjustLogLevel LogLevel { get; set; } = AdjustLogLevel.Info;
 		public bool SendInBackground { get; set; }
-		public bool LaunchDeferredDeeplink { get; set; }
 		public AdjustConfig(string appToken, string environment) { AppToken = appToken; Environment = environment; }
 	}
 
@@ -37,20 +36,12 @@ namespace com.adjust.sdk
 
 	public static class Adjust
 	{
-		public static bool IsStarted { get; private set; }
-		public static readonly Dictionary<string, string> SessionCallbackParameters = new Dictionary<string, string>();
 		/// <summary>For tests: the events tracked, in order.</summary>
 		public static readonly List<AdjustEvent> TrackedEvents = new List<AdjustEvent>();
 
 		public static void InitSdk(AdjustConfig config)
 		{
 			Debug.Log("[Adjust] InitSdk " + config.Environment + " (log level " + config.LogLevel + ")");
-			IsStarted = true;
-		}
-
-		public static void AddSessionCallbackParameter(string key, string value)
-		{
-			SessionCallbackParameters[key] = value;
 		}
 
 		public static void TrackEvent(AdjustEvent adjustEvent)

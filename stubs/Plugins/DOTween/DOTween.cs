@@ -11,12 +11,12 @@ namespace DG.Tweening
 		static readonly List<Tween> tweens = new List<Tween>();
 		static DG.Tweening.Core.DOTweenComponent runner;
 
-		/// <summary>Kills every tween whose target or id is targetOrId; returns how many.</summary>
+		/// <summary>Kills every tween whose target is targetOrId; returns how many.</summary>
 		public static int Kill(object targetOrId, bool complete = false)
 		{
 			int n = 0;
 			foreach (var t in tweens.ToArray())
-				if (t.active && (Equals(t.target, targetOrId) || Equals(t.id, targetOrId))) { t.Kill(complete); n++; }
+				if (t.active && Equals(t.target, targetOrId)) { t.Kill(complete); n++; }
 			return n;
 		}
 

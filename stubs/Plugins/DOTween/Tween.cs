@@ -12,7 +12,6 @@ namespace DG.Tweening
 	public class Tween
 	{
 		public object target;
-		public object id;
 		internal float duration, delay, elapsed;
 		internal Ease ease = Ease.OutQuad;
 		internal bool isIndependentUpdate, started, active = true;
@@ -76,8 +75,6 @@ namespace DG.Tweening
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
 		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-		public static T SetId<T>(this T t, object id) where T : Tween { t.id = id; return t; }
-		public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target; return t; }
 		/// <summary>true: the tween runs on unscaled time (it goes on while Time.timeScale is 0).</summary>
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.isIndependentUpdate = isIndependentUpdate; return t; }
 		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }

@@ -3,7 +3,7 @@ namespace Facebook.Unity
 {
 	public static class FB
 	{
-		/// <summary>Set when the Lion SDK stand-in initializes Facebook; the host may set it too.</summary>
-		public static bool IsInitialized { get; set; }
+		/// <summary>Set when the Lion SDK stand-in initializes Facebook (cleared by its ResetForNewRun).</summary>
+		public static bool IsInitialized { get; internal set; }
 	}
 }

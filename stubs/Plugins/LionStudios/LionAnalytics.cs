@@ -57,8 +57,15 @@ namespace LionStudios
 		static readonly List<Action<bool>> fbInitializedDelegates = new List<Action<bool>>();
 		static bool dispatching;
 
-		/// <summary>For tests: every event logged, in order.</summary>
-		public static readonly List<LionGameEvent> LoggedEvents = new List<LionGameEvent>();
+		/// <summary>Host switch (the stand-in's own): a new run of the game, so the delegates of the last run's objects are
+		/// forgotten and Facebook starts again.</summary>
+		public static void ResetForNewRun()
+		{
+			attributionDelegates.Clear();
+			eventDelegates.Clear();
+			fbInitializedDelegates.Clear();
+			FB.IsInitialized = false;
+		}
 
 		public static void AddAttributionTrackingDelegate(IAttributionTrackingDelegate trackingDelegate) => attributionDelegates.Add(trackingDelegate);
 		public static void AddEventDelegate(Action<LionGameEvent> eventDelegate) => eventDelegates.Add(eventDelegate);
@@ -85,7 +92,6 @@ namespace LionStudios
 		public static void LogEvent(LionGameEvent gameEvent, bool sendToFacebook)
 		{
 			Debug.Log("[Lion] LogEvent " + gameEvent.eventType + " " + gameEvent.eventName + (sendToFacebook ? " (to Facebook)" : ""));
-			LoggedEvents.Add(gameEvent);
 			if (dispatching) return;
 			dispatching = true;
 			try

@@ -2,7 +2,6 @@
 // with PaymentDeclined and a restore restores nothing, unless a test's own call sets StandardPurchasingModule.TestPays.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 
 namespace UnityEngine.Purchasing
 {
@@ -62,7 +61,6 @@ namespace UnityEngine.Purchasing
 		public bool availableToPurchase { get; }
 		/// <summary>Set when a (test-paid) purchase goes through.</summary>
 		public string transactionID { get; internal set; }
-		public string receipt { get; internal set; }
 		internal Product(ProductDefinition definition, ProductMetadata metadata) { this.definition = definition; this.metadata = metadata; availableToPurchase = true; }
 	}
 
@@ -84,8 +82,6 @@ namespace UnityEngine.Purchasing
 	{
 		/// <summary>Test switch: true makes InitiatePurchase pay (ProcessPurchase is called). Default false: every buy fails.</summary>
 		public static bool TestPays;
-		/// <summary>Host switch: the price, in USD, that the store shows for a product id; unlisted products cost 0.99.</summary>
-		public static readonly Dictionary<string, decimal> TestPrices = new Dictionary<string, decimal>();
 
 		static readonly StandardPurchasingModule instance = new StandardPurchasingModule();
 		public static StandardPurchasingModule Instance() => instance;
@@ -105,14 +101,10 @@ namespace UnityEngine.Purchasing
 
 	public static class UnityPurchasing
 	{
-		/// <summary>Answers at once through listener.OnInitialized with the configured products, all available.</summary>
+		/// <summary>Answers at once through listener.OnInitialized with the configured products, all available at $0.99.</summary>
 		public static void Initialize(IStoreListener listener, ConfigurationBuilder builder)
 		{
-			var products = builder.products.ConvertAll(d =>
-			{
-				decimal price = StandardPurchasingModule.TestPrices.TryGetValue(d.id, out var p) ? p : 0.99m;
-				return new Product(d, new ProductMetadata("$" + price.ToString("0.00", CultureInfo.InvariantCulture), price, "USD"));
-			});
+			var products = builder.products.ConvertAll(d => new Product(d, new ProductMetadata("$0.99", 0.99m, "USD")));
 			Debug.Log("[UnityPurchasing] Initialize: " + products.Count + " products");
 			var store = new Store(listener, new ProductCollection(products.ToArray()));
 			listener.OnInitialized(store, store);
@@ -136,7 +128,6 @@ namespace UnityEngine.Purchasing
 					return;
 				}
 				product.transactionID = "TEST." + (++transactions);
-				product.receipt = "{\"Store\":\"fake\",\"TransactionID\":\"" + product.transactionID + "\",\"Payload\":\"\"}";
 				listener.ProcessPurchase(new PurchaseEventArgs(product));
 			}
 

@@ -19,10 +19,7 @@ namespace UnityEngine
 
         public T GetComponent<T>() => owner.GetComponent<T>();
         public Component GetComponent(Type type) => owner.GetComponent(type);
-        public Component GetComponent(string type) => owner.GetComponent(type);
-        public bool TryGetComponent<T>(out T component) => owner.TryGetComponent(out component);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
-        public void GetComponents<T>(List<T> results) => owner.GetComponents(results);
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>() => owner.GetComponentsInChildren<T>(false);
@@ -32,8 +29,6 @@ namespace UnityEngine
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
         public void SendMessage(string methodName, object value, SendMessageOptions options) => owner.SendMessage(methodName, value, options);
-        public void SendMessage(string methodName, SendMessageOptions options) => owner.SendMessage(methodName, options);
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => owner.BroadcastMessage(methodName, value, options);
     }
 
     public class Behaviour : Component
@@ -66,7 +61,6 @@ namespace UnityEngine
     {
         internal readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal bool started;
-        public bool useGUILayout { get; set; } = true;
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {
@@ -78,38 +72,11 @@ namespace UnityEngine
             }
             return Runtime.StartCoroutine(this, routine);
         }
-        public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
-        public Coroutine StartCoroutine(string methodName, object value)
-        {
-            var m = Runtime.FindMethod(GetType(), methodName, value == null ? 0 : 1);
-            if (m == null) return null;
-            var r = (IEnumerator)m.Invoke(this, value == null ? null : new[] { value });
-            var co = StartCoroutine(r);
-            if (co != null) co.methodName = methodName;
-            return co;
-        }
         public void StopCoroutine(Coroutine routine) { if (routine != null) routine.Stop(); }
-        public void StopCoroutine(IEnumerator routine)
-        {
-            foreach (var c in coroutines.ToArray()) if (c.Root == routine) c.Stop();
-        }
-        public void StopCoroutine(string methodName)
-        {
-            foreach (var c in coroutines.ToArray()) if (c.methodName == methodName) c.Stop();
-        }
         public void StopAllCoroutines()
         {
             foreach (var c in coroutines.ToArray()) c.Stop();
         }
-
-        public void Invoke(string methodName, float time) => Runtime.StartCoroutine(this, Runtime.InvokeLater(this, methodName, time, -1f)).methodName = "Invoke:" + methodName;
-        public void InvokeRepeating(string methodName, float time, float repeatRate) => Runtime.StartCoroutine(this, Runtime.InvokeLater(this, methodName, time, repeatRate)).methodName = "Invoke:" + methodName;
-        public void CancelInvoke()
-        {
-            foreach (var c in coroutines.ToArray()) if (c.methodName != null && c.methodName.StartsWith("Invoke:")) c.Stop();
-        }
-        public void CancelInvoke(string methodName) => StopCoroutine("Invoke:" + methodName);
-        public bool IsInvoking(string methodName) => coroutines.Exists(c => c.methodName == "Invoke:" + methodName);
 
         public static void print(object message) => Debug.Log(message);
     }

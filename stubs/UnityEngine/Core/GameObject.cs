@@ -43,7 +43,6 @@ namespace UnityEngine
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
         internal bool IsLive => !destroyed && !transform.root.gameObject.isAsset && activeInHierarchy;
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -86,15 +85,7 @@ namespace UnityEngine
             foreach (var c in components) if (!c.destroyed && type.IsInstanceOfType(c)) return c;
             return null;
         }
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components) if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() => Collect<T>(false, false).ToArray();
-        public Component[] GetComponents(Type type) => Collect<Component>(false, false).FindAll(type.IsInstanceOfType).ToArray();
-        public void GetComponents<T>(List<T> results) { results.Clear(); results.AddRange(Collect<T>(false, false)); }
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
         {
@@ -135,7 +126,6 @@ namespace UnityEngine
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             bool received = false;
@@ -143,10 +133,6 @@ namespace UnityEngine
                 if (c is MonoBehaviour mb && !c.destroyed) received |= Runtime.Invoke(mb, methodName, value, true);
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var c in Collect<MonoBehaviour>(true, false)) Runtime.Invoke(c, methodName, value, true);
         }
 
         public static GameObject Find(string name)
@@ -163,12 +149,6 @@ namespace UnityEngine
                 return null;
             }
             foreach (var go in Runtime.AllSceneObjects(false)) if (go.name == name) return go;
-            return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            foreach (var go in Runtime.AllSceneObjects(false)) if (go.objectTag == tag) return go;
             return null;
         }
         public static GameObject[] FindGameObjectsWithTag(string tag) => Runtime.AllSceneObjects(false).FindAll(go => go.objectTag == tag).ToArray();

@@ -203,16 +203,6 @@ namespace UnityEngine
             return co;
         }
 
-        internal static IEnumerator InvokeLater(MonoBehaviour mb, string name, float time, float repeat)
-        {
-            if (time > 0f) yield return new WaitForSeconds(time);
-            do
-            {
-                Invoke(mb, name, null, false);
-                if (repeat > 0f) yield return new WaitForSeconds(repeat);
-            } while (repeat > 0f);
-        }
-
         static void Step(Coroutine co)
         {
             while (!co.finished)
@@ -229,7 +219,7 @@ namespace UnityEngine
                     continue;
                 }
                 var cur = top.Current;
-                if (cur is IEnumerator nested && !(cur is WaitForSecondsRealtime)) { co.stack.Push(nested); continue; }
+                if (cur is IEnumerator nested) { co.stack.Push(nested); continue; }
                 co.wait = cur;
                 co.yieldFrame = Time.frameCount;
                 if (cur is WaitForSeconds ws) co.resumeAt = Time.time + ws.seconds;

@@ -32,7 +32,6 @@ namespace UnityEngine
         }
         public Vector3 lossyScale => parentT == null ? localScale : Mul(parentT.lossyScale, localScale);
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
@@ -43,8 +42,6 @@ namespace UnityEngine
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Mul(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p) => Div(Inverse(rotation) * (p - position), lossyScale);
-        public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Inverse(rotation) * d;
 
         public void LookAt(Transform target) => LookAt(target.position);
         public void LookAt(Vector3 worldPosition)
@@ -52,10 +49,6 @@ namespace UnityEngine
             var d = worldPosition - position;
             if (d != Vector3.zero) rotation = Quaternion.LookRotation(d);
         }
-        public void Translate(Vector3 translation) => localPosition += translation;
-        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
-        public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -112,12 +105,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public bool IsChildOf(Transform p)
-        {
-            for (var t = this; t != null; t = t.parentT) if (t == p) return true;
-            return false;
-        }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null); }
     }
 
     public sealed class RectTransform : Transform
@@ -138,7 +125,5 @@ namespace UnityEngine
             set { var d = value - offsetMax; sizeDelta = new Vector2(sizeDelta.x + d.x, sizeDelta.y + d.y); anchoredPosition = new Vector2(anchoredPosition.x + d.x * pivot.x, anchoredPosition.y + d.y * pivot.y); }
         }
         public Rect rect => new Rect(-pivot.x * sizeDelta.x, -pivot.y * sizeDelta.y, sizeDelta.x, sizeDelta.y);
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float size) => sizeDelta = axis == Axis.Horizontal ? new Vector2(size, sizeDelta.y) : new Vector2(sizeDelta.x, size);
-        public enum Axis { Horizontal, Vertical }
     }
 }

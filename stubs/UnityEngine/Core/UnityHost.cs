@@ -19,10 +19,9 @@ namespace UnityEngine
         public static void Reset(string persistentDataPath = null)
         {
             Runtime.Clear();
+            Application.openedUrls.Clear();
             Resources.registered.Clear();
             Time.Reset();
-            Input.down.Clear();
-            Application.openedUrls.Clear();
             guiTexts = new List<string>();
             IMGUIInput.EndFrame();
             if (persistentDataPath != null) Application.persistentDataPath = persistentDataPath;
@@ -73,12 +72,6 @@ namespace UnityEngine
         public static void RunSeconds(float seconds) { for (float t = 0; t < seconds; t += FrameTime) Frame(); }
 
         public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
-        public static void SetApplication(string identifier = null, string version = null, RuntimePlatform? platform = null)
-        {
-            if (identifier != null) Application.identifier = identifier;
-            if (version != null) Application.version = version;
-            if (platform.HasValue) Application.platform = platform.Value;
-        }
 
         /// <summary>The next IMGUI button or toggle drawn with this label is pressed.</summary>
         public static void PressGUI(string label) => IMGUIInput.Press(label);
@@ -86,8 +79,8 @@ namespace UnityEngine
         public static void TypeGUI(string text) => IMGUIInput.Type(text);
         /// <summary>The IMGUI texts drawn in the last frame, in order.</summary>
         public static IReadOnlyList<string> GUITexts => guiTexts;
+        /// <summary>The addresses Application.OpenURL was asked to open since the last Reset.</summary>
         public static IReadOnlyList<string> OpenedUrls => Application.openedUrls;
-        public static void HoldKey(KeyCode key, bool down) { if (down) Input.down.Add(key); else Input.down.Remove(key); }
 
         /// <summary>What Unity's physics reports when two colliders start to overlap: OnTriggerEnter on both sides
         /// (and on a rigidbody's object above a collider).</summary>

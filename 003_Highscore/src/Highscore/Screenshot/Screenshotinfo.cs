@@ -8,7 +8,5 @@ namespace Highscore.Screenshot
     [Serializable]
     public class Screenshotinfo
     {
-        public int width;
-        public int height;
     }
 }
