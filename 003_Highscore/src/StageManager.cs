@@ -24,12 +24,6 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     [SerializeField]
     private int adsStageCount = 5;
 
-    /// <summary>
-    /// A one-shot request to start at a stage (act number, index in the act), read by the next Awake.
-    /// </summary>
-    public static int actNoTemp = -1;
-    public static int stageNoTemp = -1;
-
     int totalStageCount;
     public Stage currentStage;
     int currentColorIndex;
@@ -66,10 +60,10 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         {
             // The saved start point is read once and reset to -1 at once, so a later Awake does
             // not jump to it again.
-            int act = actNoTemp;
-            int stage = stageNoTemp;
-            actNoTemp = -1;
-            stageNoTemp = -1;
+            int act = UserDataManager.actNoTemp;
+            int stage = UserDataManager.stageNoTemp;
+            UserDataManager.actNoTemp = -1;
+            UserDataManager.stageNoTemp = -1;
             if (act != -1 && stage != -1)
             {
                 LoadStage(GetTotalStageNo(act, stage), true, act == 0);

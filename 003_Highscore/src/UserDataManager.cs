@@ -12,6 +12,12 @@ public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
     /// of that name under persistentDataPath, so a build with a different identifier has its own saves.
     /// </summary>
     private static readonly string key = Application.identifier;
+    /// <summary>
+    /// A one-shot request to start at a stage (act number, index in the act), read by the next
+    /// StageManager Awake; -1 when none.
+    /// </summary>
+    public static int actNoTemp = -1;
+    public static int stageNoTemp = -1;
     private UserData userData;
     private UserEtcInfo userEtcInfo;
 
