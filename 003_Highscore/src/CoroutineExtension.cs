@@ -28,8 +28,7 @@ public static class CoroutineExtension
 
     public static IEnumerator WaitForSeconds(this MonoBehaviour mb, float seconds, Action action)
     {
-        yield return new WaitForSeconds(seconds);
-        action();
+        return action.Delay(seconds);
     }
 
     public static IEnumerator AtNextFrame(this MonoBehaviour mb, Action action)

@@ -1,4 +1,3 @@
-using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -11,12 +10,6 @@ public static class MonoBehaviourExtension
 	/// </summary>
 	public static Coroutine ExecuteDelay(this MonoBehaviour mb, System.Action action, float seconds)
 	{
-		return mb.StartCoroutine(Delay(action, seconds));
-	}
-
-	private static IEnumerator Delay(System.Action action, float seconds)
-	{
-		yield return new WaitForSeconds(seconds);
-		action();
+		return mb.StartCoroutine(action.Delay(seconds));
 	}
 }
