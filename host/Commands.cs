@@ -13,12 +13,14 @@ namespace Host
     {
         public const string Help =
             "press <object> <handler> [arg]   a button on <object> whose OnClick names <handler>\n" +
-            "click <object>                  a pointer click on <object> (its IPointerClickHandler)\n" +
+            "click <object> [n]              a pointer click on <object> (the n-th of that name; its IPointerClickHandler)\n" +
             "touch down|move|up <x> <y>     the screen touched at a point\n" +
             "gui <label>                     an IMGUI button or toggle pressed by its label\n" +
             "type <text>                     text typed into the next IMGUI text field\n" +
             "trigger <a> <b>                 two objects' colliders start to touch\n" +
             "frames <n> | wait <seconds>     frames run\n" +
+            "pause <seconds>                 the app goes to the background for that long, then comes back\n" +
+            "ads none | ads ready            no ad is ready from now on / ads are ready again\n" +
             "quit";
 
         static readonly List<string> log = new List<string>();
@@ -46,13 +48,15 @@ namespace Host
                 switch (w[0])
                 {
                     case "press": Press(a[0], a[1], a.Length > 2 ? a[2] : null); UnityHost.Frame(); break;
-                    case "click": Click(a[0]); UnityHost.Frame(); break;
+                    case "click": Click(a[0], a.Length > 1 ? int.Parse(a[1]) : 1); UnityHost.Frame(); break;
                     case "touch": Touch(a[0], new Vector3(F(a[1]), F(a[2]), 0f)); UnityHost.Frame(); break;
                     case "gui": UnityHost.PressGUI(rest); UnityHost.Frame(); break;
                     case "type": UnityHost.TypeGUI(rest); UnityHost.Frame(); break;
                     case "trigger": UnityHost.TriggerEnter(Need(a[0]), Need(a[1])); UnityHost.Frame(); break;
                     case "frames": UnityHost.RunFrames(int.Parse(a[0])); break;
                     case "wait": UnityHost.RunSeconds(F(a[0])); break;
+                    case "pause": UnityHost.ApplicationPause(F(a[0])); UnityHost.Frame(); return "the app was in the background " + a[0] + " s\n" + Changes();
+                    case "ads": MaxSdk.AdsReady = a[0] == "ready" || (a[0] == "none" ? false : throw new ArgumentException("none or ready")); UnityHost.Frame(); return (MaxSdk.AdsReady ? "ads are ready\n" : "no ad is ready\n") + Changes();
                     default: return "unknown command; commands:\n" + Help + "\n";
                 }
             }
@@ -67,14 +71,23 @@ namespace Host
 
         static GameObject Need(string name) => Scene.Find(name) ?? throw new ArgumentException("no object named " + name);
 
-        /// <summary>What a Button's OnClick does: the handler it names, on the object it names.</summary>
+        /// <summary>The n-th object of that name that is on screen.</summary>
+        static GameObject OnScreen(string name, int nth = 1)
+        {
+            var go = UnityEngine.Object.FindObjectsOfType<Transform>().Where(t => t.name == name).Skip(nth - 1).FirstOrDefault();
+            if (go != null) return go.gameObject;
+            Need(name);
+            throw new ArgumentException(nth > 1 ? "no " + nth + ". " + name + " on screen" : name + " is not on screen");
+        }
+
+        /// <summary>What a Button's OnClick does: the public handler it names, on the UI object on screen it names.</summary>
         public static void Press(string objectName, string handler, string arg = null)
         {
-            var go = Need(objectName);
-            if (!go.activeInHierarchy) throw new ArgumentException(objectName + " is not on screen");
+            var go = OnScreen(objectName);
+            if (go.GetComponent<RectTransform>() == null) throw new ArgumentException(objectName + " is not a UI object");
             foreach (var mb in go.GetComponents<MonoBehaviour>())
                 for (var t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-                    foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    foreach (var m in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
                     {
                         if (m.Name != handler || m.GetParameters().Length != (arg == null ? 0 : 1)) continue;
                         object[] args = arg == null ? null : new[] { Convert.ChangeType(arg, m.GetParameters()[0].ParameterType, CultureInfo.InvariantCulture) };
@@ -82,13 +95,13 @@ namespace Host
                         catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
                         return;
                     }
-            throw new ArgumentException(objectName + " has no handler " + handler);
+            throw new ArgumentException(objectName + " has no public handler " + handler + (arg == null ? "" : " that takes one value"));
         }
 
         /// <summary>What the EventSystem does when a pointer clicks an object.</summary>
-        public static void Click(string objectName)
+        public static void Click(string objectName, int nth = 1)
         {
-            var go = Need(objectName);
+            var go = OnScreen(objectName, nth);
             foreach (var h in go.GetComponents<UnityEngine.EventSystems.IPointerClickHandler>())
                 h.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
         }
@@ -112,7 +125,9 @@ namespace Host
             var sb = new StringBuilder();
             foreach (var l in log) sb.Append("log: ").AppendLine(l);
             log.Clear();
-            foreach (var t in UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>())
+            var shown = UnityEngine.Object.FindObjectsOfType<UnityEngine.UI.Text>();
+            foreach (var id in texts.Keys.Except(shown.Select(t => t.GetInstanceID())).ToList()) texts.Remove(id);
+            foreach (var t in shown)
             {
                 if (texts.TryGetValue(t.GetInstanceID(), out var old) && old == t.text) continue;
                 texts[t.GetInstanceID()] = t.text;

@@ -11,7 +11,6 @@ namespace Host
             string data = null;
             for (int i = 0; i < args.Length - 1; i++) if (args[i] == "--data") data = args[i + 1];
             UnityHost.LogWriter = null;
-            Commands.Attach();
             Scene.Build(data);
             UnityHost.RunSeconds(1f);
             Console.Write(Commands.Changes());

@@ -67,7 +67,7 @@ namespace Host
             root.GetComponent<GDPRLocalization>().availableLanguages = new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.Korean };
 
             var settings = ScriptableObject.CreateInstance<GDPRSettings>();
-            settings.appName = "Web Swing";
+            settings.appName = "App Name";
             settings.fixItBannerHeight = 120f;
             settings.gdprPrefab = gdpr;
             settings.font = new Font { name = "Arial" };

@@ -21,7 +21,7 @@ public class GdprTests : Play
         Start();
         BribeNor.Initialize(UserStatus.Applies);
         Assert.True(BribeNor.Active);
-        Assert.Equal("Web Swing", Scene.Find("Title").GetComponent<Text>().text);
+        Assert.Equal(GDPRSettings.Get().appName, Scene.Find("Title").GetComponent<Text>().text);
 
         Run("press BribeNor(Clone) ShowPrompt 1");
         var analytics = Scene.Find("AnalyticsToggle").GetComponent<LionStudios.GDPR.Toggle>();
@@ -70,7 +70,7 @@ public class GdprTests : Play
         var links = Scene.Find("PrivacyLinksContent").GetComponentsInChildren<PrivacyLink>();
         Assert.Equal(2, links.Length);
         Assert.Equal("Privacy Policy", links[1].transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
-        links[1].onClick.Invoke();
+        Run("click Privacy 2");
         Assert.Contains(Scene.PartnersPrivacyUrl, UnityHost.OpenedUrls);
     }
 

@@ -44,6 +44,11 @@ public class LobbyTests : Play
         Assert.Equal(0, User.GetRemoveAdsState());
         Run("wait 2");
         Assert.False(Shown("NotifyPurchaseFail"));
+        Assert.Contains("Purchase failed", Run("press UILobby OnBuyRemoveAds"));
+        // No typed line reaches past the store: only public handlers on a UI object on screen.
+        Assert.StartsWith("error: Managers is not a UI object", Run("press Managers SetRemoveAdsState"));
+        Assert.StartsWith("error: UILobby has no public handler", Run("press UILobby SetColor 1"));
+        Assert.Equal(0, User.GetRemoveAdsState());
     }
 
     [Fact]

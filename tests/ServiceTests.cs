@@ -60,6 +60,14 @@ public class ServiceTests : Play
     }
 
     [Fact]
+    public void TimeSpentInTheBackgroundIsMeasured()
+    {
+        Start();
+        Run("pause 5");
+        Assert.Equal(5.0, TimeManager.Instance.GetPausedTime(), 2);
+    }
+
+    [Fact]
     public void EffectsComeFromAPoolThatGrowsAndHideThemselves()
     {
         Start();

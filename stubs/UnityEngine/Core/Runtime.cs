@@ -130,10 +130,11 @@ namespace UnityEngine
                     }
         }
 
+        // The object itself, whatever its own active state, and its active children below it.
         static List<GameObject> AllUnder(GameObject go)
         {
-            var list = new List<GameObject>();
-            Collect(go, list, false);
+            var list = new List<GameObject> { go };
+            foreach (var c in go.transform.children.ToArray()) Collect(c.gameObject, list, false);
             return list;
         }
 

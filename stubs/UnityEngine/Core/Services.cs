@@ -24,6 +24,8 @@ namespace UnityEngine
             time += deltaTime;
             realtimeSinceStartup += dt;
         }
+        /// <summary>Real time goes on while no frame runs (the app paused).</summary>
+        internal static void AdvanceRealtime(float seconds) => realtimeSinceStartup += seconds;
         internal static void Reset()
         {
             deltaTime = unscaledDeltaTime = time = realtimeSinceStartup = 0f;
@@ -87,6 +89,9 @@ namespace UnityEngine
             openedUrls.Add(url);
             Debug.Log("[OpenURL] " + url);
         }
+
+        /// <summary>A new process: nobody listens to the log yet.</summary>
+        internal static void ForgetLogListeners() { logMessageReceived = null; logMessageReceivedThreaded = null; }
 
         internal static void Raise(string condition, string stackTrace, LogType type)
         {

@@ -20,6 +20,7 @@ namespace UnityEngine
         {
             Runtime.Clear();
             Application.openedUrls.Clear();
+            Application.ForgetLogListeners();
             Resources.registered.Clear();
             Time.Reset();
             guiTexts = new List<string>();
@@ -104,9 +105,14 @@ namespace UnityEngine
                     if (c is MonoBehaviour mb && !mb.destroyed && mb.enabled && go.IsLive) Runtime.Invoke(mb, message, other, true);
         }
 
-        /// <summary>Unity's OnApplicationPause / OnApplicationQuit to every live script.</summary>
-        public static void ApplicationPause(bool paused) => Runtime.SendToAll("OnApplicationPause", paused);
-        public static void ApplicationQuit() => Runtime.SendToAll("OnApplicationQuit", null);
+        /// <summary>The app goes to the background for some seconds of real time, with no frame run, then comes back:
+        /// Unity's OnApplicationPause(true), then OnApplicationPause(false), to every live script.</summary>
+        public static void ApplicationPause(float seconds)
+        {
+            Runtime.SendToAll("OnApplicationPause", true);
+            Time.AdvanceRealtime(seconds);
+            Runtime.SendToAll("OnApplicationPause", false);
+        }
 
         sealed class Scope : IDisposable
         {

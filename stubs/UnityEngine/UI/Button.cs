@@ -1,4 +1,5 @@
-// Part of the Unity engine stand-in (not Unity's code): uGUI's Selectable and Button. A click is onClick.Invoke().
+// Part of the Unity engine stand-in (not Unity's code): uGUI's Selectable and Button. A click on an active,
+// interactable button is onClick.Invoke().
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -9,10 +10,15 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable
+    public class Button : Selectable, IPointerClickHandler
     {
         public class ButtonClickedEvent : UnityEvent { }
 
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (isActiveAndEnabled && interactable) onClick.Invoke();
+        }
     }
 }
