@@ -142,6 +142,7 @@ namespace Host
             MakeFace(model.transform);
             var range = Obj("AttackRange", go.transform, typeof(EnemyAttackRange), typeof(MeshFilter), typeof(MeshRenderer));
             Set(range.GetComponent<EnemyAttackRange>(), "degreeResolution", 1f);
+            range.SetActive(false);
 
             Set(enemy, "character", model);
             Set(enemy, "hips", hips);

@@ -50,7 +50,8 @@ public class DataTests : Play
         User.AddStageStuff(2);
         User.AddStageStuff(2);
         Assert.Single(User.GetStageStuffList());
-        for (int i = 0; i < 150; i++) { User.IncStageRewardStep(); User.IncStageRewardIndex(); }
+        for (int i = 0; i < 150; i++) User.IncStageRewardIndex();
+        for (int i = 0; i < 150; i++) User.IncStageRewardStep();
         for (int i = 0; i < 10001; i++) User.IncStageLoop();
         Assert.Equal(99, User.GetStageRewardStep);
         Assert.Equal(9, User.GetStageRewardIndex);

@@ -74,6 +74,10 @@ public class EnemyTests : Play
     {
         StartStage(5);
         var boss = Scene.Find("EnemyBoss").GetComponent<Boss>();
+        Assert.True(Scene.Find("BossIntro").activeSelf);
+        Assert.False(Scene.Find("BossHP").activeSelf);
+        Assert.DoesNotContain("Exception", Run("wait 1.6"));
+        Assert.False(Scene.Find("BossIntro").activeSelf);
         Assert.Equal(3, BossHP);
         Assert.Equal("Run", boss.GetComponent<Animator>().playedState);
         Assert.True(boss.Model.GetComponent<EnemyRotation>().enabled);

@@ -35,6 +35,27 @@ public class LobbyTests : Play
     }
 
     [Fact]
+    public void AStageRewardLightsTheCharacterBadgeUntilTheItemIsViewed()
+    {
+        Start();
+        User.SaveStage(3);
+        Run("press UILobby OnStartPlay");
+        foreach (var enemy in StageManager.Instance.currentStage.GetComponentsInChildren<Enemy>())
+            enemy.Die(enemy.transform.position, Vector3.right);
+        Run("wait 2");
+        Run("press UIPlay OnExitPlay");
+        Assert.True(User.IsCharacter(1));
+        Assert.Equal("0/3", TextOf("ProgressText"));
+        Assert.True(Shown("CharacterNotify"));
+        Start();
+        Assert.True(Shown("CharacterNotify"));
+
+        Run("press UILobby OnInventory");
+        Run("press character_1 OnClick");
+        Assert.False(Scene.Find("CharacterNotify").activeSelf);
+    }
+
+    [Fact]
     public void RefusedRemoveAdsShowsTheFailureNoticeForAWhile()
     {
         Start();

@@ -1,3 +1,4 @@
+using System.Linq;
 using Host;
 using UnityEngine;
 using Xunit;
@@ -74,6 +75,17 @@ public class PlayerTests : Play
         Drag(100, 0);
         UnityHost.RunSeconds(1f);
         Assert.True(Player.transform.position.x > high.x + 3f);
+    }
+
+    [Fact]
+    public void TheWebThrowSoundStopsWhenTheStageEnds()
+    {
+        StartStage();
+        static bool ThrowSounds() => Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.loop && a.clip.name.StartsWith("WebThrow"));
+        Drag(0, 100);
+        Assert.True(ThrowSounds());
+        StageManager.Instance.currentStage.ClearStage(false, false);
+        Assert.False(ThrowSounds());
     }
 
     [Fact]

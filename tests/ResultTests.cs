@@ -33,6 +33,37 @@ public class ResultTests : Play
         Assert.Equal(150, UserDataManager.Instance.Gold);
     }
 
+    static void WinTheStageInPlay()
+    {
+        foreach (var enemy in StageManager.Instance.currentStage.GetComponentsInChildren<Enemy>())
+            enemy.Die(enemy.transform.position, Vector3.right);
+        UnityHost.Frame();
+    }
+
+    [Fact]
+    public void EachWonStageInASessionFillsItsOwnGaugeAndTheLobbyCountsTheClears()
+    {
+        Start();
+        Run("press UILobby OnStartPlay");
+        WinTheStageInPlay();
+        UnityHost.RunSeconds(1.5f);
+        Run("press UIGameResult OnGetGoldReward 1");
+        Assert.Equal(2, StageManager.Instance.GetCurrentStageNo());
+
+        WinTheStageInPlay();
+        Assert.Equal("", Text("GaugeAmount"));
+        Assert.Equal("", Text("RewardAmount"));
+        string shown = Run("wait 1.5");
+        Assert.DoesNotContain("Exception", shown);
+        Assert.Equal("100", Text("GaugeAmount"));
+        Assert.Equal("+200", Text("RewardAmount"));
+        Run("press UIGameResult OnGetGoldReward 1");
+        Assert.Equal(200, UserDataManager.Instance.Gold);
+
+        Run("press UIPlay OnExitPlay");
+        Assert.Equal("2/3", Text("ProgressText"));
+    }
+
     [Fact]
     public void TheRewardIsDoubledForAWatchedAdOnly()
     {

@@ -82,6 +82,13 @@ public class ServiceTests : Play
         Assert.False(effect.activeSelf);
         effects.ReturnEffect(effect);
         Assert.Same(effect, effects.GetEffect(EffectManager.EffectType.Blood));
+
+        // An effect played and hidden goes back to the pool: playing again makes no new copy.
+        Functions.PlayEffect(EffectManager.EffectType.Blood, Vector3.zero);
+        UnityHost.RunSeconds(1.1f);
+        int copies = Object.FindObjectsOfType<Effect>(true).Length;
+        Functions.PlayEffect(EffectManager.EffectType.Blood, Vector3.zero);
+        Assert.Equal(copies, Object.FindObjectsOfType<Effect>(true).Length);
     }
 
     [Fact]

@@ -59,6 +59,32 @@ public class StageTests : Play
     }
 
     [Fact]
+    public void RetryReplaysTheStagePickedFromTheList()
+    {
+        Start();
+        Run("press UILobby OnShowStageList");
+        Run("click StageButton(Clone) 4");
+        Run("trigger PlayerDie Enemy1");
+        Assert.True(ResultShown);
+        Run("press UIGameResult OnRestartStage");
+        Assert.Equal(4, Stages.GetCurrentStageNo());
+        Assert.Equal("Stage_2_1(Clone)", Stages.currentStage.name);
+        Assert.Equal(1, User.PlayStage);
+    }
+
+    [Fact]
+    public void TheCameraZoomsInOnThePlayerBeforeItPullsBack()
+    {
+        Start();
+        Run("press UILobby OnStartPlay");
+        var zoomedIn = Object.FindObjectOfType<Player>().transform.position - new Vector3(0f, -1f, 6f);
+        bool reached = false;
+        for (int i = 0; i < 60; i++, UnityHost.Frame())
+            reached |= Vector3.Distance(Camera.main.transform.position, zoomedIn) < 0.01f;
+        Assert.True(reached);
+    }
+
+    [Fact]
     public void SkipMovesOnWithoutPlaying()
     {
         Start();

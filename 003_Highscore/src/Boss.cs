@@ -52,6 +52,7 @@ public class Boss : Enemy
 
 	/// <summary>
 	/// The paths are laid out around the boss as placed, so they stay where they are while it flies.
+	/// The fight begins with the intro; when it is done, the HP slots show and the first path starts.
 	/// </summary>
 	public override void StartPlay()
 	{
@@ -59,9 +60,13 @@ public class Boss : Enemy
 			path.transform.SetParent(transform.parent, true);
 
 		enemyRotation.enabled = true;
-		SetHP(hp, () => { });
-		currentPathNo = 0;
-		PathFollowStart();
+		UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.PLAY_BOSS_INTRO, messageProcess = () =>
+		{
+			UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.CLEAR_BOSS_INTRO });
+			SetHP(hp, () => { });
+			currentPathNo = 0;
+			PathFollowStart();
+		} });
 	}
 
 	private void Update()

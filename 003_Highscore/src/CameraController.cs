@@ -36,6 +36,7 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
     private bool zoom = false;
     private bool zoomOut = false;
     private Coroutine cameraZoomCo;
+    private Coroutine startPlayCo;
 
     private bool shake = false;
 
@@ -178,6 +179,23 @@ public class CameraController : MonoBehaviourSingleton<CameraController>
         StopCoroutine(cameraZoomCo);
         currentTarget = target.position - distance;
         cameraZoomCo = StartCoroutine(CameraZoomOut(finish));
+    }
+
+    /// <summary>
+    /// StartPlay once the zoom-in that ReadyPlay began has run; a newer call replaces a waiting one.
+    /// </summary>
+    public void StartPlayAfterZoomIn(Action finish)
+    {
+        if (startPlayCo != null)
+            StopCoroutine(startPlayCo);
+        startPlayCo = StartCoroutine(WaitZoomIn(cameraZoomCo));
+
+        IEnumerator WaitZoomIn(Coroutine zoomIn)
+        {
+            yield return zoomIn;
+            startPlayCo = null;
+            StartPlay(finish);
+        }
     }
 
     private IEnumerator CameraZoomOut(Action finish)

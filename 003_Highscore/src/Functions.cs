@@ -26,7 +26,8 @@ public static class Functions
     }
 
     /// <summary>
-    /// Shows a pooled effect at a point; it hides itself after its own time.
+    /// Shows a pooled effect at a point; it hides itself after its own time and then goes back to
+    /// the pool.
     /// </summary>
     public static void PlayEffect(EffectManager.EffectType type, Vector3 position)
     {
@@ -37,5 +38,13 @@ public static class Functions
         effect.transform.position = position;
         effect.SetActive(true);
         effect.GetComponent<Effect>().StartPlay();
+        EffectManager.Instance.StartCoroutine(ReturnWhenHidden(effect));
+    }
+
+    private static IEnumerator ReturnWhenHidden(GameObject effect)
+    {
+        while (effect.activeSelf)
+            yield return null;
+        EffectManager.Instance.ReturnEffect(effect);
     }
 }

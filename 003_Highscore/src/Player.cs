@@ -793,6 +793,7 @@ public class Player : MonoBehaviour
 
         throwCo?.Stop(this);
         throwCo = null;
+        SoundManager.Instance.StopSND(fireSound);
 
         moveCo?.Stop(this);
         moveCo = null;

@@ -217,6 +217,8 @@ public class Stage : MonoBehaviour
                 info.rewardComplete = cleared >= to;
                 if (info.rewardComplete)
                     user.IncStageRewardIndex();
+                else
+                    user.IncStageRewardStep();
             }
             if (accuireStuff && GetStuffNo() != 0)
                 user.AddStageStuff(GetStuffNo());

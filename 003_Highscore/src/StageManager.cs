@@ -96,11 +96,19 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     }
 
     /// <summary>
-    /// Loads and starts the saved stage (next, retry and the lobby's start all come here).
+    /// Loads and starts the saved stage (next and the lobby's start come here).
     /// </summary>
     public void PlayStage()
     {
         LoadStage(UserDataManager.Instance.PlayStage);
+    }
+
+    /// <summary>
+    /// Loads the stage just played again (retry), with its ads flag.
+    /// </summary>
+    public void RestartStage()
+    {
+        LoadStage(currentStageNo, false, currentAdsStage);
     }
 
     /// <summary>
@@ -248,7 +256,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
             player.SetInitPosition(currentStage.startPos);
             CameraController.Instance.SetTarget(player.transform);
             CameraController.Instance.ReadyPlay(currentStage.StartCameraPosition);
-            CameraController.Instance.StartPlay(null);
+            CameraController.Instance.StartPlayAfterZoomIn(null);
 
             UIManager.Instance.StartPlay();
             currentStage.StartPlay();

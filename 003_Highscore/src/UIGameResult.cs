@@ -79,15 +79,14 @@ public class UIGameResult : MonoBehaviour
 			button_Next.GetComponent<Button>().interactable = true;
 			rewardMultiplier.gameObject.SetActive(true);
 
+			// Clearing init makes the next gauge coroutine re-read the gauge parent before
+			// measuring its width.
+			init = false;
 			GetComponent<UIGameResultEvent>().StartRewardGauge();
 			gameResultClear.SetActive(true);
 
 			if (resultInfo.rewardComplete)
 				GetRewardItem();
-
-			// Clearing init makes the next gauge coroutine re-read the gauge parent before
-			// measuring its width.
-			init = false;
 		}
 		else
 		{
@@ -105,6 +104,7 @@ public class UIGameResult : MonoBehaviour
 		gaugeWidth = 0;
 		
 		gauge.rectTransform.sizeDelta = new Vector2(gaugeWidth, 0f);
+		text_GaugeAmount.text = "";
 
 		// ui 연결된 2배 이벤트 세팅
 		rewardMultiplier.SetGameResultBase(this);
@@ -122,12 +122,14 @@ public class UIGameResult : MonoBehaviour
 		if (resultInfo.rewardItemType == ItemType.rope)
 		{
 			UserDataManager.Instance.AddWeb(resultInfo.rewardItemNo);
+			UserDataManager.Instance.AddNotifyKey(TableManager.Instance.GetRopeInfo(resultInfo.rewardItemNo).unlockStageNo);
 			UserDataManager.Instance.Save();
 			return;
 		}
 
 		int no = resultInfo.rewardItemNo;
 		UserDataManager.Instance.AddCharacter(no);
+		UserDataManager.Instance.AddNotifyKey(TableManager.Instance.GetCharacterInfo(no).unlockStageNo);
 		UserDataManager.Instance.Save();
 		this.ExecuteDelay(() => UIManager.Instance.GetPopupManager.OpenPopup_GetCharacter(no), rewardPopupWaitTime);
 	}
@@ -277,6 +279,6 @@ public class UIGameResult : MonoBehaviour
 
 		gameObject.SetActive(false);
 
-		StageManager.Instance.PlayStage();
+		StageManager.Instance.RestartStage();
 	}
 }

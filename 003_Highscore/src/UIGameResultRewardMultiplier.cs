@@ -39,6 +39,9 @@ public class UIGameResultRewardMultiplier : MonoBehaviour
 	public void InitInfo(int amount)
 	{
 		defaultAmount = amount;
+		// A new result offers the doubled reward again.
+		text_RewardAmount.text = "";
+		iconAds.SetActive(true);
 	}
 	public void SetButtonLock(bool enable)
 	{

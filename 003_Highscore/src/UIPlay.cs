@@ -193,7 +193,7 @@ public class UIPlay : MonoBehaviour
 
     public void OnRestartStage()
     {
-        StageManager.Instance.PlayStage();
+        StageManager.Instance.RestartStage();
     }
 
     public void ShowBossIntro(System.Action finish)

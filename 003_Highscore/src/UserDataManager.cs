@@ -209,8 +209,12 @@ public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
             this.userData.StageRewardStep = 99;
     }
 
+    /// <summary>
+    /// The next reward's progress starts again from 0.
+    /// </summary>
     public void IncStageRewardIndex()
     {
+        this.userData.StageRewardStep = 0;
         this.userData.StageRewardIndex++;
         // Held at 9 at most. SetStageRewardIndex skips this limit.
         if(this.userData.StageRewardIndex >= 10)
