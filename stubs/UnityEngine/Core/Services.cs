@@ -90,12 +90,15 @@ namespace UnityEngine
             Debug.Log("[OpenURL] " + url);
         }
 
+        /// <summary>The thread that runs the frames; logMessageReceived hears only the messages logged on it.</summary>
+        internal static int mainThread;
+
         /// <summary>A new process: nobody listens to the log yet.</summary>
         internal static void ForgetLogListeners() { logMessageReceived = null; logMessageReceivedThreaded = null; }
 
         internal static void Raise(string condition, string stackTrace, LogType type)
         {
-            logMessageReceived?.Invoke(condition, stackTrace, type);
+            if (Environment.CurrentManagedThreadId == mainThread) logMessageReceived?.Invoke(condition, stackTrace, type);
             logMessageReceivedThreaded?.Invoke(condition, stackTrace, type);
         }
     }

@@ -21,6 +21,7 @@ namespace UnityEngine
             Runtime.Clear();
             Application.openedUrls.Clear();
             Application.ForgetLogListeners();
+            Application.mainThread = Environment.CurrentManagedThreadId;
             Resources.registered.Clear();
             Time.Reset();
             guiTexts = new List<string>();
