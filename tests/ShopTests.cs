@@ -32,10 +32,15 @@ public class ShopTests : Play
         Assert.Equal(200, UserDataManager.Instance.Gold);
         Assert.True(On("CharacterOwned"));
         Assert.False(On("CharacterForSale"));
+        Run("press UIPopup_Inventory OnEquip");
+        Assert.True(On("CharacterEquipped") && !On("CharacterOwned"));
 
         Start();
         Assert.True(UserDataManager.Instance.IsCharacter(4));
         Assert.Equal(200, UserDataManager.Instance.Gold);
+        Run("press UILobby OnInventory");
+        Assert.Equal("Ranger", Text("SelectName"));
+        Assert.True(On("CharacterEquipped"));
     }
 
     [Fact]
@@ -50,14 +55,43 @@ public class ShopTests : Play
         Run("press UIPopup_Inventory OnSelectRope");
         Assert.Equal("Basic Rope", Text("SelectName"));
         Assert.True(On("RopeEquipped"));
+        Assert.Equal("Equipped", Text("RopeEquippedLabel"));
         Run("press rope_6 OnClick");
         Run("press UIPopup_Inventory OnBuy");
         Assert.True(UserDataManager.Instance.IsWeb(6));
         Assert.False(UserDataManager.Instance.IsCharacter(6));
         Assert.Equal(200, UserDataManager.Instance.Gold);
+        Run("press UIPopup_Inventory OnEquip");
+        Assert.True(On("RopeEquipped"));
 
         Run("press UIPopup_Inventory OnSelectCharacter");
         Assert.Equal("Rookie", Text("SelectName"));
+        Run("press UIPopup_Inventory ClosePopup");
+        Run("press UILobby OnStartPlay");
+        Assert.Equal("web_06", Scene.Find("WebPart").GetComponent<MeshRenderer>().sharedMaterial.name);
+    }
+
+    [Fact]
+    public void AnAdPricedItemNeedsAWatchedAdAndAStageRewardIsNotForSale()
+    {
+        Start();
+        Run("press UILobby OnInventory");
+        Run("press character_9 OnClick");
+        Run("press UIPopup_Inventory OnBuy");
+        Assert.False(UserDataManager.Instance.IsCharacter(9));
+
+        Run("press UIPopup_Inventory OnSelectRope");
+        Run("press rope_2 OnClick");
+        Run("ads none");
+        Run("press UIPopup_Inventory OnBuy");
+        Run("wait 0.2");
+        Assert.False(UserDataManager.Instance.IsWeb(2));
+        Assert.True(Notice("notifyAdsFail"));
+        Run("ads ready");
+        Run("press UIPopup_Inventory OnBuy");
+        Run("wait 0.2");
+        Assert.True(UserDataManager.Instance.IsWeb(2));
+        Assert.True(On("RopeOwned"));
     }
 
     [Fact]

@@ -250,29 +250,77 @@ public class UIPopup_Inventory : UIPopup
     }
     
     /// <summary>
-    /// Buys the selected character or rope (by its no, on the tab shown): takes the price, unlocks
-    /// it, saves and shows it owned.
+    /// Buys the selected character or rope (by its no, on the tab shown) as its price type says: a
+    /// gold item takes the price, an ad-priced one needs a watched rewarded ad, and a stage reward is
+    /// not for sale (its stage's reward unlocks it). The item is unlocked, saved and shown owned.
     /// </summary>
     public void OnBuy()
     {
         bool rope = currentSelectTab == (int) Inventory_Tab.tab_Rope;
-        int price = rope ? TableManager.Instance.GetRopeInfo(currentSelectCharacterNo).price : TableManager.Instance.GetCharacterInfo(currentSelectCharacterNo).price;
+        int no = currentSelectCharacterNo;
+        Table_RopeInfo ropeInfo = rope ? TableManager.Instance.GetRopeInfo(no) : null;
+        Table_CharacterInfo characterInfo = rope ? null : TableManager.Instance.GetCharacterInfo(no);
+        int price = rope ? ropeInfo.price : characterInfo.price;
 
-        if(price <= UserDataManager.Instance.Gold)
+        if ((rope ? ropeInfo.isStageReward : characterInfo.isStageReward) == 1)
+            return;
+
+        if ((rope ? ropeInfo.priceType : characterInfo.priceType) == PriceType.ads)
+        {
+            AppLovinManager.Instance.ShowRewardAd(AdsType.RV_SkinOpen, result =>
+            {
+                if (result == 1)
+                    GetItem(rope, no);
+                else
+                    UIManager.Instance.GetGlobalUI.ShowAdsFail();
+            });
+        }
+        else if(price <= UserDataManager.Instance.Gold)
         {
             UserDataManager.Instance.UseGold(price);
-            if (rope)
-                UserDataManager.Instance.AddWeb(currentSelectCharacterNo);
-            else
-                UserDataManager.Instance.AddCharacter(currentSelectCharacterNo);
-            UserDataManager.Instance.Save();
-            UIManager.Instance.GetGlobalUI.SetGoldAmount(UserDataManager.Instance.Gold);
-            
-            UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = rope ? (object) ropeList.Find(r => r.ropeInfo.no == currentSelectCharacterNo) : characterList.Find(c => c.characterInfo.no == currentSelectCharacterNo) };
-            ProcessMessage(signal);
+            GetItem(rope, no);
         }
         else
             UIManager.Instance.GetGlobalUI.ShowNotEnoughGold();
+    }
+
+    private void GetItem(bool rope, int no)
+    {
+        if (rope)
+            UserDataManager.Instance.AddWeb(no);
+        else
+            UserDataManager.Instance.AddCharacter(no);
+        SaveAndShow(rope, no);
+    }
+
+    /// <summary>
+    /// The owned panel's button (characterTab[0], ropeTab[0]): equips the owned item shown, saved, so
+    /// the next stage plays it.
+    /// </summary>
+    public void OnEquip()
+    {
+        bool rope = currentSelectTab == (int) Inventory_Tab.tab_Rope;
+        int no = currentSelectCharacterNo;
+        if (!(rope ? UserDataManager.Instance.IsWeb(no) : UserDataManager.Instance.IsCharacter(no)))
+            return;
+
+        if (rope)
+            UserDataManager.Instance.SelectWeb(no);
+        else
+            UserDataManager.Instance.SelectCharacter(no);
+        SaveAndShow(rope, no);
+    }
+
+    /// <summary>
+    /// Saves, and shows the item again with its new state.
+    /// </summary>
+    private void SaveAndShow(bool rope, int no)
+    {
+        UserDataManager.Instance.Save();
+        UIManager.Instance.GetGlobalUI.SetGoldAmount(UserDataManager.Instance.Gold);
+
+        UIMessage signal = new UIMessage { messageID = UIMessageDefine.SelectCharacter, ui = rope ? (object) ropeList.Find(r => r.ropeInfo.no == no) : characterList.Find(c => c.characterInfo.no == no) };
+        ProcessMessage(signal);
     }
 
     /// <summary>
@@ -450,11 +498,10 @@ public class UIPopup_Inventory : UIPopup
 
             if (isUnlock)
             {
-                // The rope branch also hides characterTab[2] and reads its label, so both tabs
-                // share the same equipped-label object.
-                characterTab[2].SetActive(false);
+                // ropeTab[2] child 0 holds the rope tab's own equipped label.
+                ropeTab[2].SetActive(false);
 
-                Text text_Maxed = characterTab[2].transform.GetChild(0).GetComponent<Text>();
+                Text text_Maxed = ropeTab[2].transform.GetChild(0).GetComponent<Text>();
                 if (UserDataManager.Instance.GetSelectWebNo == currentSelectCharacterNo)
                 {
                     text_Maxed.text = StringManager.GetString("1329");
