@@ -96,9 +96,7 @@ namespace Host
             Set(character, "leftHand", handL);
             Set(character, "rightHand", handR);
             Set(character, "head", head);
-            Set(character, "meshRenderer", body.GetComponent<MeshRenderer>());
-            Set(character, "MaterialNormal", new[] { new Material { name = go.name + "_normal" } });
-            Set(character, "MaterialAlpha", new[] { new Material { name = go.name + "_alpha" } });
+            SetLook(character, body.GetComponent<MeshRenderer>());
             Set(character, "ColliderParent", colliders);
             Set(character, "PlayerHitColliderHead", head.GetComponent<PlayerHitCollider>());
             Set(character, "faces", new[]
@@ -108,6 +106,14 @@ namespace Host
             });
             character.WebNo = webNo;
             MakeFace(go.transform);
+        }
+
+        /// <summary>The body renderer and its normal and see-through (ragdoll) materials.</summary>
+        static void SetLook(Character character, MeshRenderer body)
+        {
+            Set(character, "meshRenderer", body);
+            Set(character, "MaterialNormal", new[] { new Material { name = character.name + "_normal" } });
+            Set(character, "MaterialAlpha", new[] { new Material { name = character.name + "_alpha" } });
         }
 
         static void MakeFace(Transform parent)
@@ -145,6 +151,7 @@ namespace Host
             range.SetActive(false);
 
             Set(enemy, "character", model);
+            SetLook(enemy, Obj("Body", model.transform, typeof(MeshRenderer)).GetComponent<MeshRenderer>());
             Set(enemy, "hips", hips);
             Set(enemy, "bodyCenter", center);
             Set(enemy, "head", Obj("Head", model.transform));

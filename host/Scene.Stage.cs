@@ -79,9 +79,11 @@ namespace Host
             Set(p, "graphics", graphics);
             Set(p, "animator", princess.GetComponent<Animator>());
             Set(p, "effectHeart", heart);
-            Set(p, "faceMat", new Material { name = "princess_face" });
-            foreach (var face in new[] { "idle", "die", "win" })
-                Set(p, face, new[] { new Sprite { name = "princess_" + face, texture = new Texture2D(1, 1) { name = "princess_" + face } } });
+            var face = Obj("PrincessFace", graphics.transform, typeof(MeshRenderer)).GetComponent<MeshRenderer>();
+            face.sharedMaterial = new Material { name = "princess_face" };
+            Set(p, "faceMat", face.sharedMaterial);
+            foreach (var type in new[] { "idle", "die", "win" })
+                Set(p, type, new[] { new Sprite { name = "princess_" + type, texture = new Texture2D(1, 1) { name = "princess_" + type } } });
 
             var item = Obj("StageItem", root.transform, typeof(StageItem), typeof(BoxCollider));
             item.GetComponent<StageItem>().itemName = "stuff";

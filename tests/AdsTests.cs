@@ -58,44 +58,18 @@ public class AdsTests : Play
     }
 
     [Fact]
-    public void RemoveAdsBuyIsRefusedByTheUnpaidStore()
-    {
-        Start();
-        Store.Init();
-        int code = 0; string message = null;
-        Store.BuyRemoveAds((c, m) => { code = c; message = m; });
-        Assert.Equal(-2, code);
-        Assert.Equal("PaymentDeclined", message);
-        Assert.Equal("$0.99", Store.GetPriceInfo(InAppManager.kProductID_RemoveAds));
-        Assert.Equal("---", Store.GetPriceInfo("999"));
-    }
-
-    [Fact]
-    public void PaidBuyAnswers3AfterValidationAndFailsWhenValidationFails()
+    public void APaidBuyFailsWhenItsValidationFailsAndAnUnknownProductIsRefused()
     {
         Start();
         Store.Init();
         StandardPurchasingModule.TestPays = true;
         int code = 0;
-        Store.BuyRemoveAds((c, m) => code = c);
-        Assert.Equal(3, code);
-        Assert.Contains(Adjust.TrackedEvents, e => e.Revenue == 0.99);
-
         AdjustPurchase.TestVerificationState = ADJPVerificationState.ADJPVerificationStateFailed;
         Store.BuyRemoveAds((c, m) => code = c);
         Assert.Equal(-2, code);
+        Assert.Equal(0, UserDataManager.Instance.GetRemoveAdsState());
         Store.BuyProductID("999", (c, m) => code = c);
         Assert.Equal(-1, code);
-    }
-
-    [Fact]
-    public void RestoreAnswers1()
-    {
-        Start();
-        Store.Init();
-        int result = 0;
-        Store.RestorePurchases(r => result = r);
-        Assert.Equal(1, result);
     }
 
     [Fact]

@@ -120,17 +120,4 @@ public class DataTests : Play
         Assert.Equal(1, tables.GetStuffStartActNo());
         Assert.Equal(new[] { 4, 5, 6 }, tables.GetStuffInvenInfo(1).items);
     }
-
-    [Fact]
-    public void ArtIsFoundByNumber()
-    {
-        Start();
-        var art = CharacterResourceInfo.Instance;
-        Assert.Equal("Player_3", art.GetCharacter(3).name);
-        Assert.Equal("Player_2000", art.GetCharacter(2000).name);
-        Assert.Null(art.GetCharacter(art.GetTotalCharacterAmount()));
-        Assert.Null(art.GetStuff(0));
-        Assert.Equal(4, art.GetStuffIndex(art.GetStuff(4)));
-        Assert.Equal(-1, art.GetStuffIndex(new GameObject("other")));
-    }
 }

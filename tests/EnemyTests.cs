@@ -9,7 +9,7 @@ public class EnemyTests : Play
     static Player Player => Object.FindObjectOfType<Player>();
     static Enemy Enemy1 => Scene.Find("Enemy1").GetComponent<Enemy>();
     static int Bullets => GameObject.FindGameObjectsWithTag(Tags.Missile).Length;
-    static int BossHP => ((GameObject[])Scene.Get(UIManager.Instance.GetPlayUI, "bossHPFill")).Count(g => g.activeSelf);
+    static int BossHP => Enumerable.Range(0, 3).Count(i => Scene.Find("BossHPFill" + i).activeSelf);
 
     void StartStage(int stage = 1)
     {
@@ -61,7 +61,7 @@ public class EnemyTests : Play
         Assert.True(Enemy1.GetComponentInChildren<CharacterFace>().transform.Find("Face_die").gameObject.activeSelf);
         Assert.Equal(LayerMask.NameToLayer(Layers.Dynamic), Enemy1.Model.layer);
         Assert.False(Enemy1.GetComponentInChildren<Rigidbody>().isKinematic);
-        Assert.Equal(1, StageManager.Instance.currentStage.GetEnemyCount());
+        Assert.Equal(1, StageManager.Instance.GetCurrentStage().GetEnemyCount());
         Assert.False(Enemy1.Die(Vector3.zero, Vector3.right));
 
         UnityHost.RunSeconds(1f);
@@ -91,8 +91,9 @@ public class EnemyTests : Play
         Assert.Equal(2, BossHP);
         Assert.False(boss.Die(boss.transform.position, Vector3.right));
         UnityHost.RunSeconds(1f);
-        Assert.Equal(1, Scene.Get(boss, "currentPathNo"));
-        Assert.Equal(RotateDirection.Right, Scene.Get(boss.Model.GetComponent<EnemyRotation>(), "direction"));
+        // Knocked onto the second path, which arcs up where the first dipped, spinning the other way.
+        Assert.True(boss.transform.position.y > 5f);
+        Assert.True(boss.Model.transform.eulerAngles.z > 180f);
 
         Assert.True(boss.Die(boss.transform.position, Vector3.right));
         UnityHost.RunSeconds(1f);

@@ -55,8 +55,8 @@ public class GimmickTests : Play
         StartOnGimmickStage();
         Run("trigger Player StageBomb");
         Run("trigger BombBlast Player");
-        Assert.True(((UIGameResult)Scene.Get(UIManager.Instance.GetPlayUI, "gameResult")).gameObject.activeInHierarchy);
-        Assert.Equal("princess_die", ((Material)Scene.Get(Object.FindObjectOfType<Princess>(), "faceMat")).mainTexture.name);
+        Assert.True(Scene.Find("UIGameResult").activeInHierarchy);
+        Assert.Equal("princess_die", Scene.Find("PrincessFace").GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name);
         Assert.Equal(2, UserDataManager.Instance.PlayStage);
     }
 

@@ -1,3 +1,5 @@
+using System.Linq;
+using com.adjust.sdk;
 using Host;
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -40,7 +42,7 @@ public class LobbyTests : Play
         Start();
         User.SaveStage(3);
         Run("press UILobby OnStartPlay");
-        foreach (var enemy in StageManager.Instance.currentStage.GetComponentsInChildren<Enemy>())
+        foreach (var enemy in StageManager.Instance.GetCurrentStage().GetComponentsInChildren<Enemy>())
             enemy.Die(enemy.transform.position, Vector3.right);
         Run("wait 2");
         Run("press UIPlay OnExitPlay");
@@ -76,11 +78,13 @@ public class LobbyTests : Play
     public void PaidRemoveAdsIsSavedAndTheButtonStaysGoneAfterARestart()
     {
         Start();
+        int tracked = Adjust.TrackedEvents.Count(e => e.Revenue == 0.99);
         StandardPurchasingModule.TestPays = true;
         try { Run("press UILobby OnBuyRemoveAds"); }
         finally { StandardPurchasingModule.TestPays = false; }
         Assert.True(Shown("NotifyPurchaseComplete"));
         Assert.False(Shown("ButtonRemoveAds"));
+        Assert.Equal(tracked + 1, Adjust.TrackedEvents.Count(e => e.Revenue == 0.99));
         Start();
         Assert.False(Shown("ButtonRemoveAds"));
     }

@@ -51,12 +51,15 @@ public class LoggerTests : Play
         Start();
         LionLogger.Show();
         Run("gui Lion Logger");
+        UnityHost.Frame();
+        Assert.Contains("+", UnityHost.GUITexts); // the fullscreen window's height buttons
         Run("gui Fullscreen");
         Assert.Equal(1, PlayerPrefs.GetInt("log_switch_size", 0));
         LionLogger.Hide();
         UnityHost.Frame();
         LionLogger.Show();
-        var logger = Object.FindObjectOfType<LionLogger>();
-        Assert.False((bool)Host.Scene.Get(logger, "_isFullscreen"));
+        Run("gui Lion Logger");
+        UnityHost.Frame();
+        Assert.DoesNotContain("+", UnityHost.GUITexts);
     }
 }

@@ -8,8 +8,8 @@ public class PlayerTests : Play
 {
     static Player Player => Object.FindObjectOfType<Player>();
     static PlayerWeb Web => Player.GetComponentInChildren<PlayerWeb>();
-    static string Skin => ((Material[])Scene.Get(Player.GetComponentInChildren<Character>(), "MaterialNormal"))[0].name;
-    static bool ResultShown => ((UIGameResult)Scene.Get(UIManager.Instance.GetPlayUI, "gameResult")).gameObject.activeInHierarchy;
+    static string Skin => Player.transform.Find("Chaactor/Body").GetComponent<MeshRenderer>().sharedMaterial.name;
+    static bool ResultShown => Scene.Find("UIGameResult").activeInHierarchy;
 
     void StartStage()
     {
@@ -84,7 +84,7 @@ public class PlayerTests : Play
         static bool ThrowSounds() => Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.loop && a.clip.name.StartsWith("WebThrow"));
         Drag(0, 100);
         Assert.True(ThrowSounds());
-        StageManager.Instance.currentStage.ClearStage(false, false);
+        StageManager.Instance.GetCurrentStage().ClearStage(false, false);
         Assert.False(ThrowSounds());
     }
 

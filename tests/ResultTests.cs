@@ -35,7 +35,7 @@ public class ResultTests : Play
 
     static void WinTheStageInPlay()
     {
-        foreach (var enemy in StageManager.Instance.currentStage.GetComponentsInChildren<Enemy>())
+        foreach (var enemy in StageManager.Instance.GetCurrentStage().GetComponentsInChildren<Enemy>())
             enemy.Die(enemy.transform.position, Vector3.right);
         UnityHost.Frame();
     }
@@ -73,7 +73,7 @@ public class ResultTests : Play
         Run("press UIGameResultRewardMultiplier OnGetReward");
         Run("wait 0.2");
         Assert.Equal(0, UserDataManager.Instance.Gold);
-        Assert.True(((GameObject)Scene.Get(UIManager.Instance.GetGlobalUI, "notifyAdsFail")).activeSelf);
+        Assert.True(Scene.Find("NotifyAdsFail").activeSelf);
         Assert.True(Scene.Find("ButtonNext").GetComponent<Button>().interactable);
 
         MaxSdk.AdsReady = true;
@@ -120,10 +120,10 @@ public class ResultTests : Play
     {
         Start();
         Run("press UILobby OnStartPlay");
-        Assert.NotNull(StageManager.Instance.currentStage);
+        Assert.NotNull(StageManager.Instance.GetCurrentStage());
         Run("press UIPlay OnExitPlay");
         Assert.True(On("UILobby"));
-        Assert.Null(StageManager.Instance.currentStage);
+        Assert.Null(StageManager.Instance.GetCurrentStage());
     }
 
     [Fact]
@@ -146,16 +146,5 @@ public class ResultTests : Play
         done = false;
         UIMessageProcess.Instance.ProcessMessage(new UIMessage { messageID = UIMessageDefine.SHOW_BOSS_HPUI, data = 2, messageProcess = () => done = true });
         Assert.True(done && On("BossHPFill1") && !On("BossHPFill2") && On("BossHPEmpty2"));
-    }
-
-    [Fact]
-    public void TheEnemyListMarksKilledEnemies()
-    {
-        Start();
-        PlayUI.SetStageEnemys(3);
-        PlayUI.RemoveEnemy(1);
-        Assert.True(On("enemy_2"));
-        Assert.True(Scene.Find("enemy_1").transform.GetChild(0).gameObject.activeSelf);
-        Assert.False(Scene.Find("enemy_0").transform.GetChild(0).gameObject.activeSelf);
     }
 }

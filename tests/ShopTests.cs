@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Host;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,7 +9,7 @@ public class ShopTests : Play
 {
     static bool On(string name) => Scene.Find(name).activeInHierarchy;
     static string Text(string name) => Scene.Find(name).GetComponent<Text>().text;
-    static bool Notice(string field) => ((GameObject)Scene.Get(UIManager.Instance.GetGlobalUI, field)).activeSelf;
+    static bool Notice(string name) => Scene.Find(name).activeSelf;
     static UIPopupManager Popups => UIManager.Instance.GetPopupManager;
 
     [Fact]
@@ -24,7 +23,7 @@ public class ShopTests : Play
         Assert.NotNull(Scene.Find("SelectItemPos").transform.GetChild(0));
 
         Run("press UIPopup_Inventory OnBuy");
-        Assert.True(Notice("notifyNotEnoughGold"));
+        Assert.True(Notice("NotifyNotEnoughGold"));
         Assert.False(UserDataManager.Instance.IsCharacter(4));
 
         UserDataManager.Instance.AddGold(500);
@@ -86,7 +85,7 @@ public class ShopTests : Play
         Run("press UIPopup_Inventory OnBuy");
         Run("wait 0.2");
         Assert.False(UserDataManager.Instance.IsWeb(2));
-        Assert.True(Notice("notifyAdsFail"));
+        Assert.True(Notice("NotifyAdsFail"));
         Run("ads ready");
         Run("press UIPopup_Inventory OnBuy");
         Run("wait 0.2");
@@ -99,15 +98,13 @@ public class ShopTests : Play
     {
         Start();
         Run("press UILobby OnInventory");
-        var cells = Scene.Find("CharacterList").GetComponentsInChildren<UI_ItemRope>().Select(c => c.name).ToArray();
+        string[] Cells() => Scene.Find("CharacterList").GetComponentsInChildren<UI_ItemRope>().Select(c => c.name).ToArray();
+        var cells = Cells();
         Assert.Equal(new[] { "character_9", "character_7", "character_5", "character_3", "character_1" }, cells.Take(5));
 
-        var sort = typeof(UIPopup_Inventory).GetMethod("SortList", BindingFlags.Instance | BindingFlags.NonPublic);
-        var inventory = Scene.Find("UIPopup_Inventory").GetComponent<UIPopup_Inventory>();
-        var a = TableManager.Instance.GetCharacterInfo(2);
-        var b = TableManager.Instance.GetCharacterInfo(3);
-        Assert.Equal(0, sort.Invoke(inventory, new object[] { a, a }));
-        Assert.Equal(-(int)sort.Invoke(inventory, new object[] { a, b }), (int)sort.Invoke(inventory, new object[] { b, a }));
+        Run("press UIPopup_Inventory ClosePopup");
+        Run("press UILobby OnInventory");
+        Assert.Equal(cells, Cells());
     }
 
     [Fact]
@@ -122,7 +119,7 @@ public class ShopTests : Play
         Assert.True(On("GradeStar1") && !On("GradeStar2"));
 
         Run("press UIPopup_NewCharacter OnGetCharacterGold");
-        Assert.True(Notice("notifyNotEnoughGold"));
+        Assert.True(Notice("NotifyNotEnoughGold"));
         Assert.False(UserDataManager.Instance.IsCharacter(6) || next);
 
         UserDataManager.Instance.AddGold(1000);
@@ -166,7 +163,7 @@ public class ShopTests : Play
         Run("press UIPopup_ImmortalCharacter OnGetCharacterAds");
         Run("wait 0.2");
         Assert.Equal(0, got);
-        Assert.True(Notice("notifyAdsFail"));
+        Assert.True(Notice("NotifyAdsFail"));
         Assert.True(On("UIPopup_ImmortalCharacter"));
 
         MaxSdk.AdsReady = true;

@@ -8,19 +8,19 @@ public class StageTests : Play
 {
     static StageManager Stages => StageManager.Instance;
     static UserDataManager User => UserDataManager.Instance;
-    static Enemy[] Enemies => Stages.currentStage.GetComponentsInChildren<Enemy>();
-    static bool ResultShown => ((UIGameResult)Scene.Get(UIManager.Instance.GetPlayUI, "gameResult")).gameObject.activeInHierarchy;
+    static Enemy[] Enemies => Stages.GetCurrentStage().GetComponentsInChildren<Enemy>();
+    static bool ResultShown => Scene.Find("UIGameResult").activeInHierarchy;
     static bool Hearts => Scene.Find("EffectHeart").activeSelf;
-    static string Face => ((Material)Scene.Get(Object.FindObjectOfType<Princess>(), "faceMat")).mainTexture.name;
+    static string Face => Scene.Find("PrincessFace").GetComponent<MeshRenderer>().sharedMaterial.mainTexture.name;
 
     [Fact]
     public void KillingTheEnemiesClearsTheStageShowsTheResultAndSavesTheNextStage()
     {
         Start();
         Run("press UILobby OnStartPlay");
-        Assert.Equal("Stage_1_1(Clone)", Stages.currentStage.name);
-        Assert.Equal(Stages.currentStage.startPos.transform.position, Object.FindObjectOfType<Player>().transform.position);
-        Assert.Equal(2, Stages.currentStage.GetEnemyCount());
+        Assert.Equal("Stage_1_1(Clone)", Stages.GetCurrentStage().name);
+        Assert.Equal(Stages.GetCurrentStage().startPos.transform.position, Object.FindObjectOfType<Player>().transform.position);
+        Assert.Equal(2, Stages.GetCurrentStage().GetEnemyCount());
 
         foreach (var enemy in Enemies)
             enemy.Die(enemy.transform.position, Vector3.right);
@@ -51,7 +51,7 @@ public class StageTests : Play
         Start();
         Stages.PlayStage();
         Run("trigger PlayerDie Enemy1");
-        Stages.currentStage.ClearStage(true, false);
+        Stages.GetCurrentStage().ClearStage(true, false);
         UnityHost.Frame();
         Assert.True(ResultShown);
         Assert.Equal("princess_die", Face);
@@ -68,7 +68,7 @@ public class StageTests : Play
         Assert.True(ResultShown);
         Run("press UIGameResult OnRestartStage");
         Assert.Equal(4, Stages.GetCurrentStageNo());
-        Assert.Equal("Stage_2_1(Clone)", Stages.currentStage.name);
+        Assert.Equal("Stage_2_1(Clone)", Stages.GetCurrentStage().name);
         Assert.Equal(1, User.PlayStage);
     }
 
@@ -92,7 +92,7 @@ public class StageTests : Play
         Stages.SkipStage();
         UnityHost.Frame();
         Assert.Equal(2, User.PlayStage);
-        Assert.Equal("Stage_1_2(Clone)", Stages.currentStage.name);
+        Assert.Equal("Stage_1_2(Clone)", Stages.GetCurrentStage().name);
         Assert.Single(Object.FindObjectsOfType<Stage>());
     }
 
@@ -115,12 +115,12 @@ public class StageTests : Play
         Start();
         User.SaveStage(5);
         Stages.PlayStage();
-        Stages.currentStage.ClearStage(true, false);
+        Stages.GetCurrentStage().ClearStage(true, false);
         Assert.Equal(1, User.PlayStage);
         Assert.Equal(1, User.StageLoop);
         Stages.LoadStage(2, true);
-        Assert.Equal("Stage_1_2_Lv1(Clone)", Stages.currentStage.name);
+        Assert.Equal("Stage_1_2_Lv1(Clone)", Stages.GetCurrentStage().name);
         Stages.LoadStage(1, true, true);
-        Assert.Equal("Stage_Ads_1(Clone)", Stages.currentStage.name);
+        Assert.Equal("Stage_Ads_1(Clone)", Stages.GetCurrentStage().name);
     }
 }

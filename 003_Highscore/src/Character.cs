@@ -107,35 +107,29 @@ public class Character : MonoBehaviour
 			body.velocity = Vector3.zero;
 		}
 
-		if (animator != null)
-			animator.enabled = true;
-		if (meshRenderer != null && MaterialNormal != null && MaterialNormal.Length > 0)
-			meshRenderer.materials = MaterialNormal;
+		animator.enabled = true;
+		meshRenderer.materials = MaterialNormal;
 	}
 
 	/// <summary>
 	/// Ragdoll: the animator stops, the bodies fall free and the hips and body centre are pushed
-	/// and spun; the alpha materials show when there are any.
+	/// and spun; the alpha materials show.
 	/// </summary>
 	public void Throw(Vector3 dir, Vector3 torque)
 	{
-		if (animator != null)
-			animator.enabled = false;
+		animator.enabled = false;
 
 		foreach (var body in rigidBodyList)
 			body.isKinematic = false;
 
 		foreach (var part in new[] { hips, bodyCenter })
 		{
-			var body = part != null ? part.GetComponent<Rigidbody>() : null;
-			if (body == null)
-				continue;
+			var body = part.GetComponent<Rigidbody>();
 			body.AddForce(dir, ForceMode.Impulse);
 			body.AddTorque(torque, ForceMode.Impulse);
 		}
 
-		if (meshRenderer != null && MaterialAlpha != null && MaterialAlpha.Length > 0)
-			meshRenderer.materials = MaterialAlpha;
+		meshRenderer.materials = MaterialAlpha;
 	}
 
 	public void EnableDB(bool enable)

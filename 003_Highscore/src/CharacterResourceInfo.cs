@@ -17,25 +17,23 @@ public class CharacterResourceInfo : MonoBehaviourSingleton<CharacterResourceInf
 
 	public GameObject GetCharacter(int characterNo)
 	{
-		CharacterResInfo info = GetResInfo(characterNo);
-		return info != null ? info.prefab : null;
+		return GetResInfo(characterNo).prefab;
 	}
 
 	public Sprite GetCharacterUIImage(int characterNo)
 	{
-		CharacterResInfo info = GetResInfo(characterNo);
-		return info != null ? info.uiImage : null;
+		return GetResInfo(characterNo).uiImage;
 	}
 
 	/// <summary>
 	/// Number 2000 is the immortal character (the one the immortal popup hands back); other numbers
-	/// index characterList. Unknown numbers give null.
+	/// index characterList.
 	/// </summary>
 	private CharacterResInfo GetResInfo(int characterNo)
 	{
 		if (characterNo == 2000)
 			return immortalCharacterInfo;
-		return characterNo >= 0 && characterNo < characterList.Length ? characterList[characterNo] : null;
+		return characterList[characterNo];
 	}
 
 	public int GetTotalWebAmount()
@@ -45,7 +43,7 @@ public class CharacterResourceInfo : MonoBehaviourSingleton<CharacterResourceInf
 
 	public GameObject GetWeb(int webNo)
 	{
-		return webNo >= 0 && webNo < webList.Length ? webList[webNo] : null;
+		return webList[webNo];
 	}
 
 	/// <summary>
@@ -53,7 +51,7 @@ public class CharacterResourceInfo : MonoBehaviourSingleton<CharacterResourceInf
 	/// </summary>
 	public GameObject GetStuff(int no)
 	{
-		return no > 0 && no < stageStuffList.Length ? stageStuffList[no].prefab : null;
+		return stageStuffList[no].prefab;
 	}
 
 	/// <summary>
@@ -69,7 +67,7 @@ public class CharacterResourceInfo : MonoBehaviourSingleton<CharacterResourceInf
 
 	public Sprite GetStuffImage(int no)
 	{
-		return no > 0 && no < stageStuffList.Length ? stageStuffList[no].uiImage : null;
+		return stageStuffList[no].uiImage;
 	}
 
 	/// <summary>

@@ -192,7 +192,7 @@ public class Enemy : Character
 			Functions.PlayEffect(EffectManager.EffectType.Blood, point);
 		SoundManager.Instance.Play(SoundType.DieEnemy);
 
-		var stage = StageManager.Instance.currentStage;
+		var stage = StageManager.Instance.GetCurrentStage();
 		if (stage != null)
 		{
 			var index = stage.GetEnemyCount();

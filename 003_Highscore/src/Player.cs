@@ -89,7 +89,7 @@ public class Player : MonoBehaviour
     private Vector3 currentTouchPos;
     private int fireSound = -1;
 
-    private bool CanThrow => die == false && isFly == false && StageManager.Instance.currentStage != null;
+    private bool CanThrow => die == false && isFly == false && StageManager.Instance.GetCurrentStage() != null;
 
     protected void Awake()
     {
@@ -705,7 +705,7 @@ public class Player : MonoBehaviour
         }
 
         SoundManager.Instance.Play(SoundType.DiePlayer);
-        StageManager.Instance.currentStage.ClearStage(false, false);
+        StageManager.Instance.GetCurrentStage().ClearStage(false, false);
         return true;
     }
 

@@ -24,7 +24,7 @@ public class PlayerDieCollider : MonoBehaviour
 	/// </summary>
 	public void OnTriggerEnter(Collider collider)
 	{
-		if (player == null || player.IsDie || collider == null)
+		if (player == null || player.IsDie)
 			return;
 
 		var enemy = collider.GetComponentInParent<Enemy>();

@@ -30,7 +30,7 @@ public static class Pooler
     /// </summary>
     public static bool IsPooling(Collider collider)
     {
-        return collider == null || collider.gameObject.activeInHierarchy == false;
+        return collider.gameObject.activeInHierarchy == false;
     }
 
     static class Pool<T>

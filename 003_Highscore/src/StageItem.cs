@@ -26,6 +26,6 @@ public class StageItem : MonoBehaviour
     public void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player" && GetComponentInParent<Princess>() == null)
-            StageManager.Instance.currentStage.AccuireItem(this);
+            StageManager.Instance.GetCurrentStage().AccuireItem(this);
     }
 }

@@ -25,7 +25,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
     private int adsStageCount = 5;
 
     int totalStageCount;
-    public Stage currentStage;
+    Stage currentStage;
     int currentColorIndex;
     int currentStageNo;
     bool currentAdsStage;

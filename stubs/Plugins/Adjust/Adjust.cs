@@ -8,7 +8,6 @@ namespace com.adjust.sdk
 	/// <summary>The environments as the strings the game passes to AdjustConfig.</summary>
 	public static class AdjustEnvironment
 	{
-		public const string Sandbox = "sandbox";
 		public const string Production = "production";
 	}
 

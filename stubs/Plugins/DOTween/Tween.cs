@@ -19,7 +19,6 @@ namespace DG.Tweening
 		internal Action<float> apply;
 		internal TweenCallback onUpdate, onComplete;
 
-		public bool IsActive() => active;
 
 		/// <summary>Stops the tween; with complete it first jumps to the end and calls OnComplete.</summary>
 		public void Kill(bool complete = false)

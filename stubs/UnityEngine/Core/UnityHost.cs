@@ -73,7 +73,6 @@ namespace UnityEngine
         public static void RunFrames(int count, float deltaTime = FrameTime) { for (int i = 0; i < count; i++) Frame(deltaTime); }
         public static void RunSeconds(float seconds) { for (float t = 0; t < seconds; t += FrameTime) Frame(); }
 
-        public static void SetScreenSize(int width, int height) { Screen.width = width; Screen.height = height; }
 
         /// <summary>The next IMGUI button or toggle drawn with this label is pressed.</summary>
         public static void PressGUI(string label) => IMGUIInput.Press(label);
@@ -87,7 +86,6 @@ namespace UnityEngine
         /// <summary>What Unity's physics reports when two colliders start to overlap: OnTriggerEnter on both sides
         /// (and on a rigidbody's object above a collider).</summary>
         public static void TriggerEnter(GameObject a, GameObject b) => Trigger("OnTriggerEnter", a, b);
-        public static void TriggerExit(GameObject a, GameObject b) => Trigger("OnTriggerExit", a, b);
 
         static void Trigger(string message, GameObject a, GameObject b)
         {

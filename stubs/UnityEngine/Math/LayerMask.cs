@@ -24,17 +24,5 @@ namespace UnityEngine
         /// <summary>The layer's number, or -1 for a name that is not in the table.</summary>
         public static int NameToLayer(string layerName) =>
             layerName != null && Layers.TryGetValue(layerName, out int layer) ? layer : -1;
-
-        public static int GetMask(params string[] layerNames)
-        {
-            int mask = 0;
-            foreach (string name in layerNames)
-            {
-                int layer = NameToLayer(name);
-                if (layer != -1)
-                    mask |= 1 << layer;
-            }
-            return mask;
-        }
     }
 }

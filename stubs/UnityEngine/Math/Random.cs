@@ -1,13 +1,11 @@
-// Part of the Unity engine stand-in: UnityEngine.Random (seedable with InitState).
+// Part of the Unity engine stand-in: UnityEngine.Random.
 using System;
 
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random generator = new System.Random();
-
-        public static void InitState(int seed) { generator = new System.Random(seed); }
+        static readonly System.Random generator = new System.Random();
 
         /// <summary>A number in [0, 1], both ends included.</summary>
         public static float value => generator.Next(0, 16777217) / 16777216f;

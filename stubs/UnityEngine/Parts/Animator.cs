@@ -1,5 +1,5 @@
 // Part of the Unity engine stand-in: UnityEngine.Animator. Nothing is animated: it keeps its parameters
-// (a trigger is a bool set until reset) and the last state played.
+// (a trigger is a bool set) and the last state played.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -7,7 +7,6 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         Dictionary<string, float> floats = new Dictionary<string, float>();
-        Dictionary<string, int> ints = new Dictionary<string, int>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
         public float speed { get; set; } = 1f;
@@ -17,12 +16,8 @@ namespace UnityEngine
 
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;
-        public void SetInteger(string name, int value) => ints[name] = value;
-        public int GetInteger(string name) => ints.TryGetValue(name, out int value) ? value : 0;
         public void SetBool(string name, bool value) => bools[name] = value;
-        public bool GetBool(string name) => bools.TryGetValue(name, out bool value) && value;
         public void SetTrigger(string name) => SetBool(name, true);
-        public void ResetTrigger(string name) => SetBool(name, false);
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => playedState = stateName;
     }

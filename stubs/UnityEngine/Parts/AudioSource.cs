@@ -11,8 +11,6 @@ namespace UnityEngine
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
         public float pitch { get; set; } = 1f;
-        public bool mute { get; set; }
-        public bool playOnAwake { get; set; } = true;
 
         public bool isPlaying => playing;
 

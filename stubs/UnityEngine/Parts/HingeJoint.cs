@@ -7,8 +7,6 @@ namespace UnityEngine
     public struct JointSpring
     {
         public float spring;
-        public float damper;
-        public float targetPosition;
     }
 
     public class Joint : Component

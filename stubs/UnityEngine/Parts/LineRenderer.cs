@@ -5,8 +5,6 @@ namespace UnityEngine
     {
         Vector3[] positions = new Vector3[0];
 
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
 
         /// <summary>Growing keeps the old points (new ones are zero); shrinking drops the last ones.</summary>
         public int positionCount

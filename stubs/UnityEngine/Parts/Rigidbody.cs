@@ -14,7 +14,6 @@ namespace UnityEngine
     {
         public Vector3 velocity { get; set; }
         public bool isKinematic { get; set; }
-        public bool useGravity { get; set; } = true;
 
         /// <summary>Stand-in only: the sum of every force given with AddForce.</summary>
         public Vector3 addedForce { get; private set; }

@@ -34,8 +34,6 @@ namespace UnityEngine
             pixels = (Color[])colors.Clone();
         }
 
-        public Color GetPixel(int x, int y) => pixels[y * width + x];
-
         public void Apply() { }
     }
 
