@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Linq;
 using RootMotion.FinalIK;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 public class Player : MonoBehaviour
 {

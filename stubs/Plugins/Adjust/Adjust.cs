@@ -11,7 +11,7 @@ namespace com.adjust.sdk
 		public const string Production = "production";
 	}
 
-	public enum AdjustLogLevel { Verbose, Debug, Info, Warn, Error, Assert, Suppress }
+	public enum AdjustLogLevel { Info }
 
 	public class AdjustConfig
 	{

@@ -62,7 +62,7 @@ namespace DG.Tweening
 	/// <summary>The DOxxx shortcuts the game calls.</summary>
 	public static class ShortcutExtensions
 	{
-		/// <summary>Tweens sizeDelta from its value when the tween starts (after any delay) to endValue.</summary>
+		/// <summary>Tweens sizeDelta from its value when the tween starts to endValue.</summary>
 		public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration, bool snapping = false)
 		{
 			var t = new Tweener { target = target, duration = duration };

@@ -12,13 +12,12 @@ namespace DG.Tweening
 	public class Tween
 	{
 		public object target;
-		internal float duration, delay, elapsed;
+		internal float duration, elapsed;
 		internal Ease ease = Ease.OutQuad;
 		internal bool isIndependentUpdate, started, active = true;
 		internal Action startup;
 		internal Action<float> apply;
 		internal TweenCallback onUpdate, onComplete;
-
 
 		/// <summary>Stops the tween; with complete it first jumps to the end and calls OnComplete.</summary>
 		public void Kill(bool complete = false)
@@ -34,16 +33,9 @@ namespace DG.Tweening
 			active = false;
 		}
 
-		/// <summary>Advances by dt: the delay first, then the eased progress, OnUpdate, and OnComplete at the end.</summary>
+		/// <summary>Advances by dt: the eased progress, OnUpdate, and OnComplete at the end.</summary>
 		internal void Step(float dt)
 		{
-			if (delay > 0f)
-			{
-				delay -= dt;
-				if (delay > 0f) return;
-				dt = -delay;
-				delay = 0f;
-			}
 			if (!started) { started = true; startup?.Invoke(); }
 			elapsed += dt;
 			float p = duration <= 0f ? 1f : Math.Min(1f, elapsed / duration);
@@ -73,7 +65,6 @@ namespace DG.Tweening
 	public static class TweenSettingsExtensions
 	{
 		public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-		public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
 		/// <summary>true: the tween runs on unscaled time (it goes on while Time.timeScale is 0).</summary>
 		public static T SetUpdate<T>(this T t, bool isIndependentUpdate) where T : Tween { t.isIndependentUpdate = isIndependentUpdate; return t; }
 		public static T OnUpdate<T>(this T t, TweenCallback action) where T : Tween { t.onUpdate = action; return t; }

@@ -5,10 +5,10 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Purchasing
 {
-	public enum ProductType { Consumable, NonConsumable, Subscription }
-	public enum PurchaseProcessingResult { Complete, Pending }
+	public enum ProductType { Consumable, NonConsumable }
+	public enum PurchaseProcessingResult { Complete }
 	public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
-	public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
+	public enum PurchaseFailureReason { PaymentDeclined }
 
 	public interface IStoreListener
 	{

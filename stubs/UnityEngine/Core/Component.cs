@@ -18,7 +18,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) => owner.CompareTag(tag);
 
         public T GetComponent<T>() => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public T[] GetComponents<T>() => owner.GetComponents<T>();
         public T GetComponentInChildren<T>() => owner.GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive) => owner.GetComponentInChildren<T>(includeInactive);
@@ -27,8 +26,6 @@ namespace UnityEngine
         public T GetComponentInParent<T>() => owner.GetComponentInParent<T>();
 
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
-        public void SendMessage(string methodName, object value, SendMessageOptions options) => owner.SendMessage(methodName, value, options);
     }
 
     public class Behaviour : Component

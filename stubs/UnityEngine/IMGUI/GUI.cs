@@ -6,7 +6,7 @@ namespace UnityEngine
     {
         public delegate void WindowFunction(int id);
 
-        public static GUISkin skin { get; internal set; } = new GUISkin();
+        public static GUISkin skin { get; } = new GUISkin();
         public static Color color { get; set; } = Color.white;
 
         public static bool Button(Rect position, string text) => IMGUIInput.Pressed(text);

@@ -10,17 +10,11 @@ namespace UnityEngine
         Keyframe[] m_Keys;
 
         public AnimationCurve() : this(new Keyframe[0]) { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-
-        /// <summary>A copy of the keys, sorted by time.</summary>
-        public Keyframe[] keys
+        /// <summary>Keeps a copy of the keys, sorted by time.</summary>
+        public AnimationCurve(params Keyframe[] keys)
         {
-            get => (Keyframe[])m_Keys.Clone();
-            set
-            {
-                m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone();
-                Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
-            }
+            m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
+            Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time));
         }
 
         public int length => m_Keys.Length;

@@ -14,13 +14,6 @@ namespace UnityEngine
             { "Environment", 8 }, { "Wall", 9 }, { "Dynamic", 10 }, { "Enemy", 11 },
         };
 
-        int m_Mask;
-
-        public int value { get => m_Mask; set => m_Mask = value; }
-
-        public static implicit operator int(LayerMask mask) => mask.m_Mask;
-        public static implicit operator LayerMask(int intVal) => new LayerMask { m_Mask = intVal };
-
         /// <summary>The layer's number, or -1 for a name that is not in the table.</summary>
         public static int NameToLayer(string layerName) =>
             layerName != null && Layers.TryGetValue(layerName, out int layer) ? layer : -1;

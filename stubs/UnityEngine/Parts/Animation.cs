@@ -69,7 +69,6 @@ namespace UnityEngine
 
         public bool IsPlaying(string name) => playing == name;
 
-        public void Stop() { playing = null; }
 
         protected internal override void EngineUpdate()
         {

@@ -9,7 +9,6 @@ namespace UnityEngine
         Dictionary<string, float> floats = new Dictionary<string, float>();
         Dictionary<string, bool> bools = new Dictionary<string, bool>();
 
-        public float speed { get; set; } = 1f;
 
         /// <summary>Stand-in only: the state named by the last Play.</summary>
         public string playedState { get; private set; }

@@ -10,7 +10,6 @@ namespace UnityEngine
         public AudioClip clip { get; set; }
         public bool loop { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
 
         public bool isPlaying => playing;
 
@@ -43,7 +42,7 @@ namespace UnityEngine
         {
             if (!playing || loop)
                 return;
-            remaining -= Time.unscaledDeltaTime * System.Math.Abs(pitch);
+            remaining -= Time.unscaledDeltaTime;
             if (remaining <= 0f)
                 playing = false;
         }

@@ -1,14 +1,6 @@
-// Part of the Unity engine stand-in: UnityEngine.Joint, HingeJoint and JointSpring (plain: they keep their settings).
-using System;
-
+// Part of the Unity engine stand-in: UnityEngine.Joint and HingeJoint (plain: it keeps its setting).
 namespace UnityEngine
 {
-    [Serializable]
-    public struct JointSpring
-    {
-        public float spring;
-    }
-
     public class Joint : Component
     {
     }
@@ -16,6 +8,5 @@ namespace UnityEngine
     public class HingeJoint : Joint
     {
         public bool useSpring { get; set; }
-        public JointSpring spring { get; set; }
     }
 }

@@ -28,7 +28,6 @@ namespace UnityEngine
         public Texture mainTexture { get => GetTexture("_MainTex"); set => SetTexture("_MainTex", value); }
 
         public void SetFloat(string name, float value) => floats = With(floats, name, value);
-        public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0f;
         public void SetColor(string name, Color value) => colors = With(colors, name, value);
         /// <summary>Unset: white for "_Color" (the shaders' default), clear for any other name.</summary>
         public Color GetColor(string name) => colors.TryGetValue(name, out Color value) ? value : name == "_Color" ? Color.white : Color.clear;

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = -5)
         {

@@ -5,9 +5,7 @@ namespace UnityEngine
     {
         Collider m_Collider;
 
-        public Vector3 point { get; set; }
-        public Vector3 normal { get; set; }
-        public float distance { get; set; }
+        public Vector3 point { get; }
         public Collider collider => m_Collider;
         public Transform transform => m_Collider != null ? m_Collider.transform : null;
     }

@@ -6,8 +6,6 @@ namespace UnityEngine
     {
         Force = 0,
         Impulse = 1,
-        VelocityChange = 2,
-        Acceleration = 5,
     }
 
     public class Rigidbody : Component

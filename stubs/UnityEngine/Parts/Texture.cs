@@ -1,30 +1,25 @@
 // Part of the Unity engine stand-in: UnityEngine.Texture, Texture2D and RenderTexture. Nothing is drawn:
-// a Texture2D keeps its pixels, a RenderTexture whether it is created.
+// a Texture2D keeps its pixels; a RenderTexture is never created.
 using System;
 
 namespace UnityEngine
 {
     public class Texture : Object
     {
-        public virtual int width { get; set; }
-        public virtual int height { get; set; }
+        public int width { get; protected set; }
+        public int height { get; protected set; }
     }
 
     public class Texture2D : Texture
     {
         Color[] pixels;
 
-        public Texture2D() : this(0, 0) { }
-
         public Texture2D(int width, int height)
         {
-            base.width = width;
-            base.height = height;
+            this.width = width;
+            this.height = height;
             pixels = new Color[width * height];
         }
-
-        public override int width { get => base.width; set => throw new NotSupportedException("Texture2D width is read-only"); }
-        public override int height { get => base.height; set => throw new NotSupportedException("Texture2D height is read-only"); }
 
         /// <summary>Pixels row by row from the bottom left, as in Unity.</summary>
         public void SetPixels(Color[] colors)
@@ -41,7 +36,6 @@ namespace UnityEngine
     {
         bool created;
 
-        public bool Create() => created = true;
         public bool IsCreated() => created;
         public void Release() { created = false; }
     }

@@ -3,7 +3,7 @@ namespace UnityEngine
 {
     public class Font : Object { }
 
-    public enum TextAnchor { UpperLeft, UpperCenter, UpperRight, MiddleLeft, MiddleCenter, MiddleRight, LowerLeft, LowerCenter, LowerRight }
+    public enum TextAnchor { UpperLeft, MiddleLeft, MiddleRight }
 
     public enum HorizontalWrapMode { Wrap, Overflow }
 }
