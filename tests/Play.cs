@@ -14,7 +14,6 @@ public abstract class Play : IDisposable
     protected Play()
     {
         UnityHost.LogWriter = null;
-        Commands.Attach();
     }
 
     /// <summary>Starts the game (or starts it again on the same saved data).</summary>
