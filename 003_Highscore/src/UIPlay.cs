@@ -88,6 +88,7 @@ public class UIPlay : MonoBehaviour
     public void StartPlay()
     {
         gameResult.gameObject.SetActive(false);
+        bossHPUI.SetActive(false);
     }
 
     public void ShowResult(GameResultInfo info)
