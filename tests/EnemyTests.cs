@@ -102,8 +102,7 @@ public class EnemyTests : Play
         Assert.True(boss.IsDie);
 
         // Won, the next stage has no boss: its play screen shows no boss HP panel.
-        Enemy1.Die(Vector3.zero, Vector3.right);
-        Scene.Find("Enemy2").GetComponent<Enemy>().Die(Vector3.zero, Vector3.right);
+        WinTheStageInPlay();
         UnityHost.RunSeconds(1.5f);
         Assert.DoesNotContain("error", Run("press UIGameResult OnNext"));
         Assert.False(Scene.Find("BossHP").activeSelf);

@@ -42,8 +42,7 @@ public class LobbyTests : Play
         Start();
         User.SaveStage(3);
         Run("press UILobby OnStartPlay");
-        foreach (var enemy in StageManager.Instance.GetCurrentStage().GetComponentsInChildren<Enemy>())
-            enemy.Die(enemy.transform.position, Vector3.right);
+        WinTheStageInPlay();
         Run("wait 2");
         Run("press UIPlay OnExitPlay");
         Assert.True(User.IsCharacter(1));

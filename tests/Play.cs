@@ -21,6 +21,14 @@ public abstract class Play : IDisposable
 
     protected static string Run(string line) => Commands.Run(line);
 
+    /// <summary>Kills every enemy of the stage being played, then runs a frame.</summary>
+    protected static void WinTheStageInPlay()
+    {
+        foreach (var enemy in StageManager.Instance.GetCurrentStage().GetComponentsInChildren<Enemy>())
+            enemy.Die(enemy.transform.position, Vector3.right);
+        UnityHost.Frame();
+    }
+
     public void Dispose()
     {
         try { Directory.Delete(Data, true); } catch (IOException) { }

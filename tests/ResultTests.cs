@@ -33,13 +33,6 @@ public class ResultTests : Play
         Assert.Equal(150, UserDataManager.Instance.Gold);
     }
 
-    static void WinTheStageInPlay()
-    {
-        foreach (var enemy in StageManager.Instance.GetCurrentStage().GetComponentsInChildren<Enemy>())
-            enemy.Die(enemy.transform.position, Vector3.right);
-        UnityHost.Frame();
-    }
-
     [Fact]
     public void EachWonStageInASessionFillsItsOwnGaugeAndTheLobbyCountsTheClears()
     {
