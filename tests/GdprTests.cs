@@ -70,6 +70,7 @@ public class GdprTests : Play
         var links = Scene.Find("PrivacyLinksContent").GetComponentsInChildren<PrivacyLink>();
         Assert.Equal(2, links.Length);
         Assert.Equal("Privacy Policy", links[1].transform.GetChild(0).GetChild(0).GetComponent<Text>().text);
+        Assert.Equal("• Privacy Policy• Privacy Policy", Scene.Find("PrivacyLinksText").GetComponent<Text>().text);
         Run("click Privacy 2");
         Assert.Contains(Scene.PartnersPrivacyUrl, UnityHost.OpenedUrls);
     }

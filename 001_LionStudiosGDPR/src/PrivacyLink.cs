@@ -24,9 +24,9 @@ namespace LionStudios.GDPR
 				{
 					PrivacyLinksView._Empty = new GameObject("_Empty").AddComponent<RectTransform>();
 				}
-				// A second link under the same parent gets a Separator tag, so it joins the
-				// current text. A new parent takes _StringTags.
-				StringTags stringTags = (PrivacyLink._PreviousParent != parent) ? PrivacyLink._StringTags : StringTags.Separator;
+				// The first link under a new parent gets a Separator tag, so it starts a new
+				// string. A second link under the same parent takes _StringTags and joins it.
+				StringTags stringTags = (PrivacyLink._PreviousParent != parent) ? StringTags.Separator : PrivacyLink._StringTags;
 				// The bullet object only appears when the listener has popup text. It sits first
 				// and outside the layout.
 				bool flag3 = PrivacyLinkListener._I && PrivacyLinkListener._I.popupText != null;
