@@ -26,6 +26,11 @@ public class LoggerTests : Play
         Assert.DoesNotContain("[Log] alpha line\r", UnityHost.GUITexts);
         Assert.Contains("[Warning] beta line\r", UnityHost.GUITexts);
 
+        Run("type [warning");
+        UnityHost.Frame();
+        Assert.DoesNotContain("[Log] alpha line\r", UnityHost.GUITexts);
+        Assert.Contains("[Warning] beta line\r", UnityHost.GUITexts);
+
         Run("type nothing-matches-this");
         UnityHost.Frame();
         Assert.DoesNotContain(UnityHost.GUITexts, t => t.StartsWith("[Warning] beta"));

@@ -8,6 +8,7 @@ namespace LionStudios.Runtime.Debugging
     {
         static LionLogger inst;
         static string _logs = "";
+        static readonly object _logsLock = new object();
 
         bool _isShowing;
         string _searchQuery;
@@ -67,7 +68,7 @@ namespace LionStudios.Runtime.Debugging
         {
             // Each entry ends in "\r\n". DrawLog splits on '\n' only, so each shown line keeps its
             // trailing '\r'.
-            _logs += $"[{type}] {message}\r\n";
+            lock (_logsLock) _logs += $"[{type}] {message}\r\n";
         }
 
         private void OnGUI()
@@ -191,13 +192,24 @@ namespace LionStudios.Runtime.Debugging
 
                 var screenWidth = _isFullscreen ? Screen.width : Mathf.Min(Screen.width * 0.8f, 500);
 
+                // A filter that is no valid regular expression is matched as plain text.
+                var query = _searchQuery;
+                try
+                {
+                    if (!string.IsNullOrEmpty(query)) new Regex(query);
+                }
+                catch (System.ArgumentException)
+                {
+                    query = Regex.Escape(query);
+                }
+
                 int count = 0;
                 foreach (var log in _logs.Split('\n'))
                 {
                     // This skips the empty piece after the final "\r\n".
                     if (string.IsNullOrEmpty(log)) continue;
 
-                    if (string.IsNullOrEmpty(_searchQuery) || Regex.IsMatch(log, _searchQuery, RegexOptions.IgnoreCase))
+                    if (string.IsNullOrEmpty(_searchQuery) || Regex.IsMatch(log, query, RegexOptions.IgnoreCase))
                     {
                         // Stripes alternate by matches shown, so filtering keeps them alternating.
                         var style = (count % 2 == 0) ? _logStyleDefault : _logStyleInvert;
