@@ -157,7 +157,7 @@ namespace Host
             Set(b, "power", 10f);
             Set(b, "powerY", 5f);
 
-            // Breakables: "Wall" and "Unbreakable" (the player breaks them), "StageObstacle" (a "Missile" breaks it).
+            // Breakables: "Wall" and "Unbreakable" (the player breaks them), "StageObstacle" (a "Missile" breaks it: its hidden broken model shows and the pieces in it fly).
             foreach (var (n, type) in new[] { ("StageWall", typeof(StageObject_Wall)), ("StageUnbreakable", typeof(StageObject_PlayerUnbreakable)) })
             {
                 var wall = Obj(n, root, type, typeof(BoxCollider));
@@ -170,9 +170,11 @@ namespace Host
             }
             var obstacle = Obj("StageObstacle", root, typeof(Obstacle), typeof(BoxCollider));
             Set(obstacle.GetComponent<Obstacle>(), "normal", Obj("StageObstacleNormal", obstacle.transform));
-            Set(obstacle.GetComponent<Obstacle>(), "broken", Obj("StageObstacleBroken", obstacle.transform));
+            var broken = Obj("StageObstacleBroken", obstacle.transform);
+            Set(obstacle.GetComponent<Obstacle>(), "broken", broken);
             Set(obstacle.GetComponent<Obstacle>(), "force", 2f);
-            StagePiece("StageObstaclePiece", obstacle.transform, 0f);
+            StagePiece("StageObstaclePiece", broken.transform, 0f);
+            broken.SetActive(false);
 
             // Cut: "StageBlade" (tag Item01_Hit) cuts "StageCut1"/"StageCut2" of "StageCut".
             var cut = Obj("StageCut", root, typeof(StageCutObject), typeof(Rigidbody));

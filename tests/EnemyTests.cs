@@ -39,6 +39,21 @@ public class EnemyTests : Play
     }
 
     [Fact]
+    public void ANarrowFanSpreadsItsRimEvenlyFromSideToSide()
+    {
+        StartStage();
+        var range = new GameObject("range", typeof(MeshFilter), typeof(MeshRenderer)).AddComponent<EnemyAttackRange>();
+        Scene.Set(range, "degreeResolution", 1f);
+        range.SetOwner(Enemy1);
+        range.SetProperty(0f, 90f, 6f);
+        UnityHost.Frame();
+        var rim = range.GetComponent<MeshFilter>().mesh.vertices;
+        Assert.Equal(92, rim.Length);
+        // The middle of the 91 rim points points straight up, between the two tilted sides.
+        Assert.Equal(0f, Vector3.Distance(range.transform.position + Vector3.up * 6f, rim[46]), 3);
+    }
+
+    [Fact]
     public void ThePlayerOutsideTheFanIsNotShotAndThePatrolTurnsBack()
     {
         StartStage();
@@ -106,5 +121,20 @@ public class EnemyTests : Play
         UnityHost.RunSeconds(1.5f);
         Assert.DoesNotContain("error", Run("press UIGameResult OnNext"));
         Assert.False(Scene.Find("BossHP").activeSelf);
+    }
+
+    [Fact]
+    public void APathsLastStretchCurvesFromThePreviousPointsHandle()
+    {
+        StartStage(5);
+        var boss = Scene.Find("EnemyBoss");
+        var path = Scene.Find("BossPath1").GetComponent<BezierPath>();
+        var points = path.GetComponentsInChildren<BezierPoint>();
+        boss.transform.position = points[1].transform.position;
+        int pointNo = 1;
+        float magnitude = 0.5f;
+        var pos = path.GetBezierPosition(boss, ref pointNo, ref magnitude);
+        Assert.Equal(2, pointNo);
+        Assert.Equal(BezierPath.GetBezierPosition(points[1].transform.position, points[2].Second, points[1].First, points[2].First, 0.5f), pos);
     }
 }

@@ -43,6 +43,8 @@ public class GimmickTests : Play
         Assert.True(Find("Enemy1").GetComponent<Enemy>().IsDie);
         Run("trigger BombBlast StageObstacle");
         Assert.False(Find("StageObstacleNormal").activeSelf);
+        Assert.True(Find("StageObstacleBroken").activeSelf);
+        Assert.Equal(3f, Pushed("StageObstaclePiece").y);
         Run("trigger BombBlast StageWallPieceL");
         Assert.True(Pushed("StageWallPieceL").x < 0 && Pushed("StageWallPieceL").y > 0);
         UnityHost.RunSeconds(0.6f);

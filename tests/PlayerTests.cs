@@ -78,6 +78,22 @@ public class PlayerTests : Play
     }
 
     [Fact]
+    public void AStageStartedWhileTheCatchSlowsThePlayerThrowsAtFullSpeed()
+    {
+        StartStage();
+        Drag(0, 100);
+        while (Web.CurrentAttachTarget == null)
+            UnityHost.Frame();
+        StageManager.Instance.PlayStage();
+        UnityHost.Frame();
+
+        var start = Player.transform.position;
+        Drag(0, 100);
+        UnityHost.RunSeconds(0.8f);
+        Assert.True(Player.transform.position.y > start.y + 5f);
+    }
+
+    [Fact]
     public void TheWebThrowSoundStopsWhenTheStageEnds()
     {
         StartStage();

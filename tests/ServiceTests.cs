@@ -57,6 +57,7 @@ public class ServiceTests : Play
         UnityHost.RunSeconds(1f);
         Assert.Equal("ab", order);
         Assert.Equal(0.5f, (time.GetScaledGameTime() - scaled) / (time.GetGameTime() - game), 2);
+        Assert.InRange(time.GetCurrentTime() - (long)time.GetMyTime, 0L, 1L);
     }
 
     [Fact]
@@ -80,8 +81,12 @@ public class ServiceTests : Play
         effect.GetComponent<Effect>().StartPlay();
         UnityHost.RunSeconds(1.1f);
         Assert.False(effect.activeSelf);
-        effects.ReturnEffect(effect);
         Assert.Same(effect, effects.GetEffect(EffectManager.EffectType.Blood));
+
+        // A pooled copy destroyed meanwhile (a scene change) is dropped; a live one is handed out.
+        effects.ReturnEffect(effect);
+        Object.DestroyImmediate(effect);
+        Assert.NotNull(effects.GetEffect(EffectManager.EffectType.Blood));
 
         // An effect played and hidden goes back to the pool: playing again makes no new copy.
         Functions.PlayEffect(EffectManager.EffectType.Blood, Vector3.zero);
@@ -133,6 +138,11 @@ public class ServiceTests : Play
         UnityHost.RunSeconds(0.6f);
         Assert.True(stopped && !tween.isPlay);
         tween.Rollback();
+        Assert.Equal(Color.white, renderer.material.color);
+
+        tween.Play();
+        UnityHost.RunSeconds(0.5f);
+        tween.Stop(true);
         Assert.Equal(Color.white, renderer.material.color);
     }
 }

@@ -20,7 +20,7 @@ public class ShopTests : Play
         Run("press character_4 OnClick");
         Assert.Equal("Ranger", Text("SelectName"));
         Assert.Equal("300", Text("Price"));
-        Assert.NotNull(Scene.Find("SelectItemPos").transform.GetChild(0));
+        Assert.True(Scene.Find("SelectItemPos").transform.GetChild(0).gameObject.activeInHierarchy);
 
         Run("press UIPopup_Inventory OnBuy");
         Assert.True(Notice("NotifyNotEnoughGold"));

@@ -121,8 +121,8 @@ public class BezierPath : MonoBehaviour
             }
             else
             {
-                // At point 0 this uses its own First handle for both handle slots.
-                pos = GetBezierPosition(follower.transform.position, bezierPoints[pointNo].Second, bezierPoints[0].First,
+                // The last point curves from the previous point's First handle, as the interior points do.
+                pos = GetBezierPosition(follower.transform.position, bezierPoints[pointNo].Second, bezierPoints[pointNo - 1].First,
                     bezierPoints[pointNo].First, magnitude);
             }
         }

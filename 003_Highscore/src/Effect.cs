@@ -35,9 +35,8 @@ public class Effect : MonoBehaviour
     private IEnumerator WaitDestroy(float time)
     {
         yield return new WaitForSeconds(time);
-        // Only deactivates the object. It does not go back into the pool unless ReturnEffect is
-        // called.
-        this.gameObject.SetActive(false);
+        // Hides the object and puts it back into the pool.
+        EffectManager.Instance.ReturnEffect(this.gameObject);
     }
 
     public void SetEffectType(EffectManager.EffectType type)

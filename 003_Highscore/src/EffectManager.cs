@@ -96,11 +96,12 @@ public class EffectManager : MonoBehaviourSingleton<EffectManager>
         }
 
         var res = this.EffectPool[type][0];
-        // A pooled object destroyed by Unity compares equal to null. It is returned as null and
-        // left in the pool.
+        // A pooled object destroyed by Unity compares equal to null. It is dropped from the pool and
+        // the next one is taken.
         if (res == null)
         {
-            return null;
+            this.EffectPool[type].RemoveAt(0);
+            return GetEffect(type);
         }
 
         // The instance is removed from the pool and handed out still inactive; the caller

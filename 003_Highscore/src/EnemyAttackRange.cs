@@ -75,9 +75,8 @@ public class EnemyAttackRange : MonoBehaviour
 
         for (int i = 0; i <= step; ++i)
         {
-            // t only reaches 1 when degree is 360. Smaller angles cover part of the lerp, such as
-            // 0.25 for 90 degrees.
-            float t = i * (degree / (360 *degreeResolution));
+            // t runs evenly from 0 at the first rim point to 1 at the last, whatever the degree.
+            float t = i / (float)Mathf.Max(1, step);
 
             var rimDir = Vector3.Lerp(start, end, t);
 

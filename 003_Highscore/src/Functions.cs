@@ -38,13 +38,5 @@ public static class Functions
         effect.transform.position = position;
         effect.SetActive(true);
         effect.GetComponent<Effect>().StartPlay();
-        EffectManager.Instance.StartCoroutine(ReturnWhenHidden(effect));
-    }
-
-    private static IEnumerator ReturnWhenHidden(GameObject effect)
-    {
-        while (effect.activeSelf)
-            yield return null;
-        EffectManager.Instance.ReturnEffect(effect);
     }
 }

@@ -33,6 +33,7 @@ public class Obstacle : MonoBehaviour
             destoryed = true;
          
             normal.SetActive(false);
+            broken.SetActive(true);
             foreach (Rigidbody r in GetComponentsInChildren<Rigidbody>())
             {
               

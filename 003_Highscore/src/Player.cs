@@ -71,6 +71,11 @@ public class Player : MonoBehaviour
     private Coroutine slowCo = null;
     private bool immortal = false;
 
+    /// <summary>
+    /// The speeds set in the scene; each stage starts from them again.
+    /// </summary>
+    private float sceneMoveSpeed, sceneFireSpeed;
+
     public void SetImmortal(bool enable)
     {
         immortal = enable;
@@ -93,6 +98,8 @@ public class Player : MonoBehaviour
     protected void Awake()
     {
         instance = this;
+        sceneMoveSpeed = moveSpeed;
+        sceneFireSpeed = fireSpeed;
         rigidBody = GetComponent<Rigidbody>();
         playerWeb = GetComponentInChildren<PlayerWeb>();
         webFire = playerWeb.webFire;
@@ -231,6 +238,8 @@ public class Player : MonoBehaviour
 
         slowCo?.Stop(this);
         slowCo = null;
+        moveSpeed = sceneMoveSpeed;
+        fireSpeed = sceneFireSpeed;
 
         foreach (var renderer in transform.GetComponentsInChildren<SkinnedMeshRenderer>())
         {
@@ -371,6 +380,7 @@ public class Player : MonoBehaviour
             // The hit nearest the player's own position wins, compared by squared distance.
             backgroundHit = backgroundRaycast.OrderBy(h => (h.point - transform.position).sqrMagnitude).First();
             enemyHit = new RaycastHit();
+            isEnemyHit = false;
         }
         else if (isEnemyHit)
         {
@@ -492,7 +502,8 @@ public class Player : MonoBehaviour
     {
         var isSwingHit = lastAttachTarget != null && lastAttachTarget.tag == Tags.WebSwingTarget;
 
-        // After a previous catch, each further move multiplies moveSpeed by 1.5.
+        // After a previous catch, each further move multiplies moveSpeed by 1.5; the next stage
+        // starts from the scene's speed again (ResetState).
         if (lastAttachTarget != null)
             moveSpeed *= 1.5f;
 

@@ -111,7 +111,7 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
         if (soundData == null)
             return -1;
 
-        return PlayerSND(soundData.audioClip, soundData.loop);
+        return PlayerSND(soundData.audioClip, soundData.loop, soundData.volume);
     }
     /// <summary>
     /// Replaces the music with a random clip of that kind, looping except DAMAGE; returns the clip's
@@ -130,12 +130,12 @@ public class SoundManager : MonoBehaviourSingleton<SoundManager>
         return clip.length;
     }
 
-    public int PlayerSND(AudioClip clip, bool loop)
+    public int PlayerSND(AudioClip clip, bool loop, float volume = 1)
     {
         AudioSource player = GetAudioSource();
         player.clip = clip;
 
-        player.volume = 1;
+        player.volume = volume;
 
         // Loop stays off while starting and is switched on afterwards only for looping sounds.
         player.loop = false;

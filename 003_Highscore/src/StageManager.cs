@@ -289,7 +289,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         ActList[] actListTemp = new ActList[Mathf.Max(0, count)];
         for (int i = 0; i < originalActCount; ++i)
         {
-            if (i == count) break;
+            if (i >= count) break;
             actListTemp[i] = actList[i];
         }
         actList = actListTemp;
@@ -305,7 +305,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         List<StageList> stageListTemp = new List<StageList>();
         for (int i = 0; i < originalCount; ++i)
         {
-            if (i == count) break;
+            if (i >= count) break;
             stageListTemp.Add(actList[act].list[i]);
         }
         actList[act].list = stageListTemp;
@@ -338,7 +338,7 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
         List<GameObject> stageListForADSTemp = new List<GameObject>();
         for (int i = 0; i < originalCount; ++i)
         {
-            if (i == count) break;
+            if (i >= count) break;
             stageListForADSTemp.Add(stageListForADS[i]);
         }
         stageListForADS = stageListForADSTemp;

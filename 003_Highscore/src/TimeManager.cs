@@ -11,7 +11,7 @@ public class TimeManager : MonoBehaviourSingleton<TimeManager>
     /// This holds Unix seconds from GetCurrentTime, not game time, so it does not follow pause or
     /// timeScale.
     /// </summary>
-    private float myGameTime;
+    private int myGameTime;
     /// <summary>
     /// Set to realtimeSinceStartup when the app is paused. It is read on resume.
     /// </summary>
@@ -40,7 +40,7 @@ public class TimeManager : MonoBehaviourSingleton<TimeManager>
     /// <summary>
     /// 자신이 측정한 시간
     /// </summary>
-    public float GetMyTime { get { return myGameTime; } }
+    public int GetMyTime { get { return myGameTime; } }
 
     /// <summary>
     /// 시간의 비율

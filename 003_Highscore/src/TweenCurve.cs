@@ -132,7 +132,6 @@ public abstract class TweenCurve : MonoBehaviour
     /// </summary>
 	public void Stop(bool rollback = false)
     {
-        // The rollback argument is not used, so Stop never restores values on its own.
         if (playing == false)
             return;
 
@@ -140,6 +139,9 @@ public abstract class TweenCurve : MonoBehaviour
         playing = false;
 
         OnStop();
+
+        if (rollback)
+            Rollback();
 
         // The callback runs after OnStop, and only when a tween that was playing is stopped.
         if (stopCallBack != null)

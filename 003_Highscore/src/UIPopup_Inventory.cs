@@ -529,7 +529,8 @@ public class UIPopup_Inventory : UIPopup
     }
     
     /// <summary>
-    /// Replaces any earlier preview and places the new one under selectItemPos, which Awake hid.
+    /// Replaces any earlier preview and places the new one under selectItemPos, which Awake hid
+    /// until there is a preview to show.
     /// </summary>
     private void Create3dCharacter(int no)
     {
@@ -544,6 +545,7 @@ public class UIPopup_Inventory : UIPopup
         create3DInstance = GameObject.Instantiate(tmp, Vector3.zero, Quaternion.identity);
         create3DInstance.transform.localScale = new Vector3(1, 1, 1);
         create3DInstance.transform.parent = selectItemPos.transform;
+        selectItemPos.SetActive(true);
 
         // Character 13 gets its own offset, a scale of 200 and an orthographic size of 32. Every
         // other character uses an offset of 65, a scale of 130 and an orthographic size of 25.2.
