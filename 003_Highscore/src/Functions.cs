@@ -32,9 +32,6 @@ public static class Functions
     public static void PlayEffect(EffectManager.EffectType type, Vector3 position)
     {
         var effect = EffectManager.Instance.GetEffect(type);
-        if (effect == null)
-            return;
-
         effect.transform.position = position;
         effect.SetActive(true);
         effect.GetComponent<Effect>().StartPlay();
