@@ -17,8 +17,7 @@ namespace LionStudios.GDPR
 		/// </summary>
 		public void Init(Func<bool> GetState, Action<bool> SetState)
 		{
-			bool initialized = this._Initialized;
-			if (!initialized)
+			if (!this._Initialized)
 			{
 				this._GetState = GetState;
 				this._SetState = SetState;
@@ -32,8 +31,7 @@ namespace LionStudios.GDPR
 		/// </summary>
 		public void RefreshView()
 		{
-			bool flag = this._GetState != null;
-			if (flag)
+			if (this._GetState != null)
 			{
 				this.UpdateView(this._GetState());
 			}
@@ -47,8 +45,7 @@ namespace LionStudios.GDPR
 		private void UpdateView(bool state)
 		{
 			// The view only changes when both on and off are assigned.
-			bool flag = this.on && this.off;
-			if (flag)
+			if (this.on && this.off)
 			{
 				this.on.SetActive(state);
 				this.off.SetActive(!state);
@@ -57,8 +54,7 @@ namespace LionStudios.GDPR
 
 		void IPointerClickHandler.OnPointerClick(PointerEventData eventData)
 		{
-			bool flag = this._GetState == null || this._SetState == null;
-			if (!flag)
+			if (this._GetState != null && this._SetState != null)
 			{
 				// Flips the stored value, then shows the flipped value without reading it back.
 				bool state = !this._GetState();
