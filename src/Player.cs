@@ -659,7 +659,7 @@ public class Player : MonoBehaviour
             if (throwCo != null)
                 return;
             
-            playerWeb.Play("Web_" + ((int) playerWeb.WebNo).ToString("D2"));
+            playerWeb.Play("Web_" + playerWeb.WebNo.ToString("D2"));
             ikBody.solver.rightHandEffector.target = null;
             
             finish();

@@ -20,8 +20,7 @@ public class PlayerHitCollider : MonoBehaviour
 	{
 		get
 		{
-			bool result = GetComponent<Collider>().enabled;
-			return result;
+			return GetComponent<Collider>().enabled;
 		}
 	}
 

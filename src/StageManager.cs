@@ -183,15 +183,8 @@ public class StageManager : MonoBehaviourSingleton<StageManager>
             {
                 actNo = 0;
                 stageIndex = ii;
-                {
-                    List<int> actList = new List<int>();
-                    for (int i = 0; i < actStageList.Count; ++i)
-                    {
-                        actList.Add(actStageList[i]);
-                    }
-                    result = stageListForADS[actList[ii]];
-                    return result;
-                }
+                result = stageListForADS[actStageList[ii]];
+                return result;
             }
         }
         actNo = 0;

@@ -82,7 +82,7 @@ public class UIPopup_GetCharacter : UIPopup
         // then throws.
         tmp = Resources.Load<GameObject>(folderName);
         create3DInstance = GameObject.Instantiate(tmp, Vector3.zero, Quaternion.identity);
-        create3DInstance.transform.localScale = new Vector3(1, 1, 1);
+        create3DInstance.transform.localScale = Vector3.one;
         create3DInstance.transform.parent = characterPos.transform;
 
         // Child index 1 must be the preview Camera; moving it in the hierarchy breaks this lookup.

@@ -109,7 +109,7 @@ public class UIPopup_Inventory : UIPopup
             go.name = "character_" + collectNode.characterInfo.no;
             go.transform.parent = characterListPart.transform;
             go.transform.localPosition = Vector3.zero;
-            go.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+            go.transform.localRotation = Quaternion.identity;
             go.transform.localScale = Vector3.one;
             
             go.GetComponent<UI_ItemRope>().uIPopupManager = collectNode.popupManager;
@@ -140,7 +140,7 @@ public class UIPopup_Inventory : UIPopup
             go.name = "rope_" + collectNode.ropeInfo.no;
             go.transform.parent = ropeListPart.transform;
             go.transform.localPosition = Vector3.zero;
-            go.transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
+            go.transform.localRotation = Quaternion.identity;
             go.transform.localScale = Vector3.one;
             
             go.GetComponent<UI_ItemRope>().uIPopupManager = collectNode.popupManager;
@@ -543,7 +543,7 @@ public class UIPopup_Inventory : UIPopup
         // previews its web.
         tmp = currentSelectTab == (int) Inventory_Tab.tab_Rope ? CharacterResourceInfo.Instance.GetWeb(no) : Resources.Load<GameObject>(folderName);
         create3DInstance = GameObject.Instantiate(tmp, Vector3.zero, Quaternion.identity);
-        create3DInstance.transform.localScale = new Vector3(1, 1, 1);
+        create3DInstance.transform.localScale = Vector3.one;
         create3DInstance.transform.parent = selectItemPos.transform;
         selectItemPos.SetActive(true);
 

@@ -238,9 +238,7 @@ public class UserDataManager : MonoBehaviourSingleton<UserDataManager> {
 
     public List<UserStuffInfo> GetStageStuffList()
     {
-        List<UserStuffInfo> list = new List<UserStuffInfo>();
-        list = this.userData.GetStuffInfoNoList();
-        return list;
+        return this.userData.GetStuffInfoNoList();
     }
 
     public void AddAccuireStuffAct(int no)

@@ -42,7 +42,7 @@ namespace LionStudios.Runtime.Debugging
             inst = go.GetComponent<LionLogger>();
             // Fullscreen is on when the key is missing (default 0). With ignoreInstallMode the
             // field keeps its default of false.
-            if (!ignoreInstallMode) inst._isFullscreen = PlayerPrefs.GetInt("log_switch_size", 0) == 0 ? true : false;
+            if (!ignoreInstallMode) inst._isFullscreen = PlayerPrefs.GetInt("log_switch_size", 0) == 0;
         }
 
         public static void Hide()
