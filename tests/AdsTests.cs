@@ -9,7 +9,7 @@ using UnityEngine.Purchasing;
 using UnityInApp;
 using Xunit;
 
-/// <summary>Issue 7: ads, purchases and analytics on their stand-ins.</summary>
+/// <summary>Ads, purchases and analytics on their stand-ins.</summary>
 public class AdsTests : Play
 {
     static AppLovinManager Ads => AppLovinManager.Instance;

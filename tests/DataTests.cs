@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: saved progress, the game tables and art by number.</summary>
+/// <summary>Saved progress, the game tables and art by number.</summary>
 public class DataTests : Play
 {
     static UserDataManager User => UserDataManager.Instance;

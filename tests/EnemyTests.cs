@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 14: enemies patrol, aim and fire, and die; the boss flies its paths and takes three hits.</summary>
+/// <summary>Enemies patrol, aim and fire, and die; the boss flies its paths and takes three hits.</summary>
 public class EnemyTests : Play
 {
     static Player Player => Object.FindObjectOfType<Player>();

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 4: the GDPR consent prompt.</summary>
+/// <summary>The GDPR consent prompt.</summary>
 public class GdprTests : Play
 {
     /// <summary>The boot asks where GDPR applies; these starts learn another status.</summary>

@@ -2,7 +2,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 15: the stage gimmicks, on stage 2, set off by the triggers Unity's physics would report.</summary>
+/// <summary>The stage gimmicks, on stage 2, set off by the triggers Unity's physics would report.</summary>
 public class GimmickTests : Play
 {
     static GameObject Find(string name) => Scene.Find(name);

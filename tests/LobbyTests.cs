@@ -6,7 +6,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 8: the boot, the lobby and its buttons, the notices.</summary>
+/// <summary>The boot, the lobby and its buttons, the notices.</summary>
 public class LobbyTests : Play
 {
     static UserDataManager User => UserDataManager.Instance;

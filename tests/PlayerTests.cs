@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13: the player's skin, aim, web throw and swing, and death.</summary>
+/// <summary>The player's skin, aim, web throw and swing, and death.</summary>
 public class PlayerTests : Play
 {
     static Player Player => Object.FindObjectOfType<Player>();

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issues 8 and 10: the popups open and close, the stage list, stuff inventory, settings and rating.</summary>
+/// <summary>The popups open and close, the stage list, stuff inventory, settings and rating.</summary>
 public class PopupTests : Play
 {
     static UserDataManager User => UserDataManager.Instance;

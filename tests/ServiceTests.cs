@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 6: sound and music, time, pooled effects, the camera and tween curves.</summary>
+/// <summary>Sound and music, time, pooled effects, the camera and tween curves.</summary>
 public class ServiceTests : Play
 {
     static int Playing(SoundManager s) => s.GetComponents<AudioSource>().Count(a => a.isPlaying && a.clip != null && !a.clip.name.StartsWith("bgm"));

@@ -3,7 +3,7 @@ using Host;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 12: a stage is played from start to result; stage numbering.</summary>
+/// <summary>A stage is played from start to result; stage numbering.</summary>
 public class StageTests : Play
 {
     static StageManager Stages => StageManager.Instance;
