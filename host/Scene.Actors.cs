@@ -23,7 +23,10 @@ namespace Host
             Set(ImmortalCharacterPrefab.GetComponent<CharacterProperty>(), "immortal", true);
             UnityHost.RegisterResource("Characters/Player/Player_2000", ImmortalCharacterPrefab);
             for (int i = 0; i < WebCount; i++)
+            {
                 Set(WebPrefabs[i].GetComponent<PlayerWeb>(), "material", new Material { name = "web_" + i.ToString("D2") });
+                MakeWebAttack(WebPrefabs[i].GetComponent<PlayerWeb>());
+            }
 
             BulletPrefab = Obj("Rig_RPG-7_v3", null, typeof(BoxCollider), typeof(Rigidbody));
             BulletPrefab.tag = Tags.Missile;
@@ -49,8 +52,6 @@ namespace Host
             Set(player, "openPlayerMoveMin", 20f);
 
             var web = Obj("PlayerWeb", PlayerObject.transform, typeof(PlayerWeb), typeof(Animator)).GetComponent<PlayerWeb>();
-            var attack = Obj("WebAttack", web.transform, typeof(CapsuleCollider));
-            attack.GetComponent<CapsuleCollider>().isTrigger = true;
             var aim = Obj("WebAim", PlayerObject.transform, typeof(LineRenderer), typeof(WebAim)).GetComponent<WebAim>();
             Set(aim, "moveEnableMat", new Material { name = "aim_enable" });
             Set(aim, "moveDisableMat", new Material { name = "aim_disable" });
@@ -63,11 +64,19 @@ namespace Host
             Set(fire, "hideTime", 0.2f);
             Set(web, "webAim", aim);
             Set(web, "webFire", fire);
-            Set(web, "attackCapsule", attack.GetComponent<CapsuleCollider>());
+            MakeWebAttack(web);
             Set(web, "animator", web.GetComponent<Animator>());
 
             var die = Obj("PlayerDie", PlayerObject.transform, typeof(PlayerDieCollider), typeof(BoxCollider));
             die.GetComponent<BoxCollider>().isTrigger = true;
+        }
+
+        /// <summary>A web's attack trigger, "WebAttack".</summary>
+        static void MakeWebAttack(PlayerWeb web)
+        {
+            var attack = Obj("WebAttack", web.transform, typeof(CapsuleCollider)).GetComponent<CapsuleCollider>();
+            attack.isTrigger = true;
+            Set(web, "attackCapsule", attack);
         }
 
         /// <summary>A player character: IK hand bone, ragdoll bodies, faces, body and web renderers, hit colliders

@@ -51,11 +51,11 @@ public class ShopTests : Play
         Assert.Equal("Rookie", Text("SelectName"));
         Assert.True(On("CharacterEquipped"));
 
-        Run("press UIPopup_Inventory OnSelectRope");
+        Assert.DoesNotContain("Exception", Run("press UIPopup_Inventory OnSelectRope"));
         Assert.Equal("Basic Rope", Text("SelectName"));
         Assert.True(On("RopeEquipped"));
         Assert.Equal("Equipped", Text("RopeEquippedLabel"));
-        Run("press rope_6 OnClick");
+        Assert.DoesNotContain("Exception", Run("press rope_6 OnClick"));
         Run("press UIPopup_Inventory OnBuy");
         Assert.True(UserDataManager.Instance.IsWeb(6));
         Assert.False(UserDataManager.Instance.IsCharacter(6));
