@@ -24,8 +24,9 @@ namespace Host
             UnityHost.RegisterResource("Characters/Player/Player_2000", ImmortalCharacterPrefab);
             for (int i = 0; i < WebCount; i++)
             {
-                Set(WebPrefabs[i].GetComponent<PlayerWeb>(), "material", new Material { name = "web_" + i.ToString("D2") });
-                MakeWebAttack(WebPrefabs[i].GetComponent<PlayerWeb>());
+                var web = WebPrefabs[i].GetComponent<PlayerWeb>();
+                Set(web, "material", new Material { name = "web_" + i.ToString("D2") });
+                MakeWebAttack(web);
             }
 
             BulletPrefab = Obj("Rig_RPG-7_v3", null, typeof(BoxCollider), typeof(Rigidbody));
